@@ -2,6 +2,7 @@ using Model.ExternalSource;
 using Model.ProgramOption;
 using Model.TestProgram;
 using SchematicDefinition;
+using Schematic = SchematicDefinition.Schematic;
 using System.Collections.Generic;
 using System.IO.Ports;
 

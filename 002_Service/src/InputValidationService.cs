@@ -361,10 +361,10 @@ namespace Service
                     // rejected for all test types.
                     switch (TestType)
                     {
-                        case Model.Enums.EnumTestType.EnergisedLv:
-                        case Model.Enums.EnumTestType.EnergisedMinLv:
-                        case Model.Enums.EnumTestType.UsedEnergised:
-                        case Model.Enums.EnumTestType.InterwindingCap_Energised:
+                        case Model.Enums.EnumTestType.LVOC:
+                        case Model.Enums.EnumTestType.VOC:
+                        case Model.Enums.EnumTestType.VOCX:
+                        case Model.Enums.EnumTestType.VOCP:
                             throw new Exception(Properties.Resources.EnergisedHiLoNotTheSame);//Energised Low cannot be the same
                         default:
                             throw new Exception(Properties.Resources.HiLoNotTheSame);// Hi and Low cannot be the same

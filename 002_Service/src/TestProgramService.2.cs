@@ -3,7 +3,7 @@ using Service.TestType;
 
 namespace Service
 {
-    public class TestProgramService : Model.TestProgram.TestProgram
+    public partial class TestProgramService : Model.TestProgram.TestProgram
     {
         /// <summary>
         /// Parses one comma-separated output line whose first field is the name of an EnumTestType

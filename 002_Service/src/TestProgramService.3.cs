@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace Service
 {
-    public class TestProgramService : Model.TestProgram.TestProgram
+    public partial class TestProgramService : Model.TestProgram.TestProgram
     {
         /// <summary>
         /// Turns one comma-separated log line into a TestTakenAudit. The first field must be the

@@ -1,13 +1,11 @@
 using Model;
-using Model.Attributes;
 using Model.TestProgram;
 using Service.TestOuput;
 using Service.TestType;
-using static SchematicDefinition.SchematicModel.SchematicTestModel.SchematicPropertiesModel;
 
 namespace Service
 {
-    public class TestProgramService : Model.TestProgram.TestProgram
+    public partial class TestProgramService : Model.TestProgram.TestProgram
     {
         /// <summary>
         /// Builds one diagnostic entry from one result line. A null line throws on Split, and any

@@ -1,20 +1,12 @@
 using SchematicDefinition;
 using Model.TestProgram;
-using Model.Audit;
-using Model.Diagnostic;
-using Model.Setup;
 using System.Text;
-using Model.RuntimeData;
 using System.Runtime;
 using System.IO.Ports;
 using Model;
 using System;
 using Newtonsoft.Json.Linq;
-using Model.Alert;
 using Service.TestType;
-using Service.RuntimeData;
-using Model.TestProgram.CLF;
-using Model.Interfaces.Services;
 
 namespace Service
 {

@@ -3,9 +3,9 @@ using System.Windows.Forms;
 
 namespace Service
 {
-    public partial class frmProgressBlocks : Form
+    public partial class frmProgress : Form
     {
-        public frmProgressBlocks()
+        public frmProgress()
         {
             InitializeComponent();
         }

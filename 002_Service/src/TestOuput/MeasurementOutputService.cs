@@ -1,4 +1,3 @@
-using Model.TestType.Impl;
 using Service.Helper;
 using System;
 

@@ -1,5 +1,3 @@
-using Model.Relay.Impl;
-using Model.TestType.Impl;
 using Model.TestType.Interface;
 using System;
 using System.Collections.Generic;

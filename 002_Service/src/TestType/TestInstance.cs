@@ -1,4 +1,4 @@
-using static Model.Enums;
+using Model.Enums;
 using Model;
 using Model.TestType.Interface;
 using Model.TestType.Implementation;
@@ -8,13 +8,13 @@ namespace Service.TestType
     public class TestInstance
     {
         /// <summary>
-        /// Every test that uses integration starts with EnumIntegration.V. Each call builds a new
+        /// Every test that uses integration starts with EnumIntegration.Fast. Each call builds a new
         /// object, so tests never share it.
         /// </summary>
         private Integration IntegrationCommon(string label = "Integration") => new()
         {
             Label = label,
-            IntegrationValue = EnumIntegration.V
+            IntegrationValue = EnumIntegration.Fast
         };
 
         /// <summary>
@@ -1892,7 +1892,7 @@ namespace Service.TestType
             var test = new TestWithManyTerminals<IIntegration, IParameter, ITerminalHighAndLow, ILimitMinMax, IUserOffset, ICompensationAny>
             {
                 TestLabel = "Interwinding Phase",
-                TestType = EnumTestType.Phas,
+                TestType = EnumTestType.PHAS,
 
                 Integration = IntegrationCommon(),
 
@@ -3135,7 +3135,7 @@ namespace Service.TestType
             var test = new Test2HiLoWithCompensation<IIntegration, IParameter, ITerminal2HighAndLowWithOptional, ILimitMinMax, IUserOffset, ICompensationAny>
             {
                 TestLabel = "General Longitudinal Balance",
-                TestType = EnumTestType.GLBAL,
+                TestType = EnumTestType.GBAL,
 
                 Integration = IntegrationCommon(),
 
@@ -3264,7 +3264,7 @@ namespace Service.TestType
             var test = new TestWithFrequency<IIntegration, IParameter, ITerminalHighAndLow, ILimitAny, IUserOffset, IFrequency, ICompensationAny>
             {
                 TestLabel = "Frequency Response",
-                TestType = EnumTestType.FRESP,
+                TestType = EnumTestType.RESP,
 
                 Integration = IntegrationCommon(),
 
@@ -4056,7 +4056,7 @@ namespace Service.TestType
             var test = new TestHiLoAvailUsed<IIntegration?, IParameter, ITerminalAvailableAndUsed, ILimitAny, IUserOffset, ICompensationAny>
             {
                 TestLabel = "High-Pot DC",
-                TestType = EnumTestType.HDC,
+                TestType = EnumTestType.HPDC,
 
                 Integration = null,
 
@@ -4149,7 +4149,7 @@ namespace Service.TestType
             var test = new TestHiLoAvailUsed<IIntegration?, IParameter, ITerminalAvailableAndUsed, ILimitAny, IUserOffset, ICompensationAny>
             {
                 TestLabel = "High-Pot AC",
-                TestType = EnumTestType.HAC,
+                TestType = EnumTestType.HPAC,
 
                 Integration = null,
 
@@ -4378,7 +4378,7 @@ namespace Service.TestType
             {
                 Note = "Adjust the previous test on failure",
                 TestLabel = "Trimming Adjustment",
-                TestType = EnumTestType.ADJ,
+                TestType = EnumTestType.TRIM,
                 IsAdjusted = false
             };
 
@@ -4432,7 +4432,7 @@ namespace Service.TestType
             var test = new TestHiLoAvailUsed<IIntegration?, IParameter, ITerminalAvailableAndUsed, ILimitAny, IUserOffset, ICompensationAny>
             {
                 TestLabel = "High-Pot Filter",
-                TestType = EnumTestType.HFT,
+                TestType = EnumTestType.HPF,
 
                 Integration = null,
 
@@ -4512,7 +4512,7 @@ namespace Service.TestType
             var test = new TestHiLoAvailUsed<IIntegration, IParameter, ITerminalAvailableAndUsed, ILimitAny, IUserOffset, ICompensationAny>
             {
                 TestLabel = "Insulation Resistance Filter",
-                TestType = EnumTestType.ILF,
+                TestType = EnumTestType.IRF,
                 
                 Integration = IntegrationCommon(),
 

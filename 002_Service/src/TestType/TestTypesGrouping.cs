@@ -44,285 +44,285 @@ public class TestTypesGrouping
                     // category, followed by the loss, oil, grounding, impedance, ratio and other
                     // categories.
                     GroupType = EnumGroupType.爪,
-                    EnmTestType = (int)EnumTestType.主绝缘工频耐压测试//常规检查-主绝缘工频耐压
+                    EnmTestType = (int)EnumTestType.LS
                 },
                 new()
                 {
                     GroupType = EnumGroupType.爪,
-                    EnmTestType = (int)EnumTestType.绕组电阻测量//常规检查-绕组电阻
+                    EnmTestType = (int)EnumTestType.LP
                 },
                 new()
                 {
                     GroupType = EnumGroupType.爪,
-                    EnmTestType = (int)EnumTestType.主绝缘电阻和极化指数//常规检查-主绝缘绝缘电阻和极化指数
+                    EnmTestType = (int)EnumTestType.LSB
                 },
                 new()
                 {
                     GroupType = EnumGroupType.爪,
-                    EnmTestType = (int)EnumTestType.铁芯接地绝缘电阻测量//常规检查-铁芯对地绝缘电阻
+                    EnmTestType = (int)EnumTestType.LPB
                 },
                 new()
                 {
                     GroupType = EnumGroupType.爪,
-                    EnmTestType = (int)EnumTestType.夹件接地绝缘电阻测量//常规检查-夹件对地绝缘电阻
+                    EnmTestType = (int)EnumTestType.ZB
                 },
                 new()
                 {
                     GroupType = EnumGroupType.爪,
-                    EnmTestType = (int)EnumTestType.吸收比测量//常规检查-吸收比
+                    EnmTestType = (int)EnumTestType.LSBX
                 },
                 new()
                 {
                     GroupType = EnumGroupType.爪,
-                    EnmTestType = (int)EnumTestType.试验数据计算//常规检查-试验数据计算
+                    EnmTestType = (int)EnumTestType.LPBX
                 },
                 new()
                 {
                     GroupType = EnumGroupType.爪,
-                    EnmTestType = (int)EnumTestType.阀侧绕组对地绝缘电阻//常规检查-阀侧绕组对地绝缘
+                    EnmTestType = (int)EnumTestType.ZBX
                 },
                 new()
                 {
                     GroupType = EnumGroupType.爪,
-                    EnmTestType = (int)EnumTestType.阀侧绕组间的绝缘电阻//常规检查-阀侧绕组间的绝缘
+                    EnmTestType = (int)EnumTestType.QL
                 },
                 new()
                 {
                     GroupType = EnumGroupType.爪,
-                    EnmTestType = (int)EnumTestType.直流试验后绝缘电阻测量//变压器套管常规检查-别绝缘电阻（直流）
+                    EnmTestType = (int)EnumTestType.D
                 },
                 new()
                 {
                     GroupType = EnumGroupType.爪,
-                    EnmTestType = (int)EnumTestType.套管局放,
+                    EnmTestType = (int)EnumTestType.RLS,
                 },
                 new()
                 {
                     GroupType = EnumGroupType.爪,
-                    EnmTestType = (int)EnumTestType.SF6气体密度,
+                    EnmTestType = (int)EnumTestType.RLP,
                 },
                 new()
                 {
                     GroupType = EnumGroupType.爪,
-                    EnmTestType = (int)EnumTestType.差频介损,
+                    EnmTestType = (int)EnumTestType.MAGX,
                 },
                 new()
                 {
                     GroupType = EnumGroupType.爪,
-                    EnmTestType = (int)EnumTestType.暂态电压测量,
+                    EnmTestType = (int)EnumTestType.WATX,
                 },
                 new()
                 {
                     GroupType = EnumGroupType.爪,
-                    EnmTestType = (int)EnumTestType.地网初测,
+                    EnmTestType = (int)EnumTestType.ANGL,
                 },
                 new()
                 {
                     GroupType = EnumGroupType.爪,
-                    EnmTestType = (int)EnumTestType.电阻测试,
+                    EnmTestType = (int)EnumTestType.MAGP,
                 },
                 new()
                 {
                     GroupType = EnumGroupType.爪,
-                    EnmTestType = (int)EnumTestType.电容测试,
+                    EnmTestType = (int)EnumTestType.WATP,
                 },
                 new()
                 {
                     GroupType = EnumGroupType.损耗,
-                    EnmTestType = (int)EnumTestType.铁损,
+                    EnmTestType = (int)EnumTestType.ILK,
                 },
                 new()
                 {
                     GroupType = EnumGroupType.损耗,
-                    EnmTestType = (int)EnumTestType.频域介损,
+                    EnmTestType = (int)EnumTestType.IR,
                 },
                 new()
                 {
                     GroupType = EnumGroupType.绝缘油,
-                    EnmTestType = (int)EnumTestType.绝缘油试验
+                    EnmTestType = (int)EnumTestType.R
                 },
                 new()
                 {
                     GroupType = EnumGroupType.接地,
-                    EnmTestType = (int)EnumTestType.直阻测量
+                    EnmTestType = (int)EnumTestType.SURG
                 },
                 new()
                 {
                     GroupType = EnumGroupType.短路,
-                    EnmTestType = (int)EnumTestType.绕组拓扑
+                    EnmTestType = (int)EnumTestType.CTY
                 },
                 new()
                 {
                     GroupType = EnumGroupType.低电压,
-                    EnmTestType = (int)EnumTestType.低压短路阻抗
+                    EnmTestType = (int)EnumTestType.R2
                 },
 
                 new()
                 {
                     GroupType = EnumGroupType.高电压,
-                    EnmTestType = (int)EnumTestType.高压短路阻抗
+                    EnmTestType = (int)EnumTestType.L2
                 },
                 new()
                 {
                     GroupType = EnumGroupType.阻抗,
-                    EnmTestType = (int)EnumTestType.阻抗特性
+                    EnmTestType = (int)EnumTestType.LL
                 },
                 new()
                 {
                     GroupType = EnumGroupType.励磁,
-                    EnmTestType = (int)EnumTestType.励磁感抗
+                    EnmTestType = (int)EnumTestType.C
                 },
                 new()
                 {
                     GroupType = EnumGroupType.零序,
-                    EnmTestType = (int)EnumTestType.零序阻抗
+                    EnmTestType = (int)EnumTestType.C2
                 },
                 new()
                 {
                     GroupType = EnumGroupType.过励磁,
-                    EnmTestType = (int)EnumTestType.过励磁特性
+                    EnmTestType = (int)EnumTestType.TR
                 },
                 new()
                 {
                     GroupType = EnumGroupType.容升,
-                    EnmTestType = (int)EnumTestType.容升试验
+                    EnmTestType = (int)EnumTestType.TRL
                 },
                 new()
                 {
                     GroupType = EnumGroupType.变比,
-                    EnmTestType = (int)EnumTestType.变比
+                    EnmTestType = (int)EnumTestType.LVOC
                 },
                 new()
                 {
                     GroupType = EnumGroupType.变比,
-                    EnmTestType = (int)EnumTestType.三相变比
+                    EnmTestType = (int)EnumTestType.VOC
                 },
                 new()
                 {
                     GroupType = EnumGroupType.变比,
-                    EnmTestType = (int)EnumTestType.绝缘电阻和吸收比或极化指数
+                    EnmTestType = (int)EnumTestType.VOCX
                 },
                 new()
                 {
                     GroupType = EnumGroupType.变比,
-                    EnmTestType = (int)EnumTestType.绕组的绝缘吸收比或极化指数
+                    EnmTestType = (int)EnumTestType.VOCP
                 },
                 new()
                 {
                     GroupType = EnumGroupType.绕组,
-                    EnmTestType = (int)EnumTestType.绕组直流电阻测量
+                    EnmTestType = (int)EnumTestType.PHAS
                 },
                 new()
                 {
                     GroupType = EnumGroupType.接线组别,
-                    EnmTestType = (int)EnumTestType.接线组标号和极性
+                    EnmTestType = (int)EnumTestType.ILOS
                 },
 
                 new()
                 {
                     GroupType = EnumGroupType.非油检查,
-                    EnmTestType = (int)EnumTestType.绝缘电阻测量
+                    EnmTestType = (int)EnumTestType.RLOS
                 },
                 new()
                 {
                     GroupType = EnumGroupType.绝缘,
-                    EnmTestType = (int)EnumTestType.绝缘电阻极化指数
+                    EnmTestType = (int)EnumTestType.LBAL
                 },
                 new()
                 {
                     GroupType = EnumGroupType.吸收比,
-                    EnmTestType = (int)EnumTestType.绝缘吸收比
+                    EnmTestType = (int)EnumTestType.GBAL
                 },
                 new()
                 {
                     GroupType = EnumGroupType.主绝缘,
-                    EnmTestType = (int)EnumTestType.绕组连同套管一起的工频耐压
+                    EnmTestType = (int)EnumTestType.RESP
                 },
                 
                 new()
                 {
                     GroupType = EnumGroupType.铁芯,
-                    EnmTestType = (int)EnumTestType.铁芯绝缘电阻测量
+                    EnmTestType = (int)EnumTestType.MAGI
                 },
                 new()
                 {
                     GroupType = EnumGroupType.铁芯,
-                    EnmTestType = (int)EnumTestType.铁心接地绝缘电阻
+                    EnmTestType = (int)EnumTestType.PWRF
                 },
                 new()
                 {
                     GroupType = EnumGroupType.冲击合闸,
-                    EnmTestType = (int)EnumTestType.冲击合闸试验
+                    EnmTestType = (int)EnumTestType.STRW
                 },
                 new()
                 {
                     GroupType = EnumGroupType.冲击合闸,
-                    EnmTestType = (int)EnumTestType.夹件接地绝缘电阻
+                    EnmTestType = (int)EnumTestType.STRX
                 },
                 new()
                 {
                     GroupType = EnumGroupType.冲击合闸,
-                    EnmTestType = (int)EnumTestType.除绕组连同套管一起的介质损耗因数和电容值
+                    EnmTestType = (int)EnumTestType.STRP
                 },
                 new()
                 {
                     GroupType = EnumGroupType.油液位检查,
-                    EnmTestType = (int)EnumTestType.检查油位
+                    EnmTestType = (int)EnumTestType.HPDC
                 }, 
                 new()
                 {
                     GroupType = EnumGroupType.油液位检查,
-                    EnmTestType = (int)EnumTestType.工频耐压
+                    EnmTestType = (int)EnumTestType.HPAC
                 },
                 new()
                 {
                     GroupType = EnumGroupType.温度计,
-                    EnmTestType = (int)EnumTestType.温度计的检查和校验
+                    EnmTestType = (int)EnumTestType.Z
                 },
                 new()
                 {
                     GroupType = EnumGroupType.测温装置,
-                    EnmTestType = (int)EnumTestType.测温装置及其二次回路的检查和试验
+                    EnmTestType = (int)EnumTestType.WATT
                 },
                 new()
                 {
                     GroupType = EnumGroupType.交接和预防性_绕组连同套管一起的工频耐压,
-                    EnmTestType = (int)EnumTestType.绕组连同套管的工频耐压局放特性
+                    EnmTestType = (int)EnumTestType.TRIM
                 },
                 new()
                 {
                     GroupType = EnumGroupType.交接和预防性_绕组连同套管一起的介质损耗因数和电容值,
-                    EnmTestType = (int)EnumTestType.绕组连同套管一起的介质损耗因数和电容值
+                    EnmTestType = (int)EnumTestType.OUT
                 },
                 new()
                 {
                     GroupType = EnumGroupType.交接和预防性_测量绕组连同套管的直流泄漏电流,
-                    EnmTestType = (int)EnumTestType.测量绕组连同套管的直流泄漏电流
+                    EnmTestType = (int)EnumTestType.WAIT
                 },
                 new()
                 {
                     GroupType = EnumGroupType.绝缘油,
-                    EnmTestType = (int)EnumTestType.变压器主油箱中的绝缘油试验等
+                    EnmTestType = (int)EnumTestType.VS
                 },
                 new()
                 {
                     GroupType = EnumGroupType.油液位检查,
-                    EnmTestType = (int)EnumTestType.阀侧引出直流套管电容
+                    EnmTestType = (int)EnumTestType.HPF
                 },
                 new()
                 {
                     GroupType = EnumGroupType.损耗,
-                    EnmTestType = (int)EnumTestType.阀侧变压器套管功率损耗和电容量
+                    EnmTestType = (int)EnumTestType.IRF
                 },
                 new()
                 {
                     GroupType = EnumGroupType.容升,
-                    EnmTestType = (int)EnumTestType.阀侧引出直流套管阻抗
+                    EnmTestType = (int)EnumTestType.CTM
                 },
                 new()
                 {
                     GroupType = EnumGroupType.暂态地电压,
-                    EnmTestType = (int)EnumTestType.暂态地电压
+                    EnmTestType = (int)EnumTestType.CTP
                 },
             };
             // Never null or empty; the same fixed set of rows is returned on every read.

@@ -59,55 +59,55 @@ namespace Service.TestType
             string sDefUnit = string.Empty;
             switch (testType)
             {
-                case EnumTestType.HR:
+                case EnumTestType.LS:
                     sDefUnit = "nH";
                     break;
-                case EnumTestType.HRB:
+                case EnumTestType.LP:
                     sDefUnit = "nH";
                     break;
-                case EnumTestType.DCR:
+                case EnumTestType.LSB:
                     sDefUnit = "nH";
                     break;
-                case EnumTestType.DCRB:
+                case EnumTestType.LPB:
                     sDefUnit = "nH";
                     break;
-                case EnumTestType.DRX:
+                case EnumTestType.ZB:
                     sDefUnit = "mOhm";
                     break;
-                case EnumTestType.HRL:
+                case EnumTestType.LSBX:
                     sDefUnit = "nH";
                     break;
-                case EnumTestType.HRBL:
+                case EnumTestType.LPBX:
                     sDefUnit = "nH";
                     break;
-                case EnumTestType.DRXL:
+                case EnumTestType.ZBX:
                     sDefUnit = "mOhm";
                     break;
-                case EnumTestType.G:
+                case EnumTestType.QL:
                     sDefUnit = "";
                     break;
-                case EnumTestType.GB:
+                case EnumTestType.D:
                     sDefUnit = "";
                     break;
-                case EnumTestType.R:
+                case EnumTestType.RLS:
                     sDefUnit = "mOhm";
                     break;
-                case EnumTestType.RB:
+                case EnumTestType.RLP:
                     sDefUnit = "mOhm";
                     break;
-                case EnumTestType.I:
+                case EnumTestType.MAGX:
                     sDefUnit = "mA";
                     break;
-                case EnumTestType.W:
+                case EnumTestType.WATX:
                     sDefUnit = "W";
                     break;
-                case EnumTestType.PHA:
+                case EnumTestType.ANGL:
                     sDefUnit = "Degs";
                     break;
-                case EnumTestType.AM:
+                case EnumTestType.MAGP:
                     sDefUnit = "mA";
                     break;
-                case EnumTestType.AMB:
+                case EnumTestType.WATP:
                     sDefUnit = "W";
                     break;
                 default:
@@ -149,13 +149,13 @@ namespace Service.TestType
             string sDefUnit = string.Empty;
             switch (testType)
             {
-                case EnumTestType.IHR:
+                case EnumTestType.ILK:
                     sDefUnit = "uA";
                     break;
                 case EnumTestType.IR:
                     sDefUnit = "MOhms";
                     break;
-                case EnumTestType.SIHR:
+                case EnumTestType.IRF:
                     sDefUnit = "MOhms";
                     break;
                 default:
@@ -223,10 +223,10 @@ namespace Service.TestType
             string sDefUnit = string.Empty;
             switch (testType)
             {
-                case EnumTestType.TR:
+                case EnumTestType.R:
                     sDefUnit = "mOhm";
                     break;
-                case EnumTestType.TRL:
+                case EnumTestType.VS:
                     sDefUnit = "uVs";
                     break;
                 default:
@@ -261,7 +261,7 @@ namespace Service.TestType
             string sDefUnit = string.Empty;
             switch (testType)
             {
-                case EnumTestType.VST:
+                case EnumTestType.SURG:
                     sDefUnit = "mVsec";
                     break;
                 default:
@@ -308,7 +308,7 @@ namespace Service.TestType
             string sDefUnit = string.Empty; ;
             switch (testType)
             {
-                case EnumTestType.PHASXY:
+                case EnumTestType.R2:
                     sDefUnit = "Ratio [X/Y]";
                     break;
                 default:
@@ -346,7 +346,7 @@ namespace Service.TestType
             string sDefUnit = string.Empty; ;
             switch (testType)
             {
-                case EnumTestType.NRHV:
+                case EnumTestType.L2:
                     sDefUnit = "Ratio [X/Y]";
                     break;
                 default:
@@ -389,7 +389,7 @@ namespace Service.TestType
             string sDefUnit = string.Empty;
             switch (testType)
             {
-                case EnumTestType.CS:
+                case EnumTestType.LL:
                     sDefUnit = "nH";
                     break;
                 default:
@@ -427,7 +427,7 @@ namespace Service.TestType
             string sDefUnit = string.Empty; ;
             switch (testType)
             {
-                case EnumTestType.PCAP:
+                case EnumTestType.C:
                     sDefUnit = "pF";
                     break;
                 default:
@@ -469,7 +469,7 @@ namespace Service.TestType
             string sDefUnit = string.Empty; ;
             switch (testType)
             {
-                case EnumTestType.NR:
+                case EnumTestType.C2:
                     sDefUnit = "Ratio [X/Y]";
                     break;
                 default:
@@ -507,7 +507,7 @@ namespace Service.TestType
             string sDefUnit = string.Empty;
             switch (testType)
             {
-                case EnumTestType.NT:
+                case EnumTestType.TR:
                     sDefUnit = "";
                     break;
                 default:
@@ -534,7 +534,7 @@ namespace Service.TestType
             #region Special Use Variables
             // For OCPV there is no signal flag, so the limit flag is the first character.
             string sLimitOptionValueIndicator, sUserOffsetIndicator;
-            if (testType != EnumTestType.OCPV)
+            if (testType != EnumTestType.CTM)
             {
                 string sTestSignalType = l[li].Trim()[++i].ToString().ToUpper();
             }
@@ -551,10 +551,10 @@ namespace Service.TestType
             string sDefUnit = string.Empty;
             switch (testType)
             {
-                case EnumTestType.OCP:
+                case EnumTestType.TRL:
                     sDefUnit = "";
                     break;
-                case EnumTestType.OCPV:
+                case EnumTestType.CTM:
                     sDefUnit = "";
                     break;
                 default:
@@ -600,16 +600,16 @@ namespace Service.TestType
             string sDefUnit = string.Empty;
             switch (testType)
             {
-                case EnumTestType.PERM:
+                case EnumTestType.LVOC:
                     sDefUnit = "mV";
                     break;
-                case EnumTestType.MOV:
+                case EnumTestType.VOC:
                     sDefUnit = "mV";
                     break;
-                case EnumTestType.SPERM:
+                case EnumTestType.VOCX:
                     sDefUnit = "mV";
                     break;
-                case EnumTestType.SMOV:
+                case EnumTestType.VOCP:
                     sDefUnit = "mV";
                     break;
                 default:
@@ -640,7 +640,7 @@ namespace Service.TestType
 
             GetParameterObjects(testType, test.Parameter.ParametersObjects, l, ref li, null);
             GetIntegration(test.Integration, l[++li]);
-            if (testType == EnumTestType.AMR)
+            if (testType == EnumTestType.CTP)
             {
                 GetTerminalsHighAndLow(test.Terminals[0], l[++li], l[++li]);
                 GetTerminalsHighAndLow(test.Terminals[1], l[++li], l[++li]);
@@ -656,10 +656,10 @@ namespace Service.TestType
             string sDefUnit = string.Empty;
             switch (testType)
             {
-                case EnumTestType.LPA:
+                case EnumTestType.PHAS:
                     sDefUnit = "Degs";
                     break;
-                case EnumTestType.AMR:
+                case EnumTestType.CTP:
                     sDefUnit = "Degs";
                     break;
                 default:
@@ -700,7 +700,7 @@ namespace Service.TestType
             string sDefUnit = string.Empty;
             switch (testType)
             {
-                case EnumTestType.NRIO:
+                case EnumTestType.ILOS:
                     sDefUnit = "dB";
                     break;
                 default:
@@ -737,7 +737,7 @@ namespace Service.TestType
             string sDefUnit = string.Empty;
             switch (testType)
             {
-                case EnumTestType.MAGV:
+                case EnumTestType.RLOS:
                     sDefUnit = "dB";
                     break;
                 default:
@@ -774,7 +774,7 @@ namespace Service.TestType
             string sDefUnit = string.Empty;
             switch (testType)
             {
-                case EnumTestType.TRAN:
+                case EnumTestType.LBAL:
                     sDefUnit = "dB";
                     break;
                 default:
@@ -836,7 +836,7 @@ namespace Service.TestType
             string sDefUnit = string.Empty;
             switch (testType)
             {
-                case EnumTestType.VSWR:
+                case EnumTestType.RESP:
                     sDefUnit = "dB";
                     break;
                 default:
@@ -879,10 +879,10 @@ namespace Service.TestType
             string sDefUnit = string.Empty;
             switch (testType)
             {
-                case EnumTestType.CROS:
+                case EnumTestType.MAGI:
                     sDefUnit = "mA";
                     break;
-                case EnumTestType.MUDR:
+                case EnumTestType.PWRF:
                     sDefUnit = "";
                     break;
                 default:
@@ -917,13 +917,13 @@ namespace Service.TestType
             string sDefUnit = string.Empty;
             switch (testType)
             {
-                case EnumTestType.PWR1:
+                case EnumTestType.STRW:
                     sDefUnit = "W";
                     break;
-                case EnumTestType.PWR2:
+                case EnumTestType.STRX:
                     sDefUnit = "W";
                     break;
-                case EnumTestType.PWRL:
+                case EnumTestType.STRP:
                     sDefUnit = "W";
                     break;
                 default:
@@ -960,13 +960,13 @@ namespace Service.TestType
             string sDefUnit = string.Empty;
             switch (testType)
             {
-                case EnumTestType.II_90:
+                case EnumTestType.HPDC:
                     sDefUnit = "uA";
                     break;
-                case EnumTestType.ISHT:
+                case EnumTestType.HPAC:
                     sDefUnit = "mA";
                     break;
-                case EnumTestType.SII_90:
+                case EnumTestType.HPF:
                     sDefUnit = "uA";
                     break;
                 default:
@@ -1003,7 +1003,7 @@ namespace Service.TestType
             string sDefUnit = string.Empty;
             switch (testType)
             {
-                case EnumTestType.ESR_REF_IMPEDANCE:
+                case EnumTestType.Z:
                     sDefUnit = "mOhm";
                     break;
                 default:
@@ -1042,7 +1042,7 @@ namespace Service.TestType
             string sDefUnit = string.Empty;
             switch (testType)
             {
-                case EnumTestType.LOSVCC:
+                case EnumTestType.WATT:
                     sDefUnit = "mW";
                     break;
                 default:
@@ -1111,7 +1111,7 @@ namespace Service.TestType
             string sDefUnit = string.Empty;
             switch (testType)
             {
-                case EnumTestType.AMR:
+                case EnumTestType.CTP:
                     sDefUnit = "Degs";
                     break;
                 default:
@@ -1213,11 +1213,11 @@ namespace Service.TestType
             bool exitLoop = false;
             string tempUnit = string.Empty;
             // CHECK IF CHANGE SIGNAL TYPE IN PARAMETER CAN BE AN EXCEPTION
-            if ((TestType == EnumTestType.LOSVCC && paramObj.ParameterLabel.ToLower().Contains("signal")) || (TestType == EnumTestType.MOV && paramObj.ParameterLabel.ToLower().Contains("signal")))
+            if ((TestType == EnumTestType.WATT && paramObj.ParameterLabel.ToLower().Contains("signal")) || (TestType == EnumTestType.VOC && paramObj.ParameterLabel.ToLower().Contains("signal")))
             {
                 exitLoop = true;
             }
-            else if (TestType == EnumTestType.CS && paramObj.ParameterLabel.ToLower().Contains("signal") && signalType == "V") // DETECT AND CONVERT VOLTAGE TO MILLIVOLT
+            else if (TestType == EnumTestType.LL && paramObj.ParameterLabel.ToLower().Contains("signal") && signalType == "V") // DETECT AND CONVERT VOLTAGE TO MILLIVOLT
             {
                 tempFloatValue = (float)LimitsValuesLL(paramValueAndUnit, "mV", out tempUnit);
 
@@ -1242,7 +1242,7 @@ namespace Service.TestType
                 {
                     // For DCR, DCRB and DRX, Bias Current is converted against "mA" alone,
                     // regardless of its option choices.
-                    if (TestType == EnumTestType.DCR || TestType == EnumTestType.DCRB || TestType == EnumTestType.DRX)
+                    if (TestType == EnumTestType.LSB || TestType == EnumTestType.LPB || TestType == EnumTestType.ZB)
                     {
                         tempFloatValue = (float)LimitsValues(paramValueAndUnit, "mA", out tempUnit);
                     }
@@ -1273,7 +1273,7 @@ namespace Service.TestType
             if (paramObj.ParameterLabel.ToLower().Contains("signal"))
             {
                 // FIND SPECIFIC MATCHING VALUE IN CASE OF MULTIPLE BAIS CURRENT CHOICES LIKE HCT
-                if (TestType == EnumTestType.CS && paramObj.ParameterLabel.ToLower().Contains("signal") && signalType == "V" && unitPrefix == "")
+                if (TestType == EnumTestType.LL && paramObj.ParameterLabel.ToLower().Contains("signal") && signalType == "V" && unitPrefix == "")
                 {
                     matchingValidUnit = "mV";
                 }
@@ -1299,7 +1299,7 @@ namespace Service.TestType
                 {
                     // These per-type rules pin the unit regardless of what was written and clear
                     // unitPrefix. That clearing skips the final rescaling step.
-                    if (TestType == EnumTestType.HRL || TestType == EnumTestType.HRBL || TestType == EnumTestType.DRXL)
+                    if (TestType == EnumTestType.LSBX || TestType == EnumTestType.LPBX || TestType == EnumTestType.ZBX)
                     {
                         matchingValidUnit = "A";
                         unitPrefix = "";
@@ -1309,27 +1309,27 @@ namespace Service.TestType
                         matchingValidUnit = "mA";
                     }
                 }
-                else if ((paramObj.ParameterLabel == "Nominal V" && TestType == EnumTestType.MOV) || (paramObj.ParameterLabel == "Nominal V" && TestType == EnumTestType.LOSVCC))
+                else if ((paramObj.ParameterLabel == "Nominal V" && TestType == EnumTestType.VOC) || (paramObj.ParameterLabel == "Nominal V" && TestType == EnumTestType.WATT))
                 {
                     matchingValidUnit = "V";
                     unitPrefix = "";
                 }
-                else if ((paramObj.ParameterLabel == "Voltage" && TestType == EnumTestType.PWR1) || (paramObj.ParameterLabel == "Voltage" && TestType == EnumTestType.IHR) || (paramObj.ParameterLabel == "Voltage" && TestType == EnumTestType.PERM) || (paramObj.ParameterLabel == "Voltage" && TestType == EnumTestType.CROS) || (paramObj.ParameterLabel == "Voltage" && TestType == EnumTestType.MUDR))
+                else if ((paramObj.ParameterLabel == "Voltage" && TestType == EnumTestType.STRW) || (paramObj.ParameterLabel == "Voltage" && TestType == EnumTestType.ILK) || (paramObj.ParameterLabel == "Voltage" && TestType == EnumTestType.LVOC) || (paramObj.ParameterLabel == "Voltage" && TestType == EnumTestType.MAGI) || (paramObj.ParameterLabel == "Voltage" && TestType == EnumTestType.PWRF))
                 {
                     matchingValidUnit = "V";
                     unitPrefix = "";
                 }
-                else if ((paramObj.ParameterLabel == "Frequency" && TestType == EnumTestType.PWR1) || (paramObj.ParameterLabel == "Frequency" && TestType == EnumTestType.ISHT) || (paramObj.ParameterLabel == "Frequency" && TestType == EnumTestType.IHR) || (paramObj.ParameterLabel == "Frequency" && TestType == EnumTestType.CROS) || (paramObj.ParameterLabel == "Frequency" && TestType == EnumTestType.MOV) || (paramObj.ParameterLabel == "Frequency" && TestType == EnumTestType.LOSVCC) || (paramObj.ParameterLabel == "Frequency" && TestType == EnumTestType.MUDR))
+                else if ((paramObj.ParameterLabel == "Frequency" && TestType == EnumTestType.STRW) || (paramObj.ParameterLabel == "Frequency" && TestType == EnumTestType.HPAC) || (paramObj.ParameterLabel == "Frequency" && TestType == EnumTestType.ILK) || (paramObj.ParameterLabel == "Frequency" && TestType == EnumTestType.MAGI) || (paramObj.ParameterLabel == "Frequency" && TestType == EnumTestType.VOC) || (paramObj.ParameterLabel == "Frequency" && TestType == EnumTestType.WATT) || (paramObj.ParameterLabel == "Frequency" && TestType == EnumTestType.PWRF))
                 {
                     matchingValidUnit = "Hz";
                     unitPrefix = "";
                 }
-                else if ((paramObj.ParameterLabel == "Dwell Time" && TestType == EnumTestType.PWR1) || (paramObj.ParameterLabel == "Dwell Time" && TestType == EnumTestType.PWR2) || (paramObj.ParameterLabel == "Ramp-Up Time" && TestType == EnumTestType.ISHT) || (paramObj.ParameterLabel == "Dwell Time" && TestType == EnumTestType.ISHT) || (paramObj.ParameterLabel == "Ramp-Up Time" && TestType == EnumTestType.II_90) || (paramObj.ParameterLabel == "Dwell Time" && TestType == EnumTestType.II_90) || (paramObj.ParameterLabel == "Dwell Time" && TestType == EnumTestType.SII_90))
+                else if ((paramObj.ParameterLabel == "Dwell Time" && TestType == EnumTestType.STRW) || (paramObj.ParameterLabel == "Dwell Time" && TestType == EnumTestType.STRX) || (paramObj.ParameterLabel == "Ramp-Up Time" && TestType == EnumTestType.HPAC) || (paramObj.ParameterLabel == "Dwell Time" && TestType == EnumTestType.HPAC) || (paramObj.ParameterLabel == "Ramp-Up Time" && TestType == EnumTestType.HPDC) || (paramObj.ParameterLabel == "Dwell Time" && TestType == EnumTestType.HPDC) || (paramObj.ParameterLabel == "Dwell Time" && TestType == EnumTestType.HPF))
                 {
                     matchingValidUnit = "sec";
                     unitPrefix = "";
                 }
-                else if (paramObj.Option.OptionValue == "Auto" && paramObj.ParameterLabel == "Winding Inductance" && TestType == EnumTestType.VST)
+                else if (paramObj.Option.OptionValue == "Auto" && paramObj.ParameterLabel == "Winding Inductance" && TestType == EnumTestType.SURG)
                 {
                     if (paramValueAndUnit == "0" || paramValueAndUnit == "0.0000")
                     {
@@ -1347,7 +1347,7 @@ namespace Service.TestType
             }
 
             // CONVERT G TEST VOLTAGE TO MILLIVOLT
-            if (TestType == EnumTestType.CS && paramObj.ParameterLabel.ToLower().Contains("signal") && signalType == "V" && unitPrefix == "")
+            if (TestType == EnumTestType.LL && paramObj.ParameterLabel.ToLower().Contains("signal") && signalType == "V" && unitPrefix == "")
             {
                 paramObj.ParameterValue = tempFloatValue;
             }

@@ -27,35 +27,35 @@ namespace Service.Tester
             // empty command.
             switch (enumTestType)
             {
-                case EnumTestType.WindingResistance:                                //Winding Resistance
+                case EnumTestType.R:                                //Winding Resistance
                     measureCommand = GT4(enumTestType, test);
                     break;
 
-                case EnumTestType.Inductance:                                       //Inductance 
+                case EnumTestType.LS:                                       //Inductance 
                     measureCommand = GT1(enumTestType, test);
                     break;
 
-                case EnumTestType.InductanceRatio:                                  //Inductance Ratio
+                case EnumTestType.TR:                                  //Inductance Ratio
                     measureCommand = GT12(enumTestType, test);
                     break;
 
-                case EnumTestType.ContactResistanceNoIntegration:                 //Residual Resistance  - No Integration
-                case EnumTestType.MatchingResistance:                               //Matching Resistance
+                case EnumTestType.IR:                 //Residual Resistance  - No Integration
+                case EnumTestType.IRF:                               //Matching Resistance
                     measureCommand = GT2(enumTestType, test);
                     break;
 
-                case EnumTestType.ZtwoResistance:                                   //Open Resistance
-                case EnumTestType.ToroidalCapacitance:                              //Toroidal Capacitance
-                case EnumTestType.CapacitanceCxx:                                   //Capacitance Cxx
+                case EnumTestType.HPDC:                                   //Open Resistance
+                case EnumTestType.HPAC:                              //Toroidal Capacitance
+                case EnumTestType.HPF:                                   //Capacitance Cxx
                     measureCommand = GT23(enumTestType, test);
                     break;
 
                 //new tests added
-                case EnumTestType.ACWCurrent:                           //ACW Current
+                case EnumTestType.MAGI:                           //ACW Current
                     measureCommand = GT21(enumTestType, test);
                     break;
 
-                case EnumTestType.ACWVoltage:                           //ACW Measure Voltage
+                case EnumTestType.VOC:                           //ACW Measure Voltage
                     measureCommand = GT14(enumTestType, test);
                     break;
             }
@@ -86,35 +86,35 @@ namespace Service.Tester
 
             switch (enumTestType)
             {
-                case EnumTestType.WindingResistance:                                //Winding Resistance
+                case EnumTestType.R:                                //Winding Resistance
                     measureCommand = GT4(enumTestType, test);
                     break;
 
-                case EnumTestType.Inductance:                                       //Inductance
+                case EnumTestType.LS:                                       //Inductance
                     measureCommand = GT1(enumTestType, test);
                     break;
 
-                case EnumTestType.InductanceRatio:                                  //Inductance Ratio
+                case EnumTestType.TR:                                  //Inductance Ratio
                     measureCommand = GT12(enumTestType, test);
                     break;
 
-                case EnumTestType.ContactResistanceNoIntegration:                 //Residual Resistance  - No Integration
-                case EnumTestType.MatchingResistance:                               //Matching Resistance
+                case EnumTestType.IR:                 //Residual Resistance  - No Integration
+                case EnumTestType.IRF:                               //Matching Resistance
                     measureCommand = GT2(enumTestType, test);
                     break;
 
-                case EnumTestType.ZtwoResistance:                                   //Open Resistance
-                case EnumTestType.ToroidalCapacitance:                              //Toroidal Capacitance
-                case EnumTestType.CapacitanceCxx:                                   //Capacitance Cxx
+                case EnumTestType.HPDC:                                   //Open Resistance
+                case EnumTestType.HPAC:                              //Toroidal Capacitance
+                case EnumTestType.HPF:                                   //Capacitance Cxx
                     measureCommand = GT23(enumTestType, test);
                     break;
 
                 //new tests added
-                case EnumTestType.ACWCurrent:                           //ACW Current
+                case EnumTestType.MAGI:                           //ACW Current
                     measureCommand = GT21(enumTestType, test);
                     break;
 
-                case EnumTestType.ACWVoltage:                           //ACW Measure Voltage
+                case EnumTestType.VOC:                           //ACW Measure Voltage
                     measureCommand = GT14(enumTestType, test);
                     break;
             }
@@ -128,7 +128,7 @@ namespace Service.Tester
             // The two PQ branches place the external-source type, voltage gain and trim tolerance
             // straight after the test type, before the parameters. They close with the
             // current-transformer fields and a trailing 0.
-            if (_testType == EnumTestType.PQ_Core_eLineAnalyze)
+            if (_testType == EnumTestType.WATX)
             {
                 _finalGT.Append(_testType);
                 _finalGT.Append("," + GlobalVariableService.ExternalSource.Type);
@@ -147,7 +147,7 @@ namespace Service.Tester
                 _finalGT.Append("," + GlobalVariableService.ExternalSource.CurrentTransformerTurnsRatio);
                 _finalGT.Append(",0");
             }
-            else if (_testType == EnumTestType.PQ_Core_ZtgLineAnalyze)
+            else if (_testType == EnumTestType.MAGX)
             {
                 _finalGT.Append(_testType);
                 _finalGT.Append("," + GlobalVariableService.ExternalSource.Type);
@@ -438,7 +438,7 @@ namespace Service.Tester
 
             // WindingBalance goes out without the voltage prefix field. Every other type routed
             // here includes it between the test type and the parameters.
-            if (_testType != EnumTestType.WindingBalance)
+            if (_testType != EnumTestType.CTM)
             {
                 _finalGT.Append("," + SecondArgumentOutputService.VoltageSpecifiedOrAutoParameterPrefixFileOutput(_test.Parameter));
             }
@@ -466,7 +466,7 @@ namespace Service.Tester
 
             // Only this type adds the external-source fields and the trailing 0. The else branch
             // builds the same sequence without them.
-            if (_testType == EnumTestType.PQ_Core_ZtgLine_NSI)
+            if (_testType == EnumTestType.VOCX)
             {
                 _finalGT.Append(_testType);
                 _finalGT.Append("," + GlobalVariableService.ExternalSource.Type);
@@ -747,80 +747,80 @@ namespace Service.Tester
         {
             switch (TestType)
             {
-                case EnumTestType.WindingResistance:
+                case EnumTestType.R:
                     return "Ohm";
 
-                case EnumTestType.OpenResistance:
+                case EnumTestType.RLP:
                     return "Ohm";
 
-                case EnumTestType.Inductance:
+                case EnumTestType.LS:
                     return "H";
 
-                case EnumTestType.InductancePeak:
+                case EnumTestType.LP:
                     return "H";
 
-                case EnumTestType.InductanceSlope:
+                case EnumTestType.LSB:
                     return "H";
 
-                case EnumTestType.InductanceSlopeQi:
+                case EnumTestType.LPB:
                     return "H";
 
-                case EnumTestType.InductanceSquare:
+                case EnumTestType.LSBX:
                     return "H";
 
-                case EnumTestType.ContactResistance:
+                case EnumTestType.RLS:
                     return "Ohm";
 
-                case EnumTestType.ACWTraceResistance:
+                case EnumTestType.Z:
                     return "Ohm";
 
-                case EnumTestType.MatchingXYResistance:
+                case EnumTestType.R2:
                     return "Ohm";
 
-                case EnumTestType.ACWResistance:
+                case EnumTestType.ZB:
                     return "Ohm";
 
-                case EnumTestType.ACWMeasureVoltage:
+                case EnumTestType.LVOC:
                     return "V";
 
-                case EnumTestType.ACWCurrent:
+                case EnumTestType.MAGI:
                     return "A";
 
-                case EnumTestType.ACWVoltage:
+                case EnumTestType.VOC:
                     return "V";
 
-                case EnumTestType.ACWPower:
+                case EnumTestType.WATT:
                     return "W";
 
-                case EnumTestType.PQ_Core_ZtgLineAnalyze:
+                case EnumTestType.MAGX:
                     return "A";
 
-                case EnumTestType.PQ_Core_ZtgLine_NSI:
+                case EnumTestType.VOCX:
                     return "V";
 
-                case EnumTestType.PQ_Core_eLineAnalyze:
+                case EnumTestType.WATX:
                     return "W";
 
-                case EnumTestType.LeakageInductance1_2_3:
+                case EnumTestType.LL:
                     return "H";
 
-                case EnumTestType.LeakageInductance1_23:
+                case EnumTestType.LPBX:
                     return "H";
 
                 // ACWTime reports in Ohm, like the resistance types.
-                case EnumTestType.ACWTime:
+                case EnumTestType.ZBX:
                     return "Ohm";
 
-                case EnumTestType.TachTurnsRatio:
+                case EnumTestType.VS:
                     return "Vsec";
 
-                case EnumTestType.ACWAbortCurrent:
+                case EnumTestType.MAGP:
                     return "A";
 
-                case EnumTestType.ACWAbortVoltage:
+                case EnumTestType.VOCP:
                     return "V";
 
-                case EnumTestType.ACWAbortPower:
+                case EnumTestType.WATP:
                     return "W";
             }
             return "";
