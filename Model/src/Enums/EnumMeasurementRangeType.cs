@@ -1,0 +1,8 @@
+namespace Model.Enums
+{
+    public enum EnumMeasurementRangeType
+    {
+        Inductance,
+        InductanceOfTheEnergizedWinding,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Model.Enums
+{
+    public enum EnumTestAction
+    {
+        Add,
+        Edit,
+    }
+}

@@ -1,0 +1,68 @@
+namespace Model.Enums
+{
+    /// <summary>
+    /// The test codes. Each name is the TestInstance method that builds the test and the code
+    /// written first on its program line. The value is the row in TestList: the tests hidden
+    /// without ShowAllTest come last, so the visible rows keep their indices.
+    /// </summary>
+    public enum EnumTestType
+    {
+        CTY,
+        R2,
+        L2,
+        R,
+        LS,
+        LP,
+        LSB,
+        LPB,
+        ZB,
+        LSBX,
+        LPBX,
+        ZBX,
+        QL,
+        D,
+        RLS,
+        RLP,
+        Z,
+        WATT,
+        MAGX,
+        WATX,
+        ANGL,
+        PHAS,
+        STRW,
+        STRX,
+        LL,
+        C,
+        C2,
+        TR,
+        TRL,
+        LVOC,
+        ILOS,
+        RLOS,
+        LBAL,
+        GBAL,
+        RESP,
+        MAGI,
+        PWRF,
+        VOC,
+        VOCX,
+        ILK,
+        IR,
+        HPDC,
+        HPAC,
+        SURG,
+        OUT,
+        TRIM,
+        WAIT,
+        // Hidden unless GlobalVariableService.ShowAllTest is set.
+        VS,
+        MAGP,
+        WATP,
+        STRP,
+        VOCP,
+        HPF,
+        IRF,
+        CTM,
+        CTP,
+    }
+}
