@@ -124,7 +124,7 @@ public sealed class ATFirmwareFile
         {
             > 1 => new AggregateException(errors),
             1 => errors.Single(),
-            _ => new UnreachableException("An error should have been thrown or the connection should have been cleaned properly.")
+            _ => new InvalidOperationException("An error should have been thrown or the connection should have been cleaned properly.")
         };
     }
 

@@ -35,7 +35,7 @@ internal partial interface IFirmwareSection
     /// </summary>
     Task ProgramSectionAsync(ProgrammingContext context, int retryCount, bool supportsChecksumming, CancellationToken cancellationToken);
 
-    internal static bool TryExtractBlock(string[] lines, int headerLine, [MaybeNullWhen(false)] out IFirmwareSection section)
+    internal static bool TryExtractBlock(string[] lines, int headerLine, out IFirmwareSection section)
     {
         if (headerLine >= lines.Length)
         {
@@ -56,7 +56,7 @@ internal partial interface IFirmwareSection
 
         string name = headerResult.Groups[1].Value;
         // Group 2 is always a single 0 or 1, so its first character is always there.
-        bool isExternal = headerResult.Groups[2].ValueSpan[0] == '1';
+        bool isExternal = headerResult.Groups[2].Value[0] == '1';
 
         // The addresses and the count are hexadecimal; the third eight-digit field in the header
         // is matched but not captured.
@@ -104,6 +104,5 @@ internal partial interface IFirmwareSection
     /// 4. End Address<br/>
     /// 5. Word Count<br/>
     /// </remarks>
-    [GeneratedRegex(@"^-([A-Z0-9]+): ([01])([0-9A-Fa-f]{8})([0-9A-Fa-f]{8})[0-9A-Fa-f]{8}([0-9A-Fa-f]{8})$", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.CultureInvariant)]
-    private static partial Regex HeaderParse();
+    private static Regex HeaderParse() => new(@"^-([A-Z0-9]+): ([01])([0-9A-Fa-f]{8})([0-9A-Fa-f]{8})[0-9A-Fa-f]{8}([0-9A-Fa-f]{8})$", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.CultureInvariant);
 }
