@@ -19,7 +19,7 @@ namespace BranoRex
         {
             for (int i = 0; i < lsAud.Count; i++)
             {
-                if (lsAud[i].EnmTestType == EnumTestType.CONT_IR_CONNECTION_IR_TEST)
+                if (lsAud[i].EnmTestType == EnumTestType.IR)
                 {
                     for (int k = 0; k < lsAud[i].Test.Terminals.Count; k++)
                     {
@@ -35,7 +35,7 @@ namespace BranoRex
                     }
                 }
 
-                else if (lsAud[i].EnmTestType == EnumTestType.CONT_DCR_CONNECTION_DCR_TEST)
+                else if (lsAud[i].EnmTestType == EnumTestType.HPDC)
                 {
                     for (int k = 0; k < lsAud[i].Test.Terminals.Count; k++)
                     {
@@ -47,7 +47,7 @@ namespace BranoRex
                     }
                 }
 
-                else if (lsAud[i].EnmTestType == EnumTestType.CONT_HV_CONNECTION_HV_TEST)
+                else if (lsAud[i].EnmTestType == EnumTestType.HPAC)
                 {
                     for (int k = 0; k < lsAud[i].Test.Terminals.Count; k++)
                     {
@@ -59,12 +59,12 @@ namespace BranoRex
                     }
                 }
 
-                else if (lsAud[i].EnmTestType == EnumTestType.X_TEST
-                    || lsAud[i].EnmTestType == EnumTestType.X_IR_TEST
-                    || lsAud[i].EnmTestType == EnumTestType.X_DCR_TEST
-                    || lsAud[i].EnmTestType == EnumTestType.X_HV_TEST
-                    || lsAud[i].EnmTestType == EnumTestType.X_LV_TEST
-                    || lsAud[i].EnmTestType == EnumTestType.ISO_TEST) // Exclude exclusion test in continuity pad(from exclusion test pad only).
+                else if (lsAud[i].EnmTestType == EnumTestType.LSBX
+                    || lsAud[i].EnmTestType == EnumTestType.LPBX
+                    || lsAud[i].EnmTestType == EnumTestType.ZBX
+                    || lsAud[i].EnmTestType == EnumTestType.MAGX
+                    || lsAud[i].EnmTestType == EnumTestType.WATX
+                    || lsAud[i].EnmTestType == EnumTestType.STRX)
                 {
                     // These tests take one high/low pair from the Terminals collection itself, not
                     // from each entry.
@@ -80,12 +80,12 @@ namespace BranoRex
                         lsTerminalsXTest.Add(strFrom);
                 }
 
-                else if (lsAud[i].EnmTestType == EnumTestType.CONT_LV_CONNECTION_LV_TEST)
+                else if (lsAud[i].EnmTestType == EnumTestType.VOCX)
                 {
                     for (int k = 0; k < lsAud[i].Test.Terminals.Count; k++)
                     {
-                        // Each entry's terminal pair goes into the exclusion list, the same list
-                        // the exclusion tests fill.
+                        // Each entry's terminal pair goes into the X-test list, the same list
+                        // the other X tests fill.
                         string strTo = lsAud[i].Test.Terminals[k].HighTerminal;
                         string strFrom = lsAud[i].Test.Terminals[k].LowTerminal;
 

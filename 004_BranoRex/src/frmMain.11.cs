@@ -17,7 +17,7 @@ namespace BranoRex
         {
             for (int i = 0; i < lsDiag.Count; i++)
             {
-                if (lsDiag[i].EnmTestType == EnumTestType.AllIsoTestingDCW)
+                if (lsDiag[i].EnmTestType == EnumTestType.IR)
                 {
                     for (int k = 0; k < lsDiag[i].Test.Terminals.Count; k++)
                     {
@@ -35,7 +35,7 @@ namespace BranoRex
                         }
                     }
                 }
-                else if (lsDiag[i].EnmTestType == EnumTestType.AIsoTestingDCW)
+                else if (lsDiag[i].EnmTestType == EnumTestType.HPDC)
                 {
                     for (int k = 0; k < lsDiag[i].Test.Terminals.Count; k++)
                     {
@@ -48,7 +48,7 @@ namespace BranoRex
                         }
                     }
                 }
-                else if (lsDiag[i].EnmTestType == EnumTestType.AllIsoTestingACW)
+                else if (lsDiag[i].EnmTestType == EnumTestType.HPAC)
                 {
                     for (int k = 0; k < lsDiag[i].Test.Terminals.Count; k++)
                     {
@@ -61,12 +61,12 @@ namespace BranoRex
                         }
                     }
                 }
-                else if (lsDiag[i].EnmTestType == EnumTestType.Dcw ||
-                         lsDiag[i].EnmTestType == EnumTestType.ImpulseDcw ||
-                         lsDiag[i].EnmTestType == EnumTestType.BbdDcw ||
-                         lsDiag[i].EnmTestType == EnumTestType.OccurDcw ||
-                         lsDiag[i].EnmTestType == EnumTestType.OccurBbdDcw ||
-                         lsDiag[i].EnmTestType == EnumTestType.NoCutDcw)
+                else if (lsDiag[i].EnmTestType == EnumTestType.LSBX ||
+                         lsDiag[i].EnmTestType == EnumTestType.LPBX ||
+                         lsDiag[i].EnmTestType == EnumTestType.ZBX ||
+                         lsDiag[i].EnmTestType == EnumTestType.MAGX ||
+                         lsDiag[i].EnmTestType == EnumTestType.WATX ||
+                         lsDiag[i].EnmTestType == EnumTestType.STRX)
                 {
                     // These types read one high/low pair from the terminal collection itself, not
                     // from its elements.
@@ -79,7 +79,7 @@ namespace BranoRex
                     if (!(lsTerminalsXTest.Contains(lowTerminal)))
                         lsTerminalsXTest.Add(lowTerminal);
                 }
-                else if (lsDiag[i].EnmTestType == EnumTestType.Dcw2L)
+                else if (lsDiag[i].EnmTestType == EnumTestType.VOCX)
                 {
                     for (int k = 0; k < lsDiag[i].Test.Terminals.Count; k++)
                     {

@@ -1,15 +1,8 @@
-using Core.Enums;
 using Model.Enums;
-using Model.Objects;
-using Model.Settings;
 using Newtonsoft.Json;
 using SchematicDefinition;
 using Service;
-using Service.Menu;
-using Service.SaveSchematic;
 using Service.Tester;
-using Service.TesterMethods.Communication;
-using Service.XMLResource;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -22,10 +15,8 @@ using System.Windows.Forms;
 using BranoRex;
 using BranoRex.Menu.Program;
 using BranoRex.Menu.Tester;
-using BranoRex.Network.Setup;
 using BranoRex.Properties;
 using BranoRex.Schematics.Setup;
-using BranoRex.Schematics.Setup.NetworkDevices;
 
 namespace BranoRex
 {
@@ -872,12 +863,16 @@ namespace BranoRex
             // Controls[1] of the preview dialog is taken to be its ToolStrip, and its first item
             // the built-in print button. That button is replaced with one that calls Print(), so
             // printing from the preview also goes through the page-range and PDF handling.
-            printPreview.Image = ((ToolStrip)_ppDialog.Controls[1]).ImageList.Images[0];
-            printPreview.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            ToolStripButton printButton = printPreview;
-            printButton.Click += new EventHandler(printPreview_PrintClick);
-            ((ToolStrip)_ppDialog.Controls[1]).Items.RemoveAt(0);
-            ((ToolStrip)_ppDialog.Controls[1]).Items.Insert(0, printButton);
+            // Under Mono the dialog's tool bar is no ToolStrip; its own print button then stays.
+            if (_ppDialog.Controls[1] is ToolStrip)
+            {
+                printPreview.Image = ((ToolStrip)_ppDialog.Controls[1]).ImageList.Images[0];
+                printPreview.DisplayStyle = ToolStripItemDisplayStyle.Image;
+                ToolStripButton printButton = printPreview;
+                printButton.Click += new EventHandler(printPreview_PrintClick);
+                ((ToolStrip)_ppDialog.Controls[1]).Items.RemoveAt(0);
+                ((ToolStrip)_ppDialog.Controls[1]).Items.Insert(0, printButton);
+            }
             _ppDialog.ShowDialog();            
 
         }

@@ -6,7 +6,7 @@ using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.IO.Ports;
 using System.Windows.Forms;
-using Model;
+using TestProgram = Model.TestProgram;
 using Service;
 using SchematicDefinition;
 using SchematicDraw;
@@ -124,7 +124,7 @@ namespace BranoRex
                 Font fTitle = new Font("Arial", 20, FontStyle.Underline);
                 e.Graphics.DrawString("Schematic", fTitle, Brushes.Black, new PointF(60, 135));
 
-                MasterCanvas mdir = new MasterCanvas();
+                MasterCanvas mdir = new MasterCanvas().Read(GlobalVariableService.Schematic);
                 // The canvas is rendered at its own size and then scaled into 740 by 875 at (55,
                 // 170). It ends at 795 and 1045, just inside the frame at 800 and 1050.
                 Bitmap bmp = new Bitmap(mdir.Width, mdir.Height);
@@ -276,7 +276,7 @@ namespace BranoRex
                                 // The line break is added before RestOfOutput and the fit check
                                 // receive the name, so both work on the same string that is drawn
                                 // in bold.
-                                sTestNameOnly += "\r\n";
+                                sTestNameOnly += Environment.NewLine;
 
                                 // The rest of the test call outs.
                                 string sRestOfOutput = RestOfOutput(sTestNameOnly, sTestName);
@@ -423,7 +423,7 @@ namespace BranoRex
                                 sTestName = _iTestNumber + "." + "\t" + sTestName;
 
                                 string sTestNameOnly = GetTestName(sTestName);
-                                sTestNameOnly += "\r\n";
+                                sTestNameOnly += Environment.NewLine;
 
                                 // The rest of the test call outs.
                                 string sRestOfOutput = RestOfOutput(sTestNameOnly, sTestName);
@@ -552,7 +552,7 @@ namespace BranoRex
                                 sTestName = _iTestNumber + "." + "\t" + sTestName;
 
                                 string sTestNameOnly = GetTestName(sTestName);
-                                sTestNameOnly += "\r\n";
+                                sTestNameOnly += Environment.NewLine;
 
                                 // The rest of the test call outs.
                                 string sRestOfOutput = RestOfOutput(sTestNameOnly, sTestName);
@@ -729,7 +729,7 @@ namespace BranoRex
                                 sTestName = _iTestNumber + "." + "\t" + sTestName;
 
                                 string sTestNameOnly = GetTestName(sTestName);
-                                sTestNameOnly += "\r\n";
+                                sTestNameOnly += Environment.NewLine;
 
                                 // The rest of the test call outs.
                                 string sRestOfOutput = RestOfOutput(sTestNameOnly, sTestName);
@@ -848,7 +848,7 @@ namespace BranoRex
                                 sTestName = _iTestNumber + "." + "\t" + sTestName;
 
                                 string sTestNameOnly = GetTestName(sTestName);
-                                sTestNameOnly += "\r\n";
+                                sTestNameOnly += Environment.NewLine;
 
                                 // The rest of the test call outs.
                                 string sRestOfOutput = RestOfOutput(sTestNameOnly, sTestName);
@@ -964,7 +964,7 @@ namespace BranoRex
                                 sTestName = _iTestNumber + "." + "\t" + sTestName;
 
                                 string sTestNameOnly = GetTestName(sTestName);
-                                sTestNameOnly += "\r\n";
+                                sTestNameOnly += Environment.NewLine;
 
                                 // The rest of the test call outs.
                                 string sRestOfOutput = RestOfOutput(sTestNameOnly, sTestName);

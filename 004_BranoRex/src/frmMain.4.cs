@@ -1,6 +1,6 @@
 using Model.Enums;
 using SchematicDefinition;
-using SchematicDraw.MasterCanvas;
+using static SchematicDraw.MasterCanvas;
 using Service;
 using System;
 using System.Collections.Generic;
@@ -12,6 +12,7 @@ using System.Xml;
 using BranoRex.Menu.Program.AutoProgram;
 using BranoRex.Menu.Tester;
 using BranoRex.Properties;
+using BranoRex.Schematics;
 using BranoRex.Schematics.Setup;
 
 namespace BranoRex
@@ -403,9 +404,9 @@ namespace BranoRex
         {
             mnuProgramAutoProgram.Visible = GlobalVariableService.ShowAllTest;
             var _Form = Form.ActiveForm;
-            // Form.ActiveForm is null when the application does not have focus, and .Name would
-            // then throw.
-            if (_Form.Name == typeof(frmTestProgram).Name)
+            // Form.ActiveForm is null when the application does not have focus; the item is then
+            // left as it is.
+            if (_Form?.Name == typeof(frmTestProgram).Name)
             {
                 mnuProgramDeleteTest.Enabled = true;
             }

@@ -7,12 +7,9 @@ using System.Linq;
 using System.Windows.Forms;
 using SchematicDefinition;
 using Service;
-using BranoRex.EnumsType;
-using BranoRex.Menu.Options;
+using BranoRex.Schematics;
 using BranoRex.Schematics.Setup;
-using BranoRex.Schematics.Workprint;
 using Model.Enums;
-using BranoRex.Helpers;
 using Model.TestProgram;
 
 namespace BranoRex
@@ -140,7 +137,7 @@ namespace BranoRex
                             // Expects at least four fields, because indexes 0 to 3 are read.
                             // TrimEnd drops trailing whitespace before the split so the last field
                             // converts cleanly.
-                            strList = testProgramService.Header.AqlValue.TrimEnd().Split(",");
+                            strList = testProgramService.Header.AqlValue.TrimEnd().Split(',');
                             // Only the exact text "0" means off. Any other value, including " 0",
                             // means on.
                             if (strList[0] == "0")

@@ -6,9 +6,10 @@ using System.Windows.Forms;
 using Model.Enums;
 using Model.TestProgram;
 using SchematicDefinition;
-using SchematicDraw.MasterCanvas;
+using static SchematicDraw.MasterCanvas;
 using Service;
 using BranoRex.Properties;
+using BranoRex.Schematics;
 using BranoRex.Schematics.Setup;
 
 namespace BranoRex

@@ -1,27 +1,8 @@
-using Model.Constant;
 using Service;
 using System.Drawing.Imaging;
 using System.IO.Ports;
-using BranoRex.Helper;
-using BranoRex.Instruction;
-using BranoRex.Menu.AT5618STestSettings;
-using BranoRex.Menu.AT5618STestSettings.AnalogWaveTables;
-using BranoRex.Menu.AT5618STestSettings.CurrentRanges;
-using BranoRex.Menu.AT5618STestSettings.FrequencyGenerator;
-using BranoRex.Menu.AT5618STestSettings.PowerPhaseWaveTables;
 using BranoRex.Menu.ExtractDiagnosticInformation;
-using BranoRex.Menu.ImportFileFromXML;
-using BranoRex.Menu.ImportFIlePanel;
-using BranoRex.Menu.ImportProgramProcessLog;
-using BranoRex.Menu.Options;
-using BranoRex.Menu.SystemCalibration.Tabs;
-using BranoRex.Menu.TestRanges;
-using BranoRex.Model;
-using BranoRex.OfflineHelp;
 using BranoRex.Properties;
-using BranoRex.ServiceMode;
-using static SchematicDefinition.SchematicConstant;
-using static BranoRex.Helper.Keyboard;
 
 namespace BranoRex;
 

@@ -16,7 +16,7 @@ namespace BranoRex
         {          
             for (int i = 0; i < lsGen.Count; i++)
             {
-                if (lsGen[i].EnmTestType == EnumTestType.RealACJumperHW)
+                if (lsGen[i].EnmTestType == EnumTestType.IR)
                 {
                     for (int k = 0; k < lsGen[i].Test.Terminals.Count; k++)
                     {
@@ -33,7 +33,7 @@ namespace BranoRex
                         }
                     }
                 }
-                else if (lsGen[i].EnmTestType == EnumTestType.RealDCJump)
+                else if (lsGen[i].EnmTestType == EnumTestType.HPDC)
                 {                
                     for (int k = 0; k < lsGen[i].Test.Terminals.Count; k++)
                     {
@@ -46,10 +46,9 @@ namespace BranoRex
                         }
                     } 
                 }
-                else if (lsGen[i].EnmTestType == EnumTestType.RealResistorMatrix)
+                else if (lsGen[i].EnmTestType == EnumTestType.HPAC)
                 {                   
-                    // The resistor matrix test feeds the high-voltage list, not the resistance
-                    // list.
+                    // HPAC feeds the high-voltage list, as IR and HPDC do.
                     for (int k = 0; k < lsGen[i].Test.Terminals.Count; k++)
                     {
                         foreach (var item in lsGen[i].Test.Terminals[0].Used.Split(';'))
@@ -61,12 +60,12 @@ namespace BranoRex
                         }
                     }
                 }
-                else if (lsGen[i].EnmTestType==EnumTestType.ACGnd||
-                lsGen[i].EnmTestType==EnumTestType.DCGnd||
-                lsGen[i].EnmTestType==EnumTestType.ACVolt||
-                lsGen[i].EnmTestType==EnumTestType.DCVolt||
-                lsGen[i].EnmTestType==EnumTestType.RealResistor||
-                lsGen[i].EnmTestType==EnumTestType.RealResistorMatrixEach)
+                else if (lsGen[i].EnmTestType==EnumTestType.LSBX||
+                lsGen[i].EnmTestType==EnumTestType.LPBX||
+                lsGen[i].EnmTestType==EnumTestType.ZBX||
+                lsGen[i].EnmTestType==EnumTestType.MAGX||
+                lsGen[i].EnmTestType==EnumTestType.WATX||
+                lsGen[i].EnmTestType==EnumTestType.STRX)
                 {
                     // For these test types Terminals is read as a single high/low pair rather than
                     // by index.
@@ -83,7 +82,7 @@ namespace BranoRex
                         lsTerminalsXTest.Add(lowTerminal);
                     }
                 }
-                else if (lsGen[i].EnmTestType == EnumTestType.RealResistorMatrixEachIndex)
+                else if (lsGen[i].EnmTestType == EnumTestType.VOCX)
                 {
                     for (int k = 0; k < lsGen[i].Test.Terminals.Count; k++)
                     {

@@ -1,5 +1,4 @@
 using Model;
-using Model.ATTest;
 using Model.Enums;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -131,8 +130,6 @@ namespace BranoRex
 
         List<string> lsTerminalsHighVoltageTest = new List<string>();
         List<string> lsTerminalsXTest = new List<string>();
-
-        private System.ComponentModel.IContainer components = null;
 
         public frmMain(string args)
         {

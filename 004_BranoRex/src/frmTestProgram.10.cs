@@ -128,6 +128,7 @@ namespace BranoRex
             panelCanvas.BackColor = Color.Gainsboro;
             panelCanvas.Dock = DockStyle.Fill;
             panelCanvas.Location = new Point(3, 30);
+            panelCanvas.MinimumSize = new Size(50, 50);
             panelCanvas.Name = "panelCanvas";
             panelCanvas.Size = new Size(707, 428);
             panelCanvas.TabIndex = 6;

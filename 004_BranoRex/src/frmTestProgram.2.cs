@@ -1,16 +1,12 @@
 using AT5600ControlLibrary;
 using System.Text;
 using SchematicDefinition;
-using Model.DocStudio;
 using Model.TestProgram;
-using Service.DocStudio;
-using SchematicDraw.EC;
 using Service;
-using SchematicDraw.EC.Forms;
 using Model.Enums;
 using BranoRex.Properties;
-using Service.ExternalSource;
 using Service.TestOuput;
+using Schematic = Model.TestProgram.Schematic;
 
 namespace BranoRex
 {
@@ -75,7 +71,7 @@ namespace BranoRex
                             // after the test was added therefore reaches the saved program. The
                             // text is "CTY", then the schematic output, then the parameter output,
                             // then a fixed trailing field.
-                            if (GlobalVariableService.TestTakenListDiagnostic[i].EnmTestType == EnumTestType.AMPLIFIERGAIN)
+                            if (GlobalVariableService.TestTakenListDiagnostic[i].EnmTestType == EnumTestType.CTY)
                             {
                                 StringBuilder sb = new StringBuilder();
                                 var ctyOutput = SchematicOutputService.SchematicFileOutput(GetTerminalWindings());
@@ -101,7 +97,7 @@ namespace BranoRex
                     {
                         // Same rebuild and listing as the Invoke branch. The two branches must be
                         // kept in step.
-                        if (GlobalVariableService.TestTakenListDiagnostic[i].EnmTestType == EnumTestType.AMPLIFIERGAIN)
+                        if (GlobalVariableService.TestTakenListDiagnostic[i].EnmTestType == EnumTestType.CTY)
                         {
                             StringBuilder sb = new StringBuilder();
                             var ctyOutput = SchematicOutputService.SchematicFileOutput(GetTerminalWindings());

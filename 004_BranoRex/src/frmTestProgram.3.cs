@@ -1,12 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using BranoRex.TestType;
 
-using Model.COM;
-using Model.Comtrade;
-using Model.DAQ;
-using Model.DAQMX;
 using Model.Enums;
-using Model.SCPI;
 using Model.TestProgram;
 using Model.TestType.Interface;
 

@@ -9,13 +9,6 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using Model;
 using Model.Enums;
-using Model.Errors;
-using Model.Fixture;
-using Model.Configuration;
-using Model.ComponentColor;
-using Model.Comm;
-using Model.Settings;
-using Model.Utility_ATEditor;
 using Model.TestProgram;
 using System.Windows.Forms.VisualStyles;
 using Service;
@@ -579,7 +572,7 @@ namespace BranoRex
         /// Holds one of "GeneralTests", "AuditTests" or "DiagnosticTests", and decides which list
         /// the catalogue adds to.
         /// </summary>
-        public string SelectedTab { get; set; }
+        public string SelectedTab { get; set; } = "GeneralTests";
         private void tcTests_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Any tab other than general or audit is treated as the diagnostic tab.

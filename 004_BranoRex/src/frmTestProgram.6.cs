@@ -1,6 +1,5 @@
 using AT5600ControlLibrary;
 using Model;
-using Model.Model;
 using Model.TestProgram;
 using Newtonsoft.Json.Linq;
 using Service;
@@ -9,7 +8,6 @@ using System.Drawing;
 using System.Linq;
 using System.Security.Policy;
 using System.Windows.Forms;
-using static Service.FunctionService;
 using static Service.GlobalVariableService;
 using Color = System.Drawing.Color;
 

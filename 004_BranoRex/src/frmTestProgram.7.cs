@@ -1,19 +1,11 @@
 using Model;
-using Model.Settings;
 using Model.Schematic;
 using Model.TestProgram;
-using SchematicDefinition.Primitives;
 using Service;
 using System;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using Model.Node;
-using Model.Equation;
-using Device = Model.Device;
-using NodePin = Model.NodePin;
-using Project = Model.Project;
-using Channel = Model.Channel;
 using System.Numerics;
 using Newtonsoft.Json.Linq;
 

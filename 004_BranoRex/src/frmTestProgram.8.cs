@@ -10,23 +10,6 @@ namespace BranoRex
 {
     public partial class frmTestProgram : Form
     {
-        #region private properties
-        private TestProgramService _testProgramService;
-        private ProgramOptionService? _programOptionService;
-        private TestService? _testService;
-        private List<string> lsTerminals;
-        private int TestIndex { get; set; }
-        public string SelectedTab { get; set; }
-        public frmMain OwnerObjectTestProgram { get; set; }        
-        #endregion
-
-        #region public property
-        // Public access to the ListBox test lists
-        public ListBox lbxTestsTakenGeneral;
-        public ListBox lbxTestsTakenAudit;
-        public ListBox lbxTestsTakenDiagnostic;
-        public ListBox lbxTestList;
-        #endregion        
 
         #region private method
         /// <summary>

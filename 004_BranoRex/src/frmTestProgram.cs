@@ -2,27 +2,19 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Text;
-using System.Text.Json;
 using System.Windows.Forms;
-using ATLControlLibrary;
 using Model;
 using Model.Schematic;
 using Service;
-using Mellato.SCADAPLCInterfaces;
 using static Service.GlobalVariableService;
-using BranoRex.UserControls;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Reflection;
-using DataAttribute = ATLControlLibrary.DataAttribute;
 using Model.Enums;
-using static Model.ApplicationData;
 using SchematicDefinition;
-using Service.AppPLCService;
 using Service.TestOuput;
 using Model.TestProgram;
 using Schematic = Model.TestProgram.Schematic;
-using ATECModel;
 using Control = System.Windows.Forms.Control;
 using AT5600ControlLibrary;
 using static Model.TestType.TestList;
@@ -239,7 +231,7 @@ namespace BranoRex
                             // whatever FileOutput it already had. The command line is "CTY",
                             // followed by the terminal winding text, then the parameter text, then
                             // a fixed ", **********" suffix.
-                            if (GlobalVariableService.TestTakenListGeneral[i].EnmTestType == EnumTestType.General)
+                            if (GlobalVariableService.TestTakenListGeneral[i].EnmTestType == EnumTestType.CTY)
                             {
                                 StringBuilder strBuilderWind = new StringBuilder();
                                 // The winding list is rebuilt from the current schematic for every
@@ -275,7 +267,7 @@ namespace BranoRex
                         // Same command line as the UI-thread branch: "CTY", then the windings,
                         // then the parameters, then ", **********". It is written only for
                         // General-type entries.
-                        if (GlobalVariableService.TestTakenListGeneral[i].EnmTestType == EnumTestType.General)
+                        if (GlobalVariableService.TestTakenListGeneral[i].EnmTestType == EnumTestType.CTY)
                         {
                             StringBuilder strBuilder = new StringBuilder();
                             string terminalWindingOutput = SchematicOutputService.SchematicFileOutput(GetTerminalWindings());
@@ -364,7 +356,7 @@ namespace BranoRex
 
                             // Audit entries whose type is General get the same command line layout
                             // as general tests. Other types are left untouched.
-                            if (GlobalVariableService.TestTakenListAudit[i].EnmTestType == EnumTestType.General)
+                            if (GlobalVariableService.TestTakenListAudit[i].EnmTestType == EnumTestType.CTY)
                             {
                                 StringBuilder strBuilderWind = new StringBuilder();
                                 string terminalWindingOutput = SchematicOutputService.SchematicFileOutput(GetTerminalWindings());
@@ -392,7 +384,7 @@ namespace BranoRex
                     }
                     else
                     {
-                        if (GlobalVariableService.TestTakenListAudit[i].EnmTestType == EnumTestType.General)
+                        if (GlobalVariableService.TestTakenListAudit[i].EnmTestType == EnumTestType.CTY)
                         {
                             StringBuilder strBuilder = new StringBuilder();
                             string terminalWindingOutput = SchematicOutputService.SchematicFileOutput(GetTerminalWindings());

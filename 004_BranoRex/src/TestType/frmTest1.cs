@@ -1,7 +1,6 @@
 using Model.Enums;
 using Model.Schematic;
 using Model.TestType.Interface;
-using Schematic;
 using Service;
 using Service.TestOuput;
 using System;
@@ -10,7 +9,6 @@ using System.Linq;
 using System.Windows.Forms;
 using BranoRex.Properties;
 using BranoRex.UserControl;
-using static Service.TestInput.TestInputFile;
 using ParameterUserControl = BranoRex.UserControl.ParameterUserControl;
 
 namespace BranoRex.TestType
@@ -34,7 +32,7 @@ namespace BranoRex.TestType
             _strSelectedTab = SelectedTab;
 
             // The current-range hint applies only to this test type.
-            if(_testType == EnumTestType.PS_Min_Vickers_CT) //50 mA - 10 A with CT 10-20
+            if(_testType == EnumTestType.MAGX) //50 mA - 10 A with CT 10-20
             {
                 lblCTLabel.Visible = true;
             }
@@ -166,9 +164,9 @@ namespace BranoRex.TestType
 
                     // For these three types the dialog keeps its own compensation choices. Every
                     // other type is limited to None and Exponent.
-                    if (_testType == EnumTestType.PS_Min_Vickers_CT
-                        || _testType == EnumTestType.ACPowerSimulatorResistanceCurrent
-                        || _testType == EnumTestType.InputMeterAnalogKvakw)
+                    if (_testType == EnumTestType.MAGX
+                        || _testType == EnumTestType.MAGP
+                        || _testType == EnumTestType.WATX)
                     {
                     }
                     else

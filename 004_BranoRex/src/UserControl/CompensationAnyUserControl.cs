@@ -1,5 +1,6 @@
 using Model.Enums;
 using Model.TestType.Interface;
+using Model.TestType.Implementation;
 using Service;
 using Service.Helper;
 using System;
@@ -54,7 +55,7 @@ namespace BranoRex.UserControl
       var namesList = new List<string>();
       var longestString = String.Empty;
 
-      if (TestType == EnumTestType.SurgeProtection)
+      if (TestType == EnumTestType.SURG)
       {
         namesList = CompensationAny.CompensationObjects.Select(x => x.Label).ToList();
         longestString = Common.GetLongestStringInList(namesList);
@@ -135,7 +136,7 @@ namespace BranoRex.UserControl
 
         // For surge protection the value is always shown and editable, whatever the disable flag
         // says.
-        if (TestType == EnumTestType.SurgeProtection)
+        if (TestType == EnumTestType.SURG)
         {
           textBox2[i].Text = CompensationAny.CompensationObjects[i].Value.ToString();
           textBox2[i].Enabled = true;
@@ -146,7 +147,7 @@ namespace BranoRex.UserControl
         gbCompensationOptions2[i].Size = new Size(235, 30);
 
         if (CompensationAny.CompensationObjects[i].Label == "Load Compensation" || longestString == "Load Compensation"
-          || TestType == EnumTestType.SurgeProtection)
+          || TestType == EnumTestType.SURG)
         {
           var label1 = new Label();
           label1.AutoSize = true;

@@ -6,7 +6,6 @@ using System.IO.Ports;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using AT5600ControlLibrary.ConfigurationService;
 using AT5600ControlLibrary.FirmwareDownload;
 using BranoRex.Properties;
 
@@ -27,16 +26,13 @@ namespace BranoRex.Menu.Tester
 
         #region Properties
         public string COMPort { get; set; } = "";
-        public string FWFile { get; set; } = "";
+        public string FWFile { get { return TxtFile.Text; } set { TxtFile.Text = value; } }
 
         #endregion
         #region Constructor
         public FrmFirmwareDownload()
         {
             InitializeComponent();
-            // FWFile is always empty here, because object initializers set it only after the
-            // constructor. Later assignments never reach the text box.
-            TxtFile.Text = FWFile;
         }
         #endregion
         #region Methods

@@ -22,6 +22,7 @@ namespace BranoRex.Menu.Tester
         void RunSelftTest_ProgressBarResult(object sender, ProgressBarEventArgs e)
         {
             pbRunSelfTest.Value = e.Progress;
+            Refresh();
         }
         public void RunSelftTest(SerialPort serialPort)
         {

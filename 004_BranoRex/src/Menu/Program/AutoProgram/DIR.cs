@@ -11,9 +11,9 @@ namespace BranoRex.Menu.Program.AutoProgram
     public class DIR
     {
         /// <summary>
-        /// Recomputed on each access; the embedded backslash assumes Windows path separators.
+        /// Recomputed on each access.
         /// </summary>
-        public static string Dir => System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "AT Editor .NET\\AutoProgramming.xml");
+        public static string Dir => System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "AT Editor .NET", "AutoProgramming.xml");
         public static string CreateDir => System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "AT Editor .NET");
     }
 }

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BranoRex.Menu.Program.OperationsEnum;
-using Model.Sections.Measure;
 using AT5600ControlLibrary;
 
 namespace BranoRex.Menu.Program.AutoProgram

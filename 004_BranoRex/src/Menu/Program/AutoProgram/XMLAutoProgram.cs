@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using BranoRex.Menu.Program.OperationsEnum;
 using Model.Enums;
-using Model.Sections.Measure;
-using Model.Sections;
 
 namespace BranoRex.Menu.Program.AutoProgram
 {
@@ -130,99 +127,99 @@ namespace BranoRex.Menu.Program.AutoProgram
                 switch (TestName)
                 {
                     case "CTY":
-                        TestTypes.Add(EnumTestType.TAP_RATIO);
+                        TestTypes.Add(EnumTestType.CTY);
                         break;
 
                     case "R":
-                        TestTypes.Add(EnumTestType.RESISTANCE1);
+                        TestTypes.Add(EnumTestType.R);
                         break;
 
                     case "R2":
-                        TestTypes.Add(EnumTestType.RESISTANCE2);
+                        TestTypes.Add(EnumTestType.R2);
                         break;
 
                     case "LS":
-                        TestTypes.Add(EnumTestType.LEAKAGE);
+                        TestTypes.Add(EnumTestType.LS);
                         break;
 
                     case "LP":
-                        TestTypes.Add(EnumTestType.PRIMARY_CAPACITANCE);
+                        TestTypes.Add(EnumTestType.LP);
                         break;
 
                     case "L2":
-                        TestTypes.Add(EnumTestType.SECONDARY_CAPACITANCE);
+                        TestTypes.Add(EnumTestType.L2);
                         break;
 
                     case "LSB":
-                        TestTypes.Add(EnumTestType.LEAKAGE_BACK);
+                        TestTypes.Add(EnumTestType.LSB);
                         break;
 
                     case "LPB":
-                        TestTypes.Add(EnumTestType.PRIMARY_CAPACITANCE_BACK);
+                        TestTypes.Add(EnumTestType.LPB);
                         break;
 
                     case "LL":
-                        TestTypes.Add(EnumTestType.MUTUAL_INDUCTANCE);
+                        TestTypes.Add(EnumTestType.LL);
                         break;
 
                     case "Z":
-                        TestTypes.Add(EnumTestType.IMPEDANCE);
+                        TestTypes.Add(EnumTestType.Z);
                         break;
 
                     case "ZB":
-                        TestTypes.Add(EnumTestType.IMPEDANCE_BACK);
+                        TestTypes.Add(EnumTestType.ZB);
                         break;
 
                     case "RLS":
-                        TestTypes.Add(EnumTestType.RESONANCE_LS);
+                        TestTypes.Add(EnumTestType.RLS);
                         break;
 
                     case "RLP":
-                        TestTypes.Add(EnumTestType.RESONANCE_LP);
+                        TestTypes.Add(EnumTestType.RLP);
                         break;
 
                     case "QL":
-                        TestTypes.Add(EnumTestType.Q_VALUE);
+                        TestTypes.Add(EnumTestType.QL);
                         break;
 
                     case "D":
-                        TestTypes.Add(EnumTestType.D_VALUE);
+                        TestTypes.Add(EnumTestType.D);
                         break;
 
                     case "ANGL":
-                        TestTypes.Add(EnumTestType.INPUT_ANGLE);
+                        TestTypes.Add(EnumTestType.ANGL);
                         break;
 
                     case "C":
-                        TestTypes.Add(EnumTestType.GRD_TO_ALL_CAPACITANCE);
+                        TestTypes.Add(EnumTestType.C);
                         break;
 
                     case "C2":
-                        TestTypes.Add(EnumTestType.GRD_TO_2ND_CAPACITANCE);
+                        TestTypes.Add(EnumTestType.C2);
                         break;
 
                     case "TR":
-                        TestTypes.Add(EnumTestType.RAMP_TIME);
+                        TestTypes.Add(EnumTestType.TR);
                         break;
 
                     case "TRL":
-                        TestTypes.Add(EnumTestType.RESONANCE_RAMP_TIME);
+                        TestTypes.Add(EnumTestType.TRL);
                         break;
 
                     case "LVOC":
-                        TestTypes.Add(EnumTestType.ANGL_LVOC);
+                        TestTypes.Add(EnumTestType.LVOC);
                         break;
 
                     case "PHAS":
-                        TestTypes.Add(EnumTestType.PHASE);
+                        TestTypes.Add(EnumTestType.PHAS);
                         break;
 
                     case "ILOS":
-                        TestTypes.Add(EnumTestType.INSERTION_LS);
+                        TestTypes.Add(EnumTestType.ILOS);
                         break;
 
                     case "RLOS":
-                        TestTypes.Add(EnumTestType.RESONANCE_INSERTION_LS);
+                        TestTypes.Add(EnumTestType.RLOS);
                         break;
 
                     case "LBAL":
@@ -275,14 +272,14 @@ namespace BranoRex.Menu.Program.AutoProgram
                         break;
 
                     case "LSBX":
-                        TestTypes.Add(EnumTestType.LEAKAGE_BACKX);
+                        TestTypes.Add(EnumTestType.LSBX);
                         break;
 
                     case "LPBX":
-                        TestTypes.Add(EnumTestType.PRIMARY_CAPACITANCE_BACKX);
+                        TestTypes.Add(EnumTestType.LPBX);
                         break;
                     case "ZBX":
-                        TestTypes.Add(EnumTestType.IMPEDANCE_BACKX);
+                        TestTypes.Add(EnumTestType.ZBX);
                         break;
 
                     //HiPot Test
@@ -309,7 +306,7 @@ namespace BranoRex.Menu.Program.AutoProgram
                         break;
 
                     case "OUT":
-                        TestTypes.Add(EnumTestType.ANGL_OUT);
+                        TestTypes.Add(EnumTestType.OUT);
                         break;
 
 
@@ -330,7 +327,7 @@ namespace BranoRex.Menu.Program.AutoProgram
                         break;
 
                     case "PWRF":
-                        TestTypes.Add(EnumTestType.POWER_FACTOR);
+                        TestTypes.Add(EnumTestType.PWRF);
                         break;
 
                     case "WAIT":
@@ -338,7 +335,7 @@ namespace BranoRex.Menu.Program.AutoProgram
                         break;
 
                     case "VS":
-                        TestTypes.Add(EnumTestType.VICTOR_SELECT);
+                        TestTypes.Add(EnumTestType.VS);
                         break;
 
                     case "HPF":

@@ -30,7 +30,7 @@ public partial class frmAutoProgram : Form
             var windings = AutoProgramService.GetTerminalWindings();
             // A winding's two nodes are grouped by Id and core side. Only groups with at least two
             // nodes become WindingGrouped, and only the first two nodes are kept. A winding with a
-            // single node gets no DCR, LS or other per-winding test.
+            // single node gets no R, LS or other per-winding test.
             var windingsGrouped = windings.GroupBy(x => new { x.Id, x.EnmPlatformSide })
                 .Select(g => new { g.Key.Id, CoreSide = g.Key.EnmPlatformSide, Nodes = g.ToList() }).ToList();
             var windingGroupedByNodes = windingsGrouped.Where(x => x.Nodes.Count > 1).Select(x => new WindingGrouped { Id = x.Id, Node1 = x.Nodes[0].Value, Node2 = x.Nodes[1].Value, EnmPlatformSide = x.CoreSide }).ToList();
@@ -52,7 +52,7 @@ public partial class frmAutoProgram : Form
                 var totalLoop = GetTotalLoop(partName, test, windingGroupedByNodes);
                 switch (test)
                 {
-                    case EnumTestType.DCR:
+                    case EnumTestType.R:
                         for (int i = 0; i < totalLoop; i++)
                         {
                             var t = testInstance.R();
@@ -183,14 +183,14 @@ public partial class frmAutoProgram : Form
                                 // Parsing here uses the current culture and throws on text it
                                 // cannot read. The catch at the end of the method then reports
                                 // that message instead of downloading.
-                                float inductanceValue = float.Parse(AutoProgramService.TrueValue(inductanceVals[0], inductancePrefix));
-                                float capacitanceValue = float.Parse(AutoProgramService.TrueValue(capacitanceVals[0], capacitancePrefix));
+                                float inductanceValue = float.Parse(GetValuesAndUnits.TrueValue(inductanceVals[0], inductancePrefix));
+                                float capacitanceValue = float.Parse(GetValuesAndUnits.TrueValue(capacitanceVals[0], capacitancePrefix));
                                 // The value stored here is reused later: the L2 case sets its
                                 // frequency to RF / 3 and the C case to RF * 3 or RF * 10, all in
                                 // RFUnit. So this branch has to run before those cases in the same
                                 // pass for them to see a value from this part.
                                 float resonance = (float)Math.Sqrt(inductanceValue * capacitanceValue / 2f) / (2f * (float)Math.PI);
-                                string resonanceUnit = AutoProgramService.GetUnit(resonance);
+                                string resonanceUnit = GetValuesAndUnits.GetUnit(resonance);
                                 RF = resonance;
                                 RFUnit = resonanceUnit;
 
@@ -241,8 +241,8 @@ public partial class frmAutoProgram : Form
                             }
                         }
                         break;
-                    case EnumTestType.FR:
-                        // A ratio needs at least two windings, so the FR test is skipped for a
+                    case EnumTestType.TR:
+                        // A ratio needs at least two windings, so the TR test is skipped for a
                         // single winding. IR uses the same rule below.
                         if (windingGroupedByNodes.Count < 2)
                         {
@@ -271,7 +271,7 @@ public partial class frmAutoProgram : Form
                             testObject = t;
                             var command =
                                 MeasureService
-                                    .GT1(test, testObject)
+                                    .GT1(EnumTestType.LS, testObject)
 ;
                             GetValuesAndUnits.MeasureCommand = command;
 
@@ -373,7 +373,7 @@ public partial class frmAutoProgram : Form
                             GlobalVariableService.TestTakenListGeneral.Add(TestTakenOutput.GT4(test, testObject));
                         }
                         break;
-                    case EnumTestType.SURDA:
+                    case EnumTestType.SURG:
                         for (int i = 0; i < totalLoop; i++)
                         {
                             var t = testInstance.SURG();
@@ -396,7 +396,7 @@ public partial class frmAutoProgram : Form
                             GlobalVariableService.TestTakenListGeneral.Add(TestTakenOutput.GT5(test, testObject));
                         }
                         break;
-                    case EnumTestType.CTD:
+                    case EnumTestType.CTM:
                     case EnumTestType.CTP:
                         var T = testInstance.TR();
                         T.Integration.IntegrationValue = EnumIntegration.Medium;
@@ -417,18 +417,18 @@ public partial class frmAutoProgram : Form
                         testObject = T;
                         var command12 =
                             MeasureService
-                                .GT12(test, testObject);
+                                .GT12(EnumTestType.TR, testObject);
                         GetValuesAndUnits.MeasureCommand = command12;
                         GetValuesAndUnits.IsTestMeasureSuccess();
                         // One turns-ratio reading is taken at 1 V and 1 kHz. It is then passed to
-                        // CTM for CTD or to CTP, together with the matching reference test.
+                        // CTM or to CTP, together with the matching reference test.
                         var TMeasureValue = GetValuesAndUnits.GetTestMeasureValue();
 
-                        if (test == EnumTestType.CTD)
+                        if (test == EnumTestType.CTM)
                         {
-                            if (_testTakenGeneral.Exists(x => x.EnmTestType == EnumTestType.CTD))
+                            if (_testTakenGeneral.Exists(x => x.EnmTestType == EnumTestType.CTM))
                             {
-                                AutoProgramService.CTM("General", PrimaryHighTerminal, PrimaryLowTerminal, SecondaryHighTerminal, SecondaryLowTerminal, TMeasureValue, _testTakenGeneral.First(x => x.EnmTestType == EnumTestType.CTD).Test);
+                                AutoProgramService.CTM("General", PrimaryHighTerminal, PrimaryLowTerminal, SecondaryHighTerminal, SecondaryLowTerminal, TMeasureValue, _testTakenGeneral.First(x => x.EnmTestType == EnumTestType.CTM).Test);
                             }
                         }
                         else if (test == EnumTestType.CTP)
@@ -565,8 +565,12 @@ public partial class frmAutoProgram : Form
                 }
             }
             // The program is downloaded only after every test type has been processed. Any
-            // exception before this point means nothing is downloaded.
-            DownloadProgram();
+            // exception before this point means nothing is downloaded. The tester gets a program
+            // whose [Listing] holds the generated General tests.
+            var program = new TestProgramService();
+            program.ListingGeneral.Value = string.Join(Environment.NewLine, GlobalVariableService.TestTakenListGeneral.Select(x => x.FileOutput));
+            GlobalVariableService.FileOutput = program.GetTestProgramOutput();
+            DownloadPrograms();
         }
         catch (Exception ex)
         {

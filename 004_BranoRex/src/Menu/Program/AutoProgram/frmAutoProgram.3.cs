@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Model;
+using Model.Enums;
 using Model.Schematic;
 using Model.TestType.Interface;
+using Model.TestType.Implementation;
 using Newtonsoft.Json;
 using SchematicDefinition;
 using Service;
@@ -37,7 +39,7 @@ public partial class frmAutoProgram : Form
         bool flag = XMLAutoProgram.UseTotalWinding(partTypeName);
         // For these types the loop covers every winding group only when the part type asks for
         // total winding; otherwise a single pass is made.
-        if (testType == Model.Enums.EnumTestType.UpToEEEnergization || testType == Model.Enums.EnumTestType.VoltageControlledShortCircuit || testType == Model.Enums.EnumTestType.IEEEInductancePolarity)
+        if (testType == Model.Enums.EnumTestType.R || testType == Model.Enums.EnumTestType.LS || testType == Model.Enums.EnumTestType.HPF)
         {
             if (flag)
             {
@@ -48,13 +50,13 @@ public partial class frmAutoProgram : Form
                 result = 1;
             }
         }
-        if (testType == Model.Enums.EnumTestType.InsulationResistance || testType == Model.Enums.EnumTestType.InsulationResistanceHDC || testType == Model.Enums.EnumTestType.InductanceMM || testType == Model.Enums.EnumTestType.IEEEInsulationResistance || testType == Model.Enums.EnumTestType.StaticElectrostaticDischarge || testType == Model.Enums.EnumTestType.NeutralPoint2ConsecutiveIndividualWindingsSwap || testType == Model.Enums.EnumTestType.InductancePolarity)
+        if (testType == Model.Enums.EnumTestType.IR || testType == Model.Enums.EnumTestType.HPDC || testType == Model.Enums.EnumTestType.MAGI || testType == Model.Enums.EnumTestType.HPAC || testType == Model.Enums.EnumTestType.SURG || testType == Model.Enums.EnumTestType.VS || testType == Model.Enums.EnumTestType.ILK)
         {
             result = 1;
         }
         // These impedance types use one pass fewer than the group count; with 3 groups that is 2
         // passes, and with an empty list it is -1.
-        if (testType == Model.Enums.EnumTestType.ZeroSequenceImpedance || testType == Model.Enums.EnumTestType.PositiveReverseSequenceImpedance)
+        if (testType == Model.Enums.EnumTestType.TR || testType == Model.Enums.EnumTestType.L2)
         {
             result = num - 1;
         }
@@ -307,7 +309,7 @@ public partial class frmAutoProgram : Form
 
     /// <summary>
     /// Fills the input-winding panel with the editor that fits the part type: CT, then ILK, then
-    /// the default InductanceMM editor. The hi-pot radio buttons are shown first and hidden only on
+    /// the default MAGI editor. The hi-pot radio buttons are shown first and hidden only on
     /// the ILK path.
     /// </summary>
     private void LoadInputWindingSelection(bool enableLowTerminal)
@@ -321,16 +323,16 @@ public partial class frmAutoProgram : Form
             // The test object is fetched by calling the TestInstance method named after the enum
             // value, so the enum name and the method name must stay the same; a rename makes
             // GetMethod return null and Invoke throw.
-            object? obj = ((object)testInstance).GetType().GetMethod(Model.Enums.EnumTestType.CTPolarity.ToString()).Invoke(testInstance, null);
+            object? obj = ((object)testInstance).GetType().GetMethod(Model.Enums.EnumTestType.CTM.ToString()).Invoke(testInstance, null);
             Model.TestType.Interface.ITestWithPolarity<Model.TestType.Interface.IIntegration, Model.TestType.Interface.IParameter, Model.TestType.Interface.ITerminalHighAndLow, Model.TestType.Interface.ILimitPrimarySecondaryRatioAndTurns, Model.TestType.Interface.IUserOffset, Model.TestType.Interface.IPolarity, Model.TestType.Interface.ICompensationAny> iTestWithPolarity = (Model.TestType.Interface.ITestWithPolarity<Model.TestType.Interface.IIntegration, Model.TestType.Interface.IParameter, Model.TestType.Interface.ITerminalHighAndLow, Model.TestType.Interface.ILimitPrimarySecondaryRatioAndTurns, Model.TestType.Interface.IUserOffset, Model.TestType.Interface.IPolarity, Model.TestType.Interface.ICompensationAny>)obj;
-            obj = ((object)testInstance).GetType().GetMethod(Model.Enums.EnumTestType.CTRatio.ToString()).Invoke(testInstance, null);
+            obj = ((object)testInstance).GetType().GetMethod(Model.Enums.EnumTestType.CTP.ToString()).Invoke(testInstance, null);
             Model.TestType.Interface.ITestWithManyTerminals<Model.TestType.Interface.IIntegration, Model.TestType.Interface.IParameter, Model.TestType.Interface.ITerminalHighAndLow, Model.TestType.Interface.ILimitMinMax, Model.TestType.Interface.IUserOffset, Model.TestType.Interface.ICompensationAny> iTestWithManyTerminals = (Model.TestType.Interface.ITestWithManyTerminals<Model.TestType.Interface.IIntegration, Model.TestType.Interface.IParameter, Model.TestType.Interface.ITerminalHighAndLow, Model.TestType.Interface.ILimitMinMax, Model.TestType.Interface.IUserOffset, Model.TestType.Interface.ICompensationAny>)obj;
             // The embedded editor is reused while the part type stays the same, so edits made in
             // it survive returning to this page. It is rebuilt only on first use or after the part
             // type changes.
             if (_frmCTParamAndTerminal == null || _PartTypeSelectedLoadInput != _selectedPartType)
             {
-                _frmCTParamAndTerminal = new frmCTParamAndTerminal(Model.Enums.EnumTestType.CTPolarity, Model.Enums.EnumTestType.CTRatio, iTestWithPolarity, iTestWithManyTerminals);
+                _frmCTParamAndTerminal = new frmCTParamAndTerminal(Model.Enums.EnumTestType.CTM, Model.Enums.EnumTestType.CTP, iTestWithPolarity, iTestWithManyTerminals);
             }
             // The remembered part type is updated after the check so the next call compares
             // against this one.
@@ -349,11 +351,11 @@ public partial class frmAutoProgram : Form
         {
             rbtnHiPotHide();
             TestInstance testInstance2 = new TestInstance();
-            object? obj2 = ((object)testInstance2).GetType().GetMethod(Model.Enums.EnumTestType.InductancePolarity.ToString()).Invoke(testInstance2, null);
+            object? obj2 = ((object)testInstance2).GetType().GetMethod(Model.Enums.EnumTestType.ILK.ToString()).Invoke(testInstance2, null);
             Model.TestType.Interface.ITestHiLoAvailUsed<Model.TestType.Interface.IIntegration, Model.TestType.Interface.IParameter, Model.TestType.Interface.ITerminalAvailableAndUsed, Model.TestType.Interface.ILimitAny, Model.TestType.Interface.IUserOffset, Model.TestType.Interface.ICompensationAny> iTestHiLoAvailUsed = (Model.TestType.Interface.ITestHiLoAvailUsed<Model.TestType.Interface.IIntegration, Model.TestType.Interface.IParameter, Model.TestType.Interface.ITerminalAvailableAndUsed, Model.TestType.Interface.ILimitAny, Model.TestType.Interface.IUserOffset, Model.TestType.Interface.ICompensationAny>)obj2;
             if (_frmTest2Parameters == null || _PartTypeSelectedLoadInput != _selectedPartType)
             {
-                _frmTest2Parameters = new frmTest2Parameters(Model.Enums.EnumTestType.InductancePolarity, lsILKHigh, lsILKLow, iTestHiLoAvailUsed);
+                _frmTest2Parameters = new frmTest2Parameters(Model.Enums.EnumTestType.ILK, lsILKHigh, lsILKLow, iTestHiLoAvailUsed);
             }
             _PartTypeSelectedLoadInput = _selectedPartType;
             _frmTest2Parameters.TopLevel = false;
@@ -366,7 +368,7 @@ public partial class frmAutoProgram : Form
         else
         {
             TestInstance testInstance3 = new TestInstance();
-            object? obj3 = ((object)testInstance3).GetType().GetMethod(Model.Enums.EnumTestType.InductanceMM.ToString()).Invoke(testInstance3, null);
+            object? obj3 = ((object)testInstance3).GetType().GetMethod(Model.Enums.EnumTestType.MAGI.ToString()).Invoke(testInstance3, null);
             Model.TestType.Interface.ITestWithMeasurement<Model.TestType.Interface.IIntegration, Model.TestType.Interface.IParameter, Model.TestType.Interface.ITerminalHighAndLow, Model.TestType.Interface.ILimitMinMax, Model.TestType.Interface.IUserOffset, Model.TestType.Interface.IFrequency, Model.TestType.Interface.IMeasurement, Model.TestType.Interface.ICompensationAny> iTestWithMeasurement = (Model.TestType.Interface.ITestWithMeasurement<Model.TestType.Interface.IIntegration, Model.TestType.Interface.IParameter, Model.TestType.Interface.ITerminalHighAndLow, Model.TestType.Interface.ILimitMinMax, Model.TestType.Interface.IUserOffset, Model.TestType.Interface.IFrequency, Model.TestType.Interface.IMeasurement, Model.TestType.Interface.ICompensationAny>)obj3;
             // Screen and core terminals are left out of the candidate list for the default
             // terminal pair.
@@ -392,7 +394,7 @@ public partial class frmAutoProgram : Form
             {
                 // The editor is built with the enableLowTerminal argument, while the check above
                 // uses the field; the two can differ.
-                _frmtest21ParAndTerminal = new frmTest21ParamAndTerminal(Model.Enums.EnumTestType.InductanceMM, iTestWithMeasurement, enableLowTerminal);
+                _frmtest21ParAndTerminal = new frmTest21ParamAndTerminal(Model.Enums.EnumTestType.MAGI, iTestWithMeasurement, enableLowTerminal);
             }
             _PartTypeSelectedLoadInput = _selectedPartType;
             _frmtest21ParAndTerminal.TopLevel = false;
@@ -416,7 +418,7 @@ public partial class frmAutoProgram : Form
         UseParametersDefault = false;
         TestInstance testInstance = new TestInstance();
         // _hipotEnmTestType names the TestInstance method to call; on the ILK path it is replaced
-        // for good with IEEEInductancePolarity, which later calls then use.
+        // for good with HPF, which later calls then use.
         object? obj = ((object)testInstance).GetType().GetMethod(_hipotEnmTestType.ToString()).Invoke(testInstance, null);
         Model.TestType.Interface.ITestHiLoAvailUsed<Model.TestType.Interface.IIntegration, Model.TestType.Interface.IParameter, Model.TestType.Interface.ITerminalAvailableAndUsed, Model.TestType.Interface.ILimitAny, Model.TestType.Interface.IUserOffset, Model.TestType.Interface.ICompensationAny> iTestHiLoAvailUsed = (Model.TestType.Interface.ITestHiLoAvailUsed<Model.TestType.Interface.IIntegration, Model.TestType.Interface.IParameter, Model.TestType.Interface.ITerminalAvailableAndUsed, Model.TestType.Interface.ILimitAny, Model.TestType.Interface.IUserOffset, Model.TestType.Interface.ICompensationAny>)obj;
         bool flag = UseCT(_selectedPartType);
@@ -434,7 +436,7 @@ public partial class frmAutoProgram : Form
         }
         else if (flag2)
         {
-            _hipotEnmTestType = Model.Enums.EnumTestType.IEEEInductancePolarity;
+            _hipotEnmTestType = Model.Enums.EnumTestType.HPF;
             obj = ((object)testInstance).GetType().GetMethod(_hipotEnmTestType.ToString()).Invoke(testInstance, null);
             iTestHiLoAvailUsed = (Model.TestType.Interface.ITestHiLoAvailUsed<Model.TestType.Interface.IIntegration, Model.TestType.Interface.IParameter, Model.TestType.Interface.ITerminalAvailableAndUsed, Model.TestType.Interface.ILimitAny, Model.TestType.Interface.IUserOffset, Model.TestType.Interface.ICompensationAny>)obj;
             // The applied value is seven times Voltage; with Voltage at 2 this gives 14.
@@ -552,8 +554,9 @@ public partial class frmAutoProgram : Form
             Error = false;
             string text = e.Error.Message;
             SetMessage(text);
-            Wait();
-            HideMsgEnableBtn();
+            // This runs on the UI thread, which must stay free to take the OK click: the wait is
+            // made on another thread.
+            System.Threading.Tasks.Task.Run(() => { Wait(); HideMsgEnableBtn(); });
             return;
         }
         // Short circuit leads to the open-circuit step and open circuit leads to program
@@ -657,7 +660,7 @@ public partial class frmAutoProgram : Form
 
     private void ShortCircuitView()
     {
-        if (gbShortCircuitCompensation.InvokeRequired)
+        if (InvokeRequired)
         {
             Invoke(new MethodInvoker(delegate
             {
@@ -674,7 +677,7 @@ public partial class frmAutoProgram : Form
 
     private void OpenCircuitView()
     {
-        if (gbOpenCircuitCompensation.InvokeRequired)
+        if (InvokeRequired)
         {
             Invoke(new MethodInvoker(delegate
             {
@@ -691,7 +694,7 @@ public partial class frmAutoProgram : Form
 
     private void ProgramExecutionView()
     {
-        if (gbProgramExecution.InvokeRequired)
+        if (InvokeRequired)
         {
             Invoke(new MethodInvoker(delegate
             {

@@ -116,7 +116,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 							// That step disappears from the program stored at the end.
 							switch (testObj.EnmTestType)
 							{
-								case EnumTestType.Inductance:
+								case EnumTestType.R:
 									var inductanceObj = (ITest<IIntegration,
 										IParameter, ITerminalHighAndLow, ILimitMinMax,
 										IUserOffset, ICompensationAny>)testObj.Test;
@@ -146,7 +146,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 									}
 									iTestTakenGeneralList.Add(TestTakenOutput.GT4(testObj.EnmTestType, inductanceObj));
 									break;
-								case EnumTestType.AC_Resistance:
+								case EnumTestType.LS:
 									var acResistanceObj = (ITest<IIntegration,
 										IParameter, ITerminalHighAndLow, ILimitMinMax, IUserOffset,
 										ICompensationAny>)testObj.Test;
@@ -169,7 +169,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 									}
 									iTestTakenGeneralList.Add(TestTakenOutput.GT1(testObj.EnmTestType, acResistanceObj));
 									break;
-								case EnumTestType.Polarity:
+								case EnumTestType.TR:
 									var polarityObj =
 										(ITestWithPolarity<IIntegration, IParameter,
 											ITerminalHighAndLow,
@@ -193,7 +193,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 
 									iTestTakenGeneralList.Add(TestTakenOutput.GT12(testObj.EnmTestType, polarityObj));
 									break;
-								case EnumTestType.DC_Isolation:
+								case EnumTestType.IR:
 									var dcIsolationObj =
 										(ITestHiLoAvailUsed<IIntegration, IParameter,
 											ITerminalAvailableAndUsed, ILimitAny, IUserOffset, ICompensationAny>)
@@ -224,7 +224,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 									iTestTakenGeneralList.Add(TestTakenOutput.GT2(testObj.EnmTestType,
 										dcIsolationObj));
 									break;
-								case EnumTestType.Hipot_AC_Isolation:
+								case EnumTestType.HPAC:
 									var hpacObj =
 										(ITestHiLoAvailUsed<IIntegration, IParameter,
 											ITerminalAvailableAndUsed, ILimitAny, IUserOffset, ICompensationAny>)
@@ -249,7 +249,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 									iTestTakenGeneralList.Add(TestTakenOutput.GT23(testObj.EnmTestType,
 										hpacObj));
 									break;
-								case EnumTestType.Hipot_DC_Isolation:
+								case EnumTestType.HPDC:
 									var hpdcObj =
 										(ITestHiLoAvailUsed<IIntegration, IParameter,
 											ITerminalAvailableAndUsed, ILimitAny, IUserOffset, ICompensationAny>)
@@ -273,7 +273,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 									iTestTakenGeneralList.Add(TestTakenOutput.GT23(testObj.EnmTestType,
 										hpdcObj));
 									break;
-								case EnumTestType.DC_Resistance:
+								case EnumTestType.MAGI:
 									var dcResisObj =
 										(ITestWithMeasurement<IIntegration, IParameter,
 											ITerminalHighAndLow, ILimitMinMax, IUserOffset, IFrequency,
@@ -300,7 +300,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 									iTestTakenGeneralList.Add(TestTakenOutput.GT21(testObj.EnmTestType,
 										dcResisObj));
 									break;
-								case EnumTestType.Volt_Drop:
+								case EnumTestType.VOC:
 									var voltDropObj =
 										(ITestWithMeasurementAndPolarity<IIntegration, IParameter,
 											ITerminalHighAndLow, ILimitMinMax, IUserOffset, IPolarity,
@@ -327,7 +327,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 									iTestTakenGeneralList.Add(TestTakenOutput.GT14(testObj.EnmTestType,
 										voltDropObj));
 									break;
-								case EnumTestType.Flux:
+								case EnumTestType.VS:
 									var fluxObj =
 										(ITest<IIntegration, IParameter,
 											ITerminalHighAndLow, ILimitMinMax, IUserOffset, ICompensationAny>)
@@ -353,7 +353,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 									iTestTakenGeneralList.Add(TestTakenOutput.GT4(testObj.EnmTestType,
 										fluxObj));
 									break;
-								case EnumTestType.Energy:
+								case EnumTestType.SURG:
 									var energyObj =
 										(ITestNoIntegrationWithCompensation<IParameter,
 											ITerminalHighAndLow, ILimitMinMax, IUserOffset, ICompensationAny>)
@@ -380,7 +380,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 									iTestTakenGeneralList.Add(TestTakenOutput.GT5(testObj.EnmTestType,
 										energyObj));
 									break;
-								case EnumTestType.Permeability:
+								case EnumTestType.CTM:
 									var permeabilityObj =
 										(ITestWithPolarity<IIntegration, IParameter,
 											ITerminalHighAndLow,
@@ -406,7 +406,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 
 									iTestTakenGeneralList.Add(TestTakenOutput.GT13(testObj.EnmTestType, permeabilityObj));
 									break;
-								case EnumTestType.NextSensor:
+								case EnumTestType.CTP:
 									var nextSensorObj =
 										(ITestWithManyTerminals<IIntegration, IParameter,
 											ITerminalHighAndLow, ILimitMinMax, IUserOffset,
@@ -432,7 +432,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 
 									iTestTakenGeneralList.Add(TestTakenOutput.GT29(testObj.EnmTestType, nextSensorObj));
 									break;
-								case EnumTestType.Ratio:
+								case EnumTestType.L2:
 									var ratioObj =
 										(ITestWith2TerminalsXY<IIntegration, IParameter,
 											ITerminalHighAndLow, ILimitMatchingNominalRatio, IUserOffset,
@@ -453,7 +453,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 
 									iTestTakenGeneralList.Add(TestTakenOutput.GT8(testObj.EnmTestType, ratioObj));
 									break;
-								case EnumTestType.AC_Isolation:
+								case EnumTestType.C:
 									var acIsolationObj =
 										(ITestHiLoAvailUsed<IIntegration, IParameter,
 											ITerminalAvailableAndUsed, ILimitMinMax, IUserOffset,
@@ -480,7 +480,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 
 									iTestTakenGeneralList.Add(TestTakenOutput.GT10(testObj.EnmTestType, acIsolationObj));
 									break;
-								case EnumTestType.Hipot_AC_DC_VD_Isolation:
+								case EnumTestType.ILK:
 									var hipotAcDcVdIsoObj =
 										(ITestHiLoAvailUsed<IIntegration, IParameter,
 											ITerminalAvailableAndUsed, ILimitAny, IUserOffset,
@@ -506,7 +506,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 									iTestTakenGeneralList.Add(TestTakenOutput.GT2(testObj.EnmTestType,
 										hipotAcDcVdIsoObj));
 									break;
-								case EnumTestType.Hipot_AC_VD_Isolation:
+								case EnumTestType.HPF:
 									var hipotAcVdIsoObj =
 										(ITestHiLoAvailUsed<IIntegration, IParameter,
 											ITerminalAvailableAndUsed, ILimitAny, IUserOffset,
@@ -552,8 +552,9 @@ namespace BranoRex.Menu.Program.AutoProgram
 				message = message + Resources.LearningProcessFinish;
 				SetMessage(message);
 				Wait();
-				// The editor is opened only after the new limits are stored in the global list.
-				OwnerObject.ShowProgramEdit();
+				// The editor is opened only after the new limits are stored in the global list, on the
+				// UI thread like Close below.
+				Invoke(new MethodInvoker(OwnerObject.ShowProgramEdit));
 			}
 			else
 			{

@@ -4,7 +4,6 @@ using Model.Schematic;
 using Model.TestType;
 using Model.TestType.Interface;
 using Service;
-using Service.Hipot;
 using Service.TestType;
 using Service.Tester;
 using SchematicDefinition;
@@ -12,7 +11,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Tester;
 using BranoRex.Menu.Program.AutoProgram;
 using BranoRex.Properties;
 
@@ -25,12 +23,12 @@ namespace BranoRex.Menu.Program.AutoProgram
         #region init
         /// <summary>
         /// Scales by powers of 1000 to go with the prefix from FormatUnit: 4700 gives "4.7" and
-        /// 0.0022 gives "2.2". Values from 1 up to 999 are shown unscaled. Zero and anything under
-        /// 1E-18 fall to the last line.
+        /// 0.0022 gives "2.2". Values from 1 up to 999 are shown unscaled. Zero, anything under
+        /// 1E-18 and negative values (a phase window below zero) fall to the last line.
         /// </summary>
         string FormatNumber(double num)
         {
-            double scale = Math.Pow(10, Math.Max(0, Math.Log10(num) - 2));
+            double scale = Math.Pow(10, Math.Max(0, Math.Log10(Math.Abs(num)) - 2));
             num = (num / scale) * scale;
 
             if (num >= 1E18) return (num / 1E18).ToString("0.####");
@@ -131,7 +129,7 @@ namespace BranoRex.Menu.Program.AutoProgram
         {
             rbtnHPAC.Checked = true;
             rbtnHPDC.Checked = false;
-            _hipotEnmTestType = EnumTestType.HIPOT_ACW;
+            _hipotEnmTestType = EnumTestType.HPAC;
             // SingleOrDefault throws if the page name appears more than once, so the list must
             // hold it at most once. Removing it drops the parameter page from the navigated list
             // after the test type changes.
@@ -145,7 +143,7 @@ namespace BranoRex.Menu.Program.AutoProgram
         {
             rbtnHPDC.Checked = true;
             rbtnHPAC.Checked = false;
-            _hipotEnmTestType = EnumTestType.HIPOT_DCW;
+            _hipotEnmTestType = EnumTestType.HPDC;
             string txtHipotTest31Suggestion = _listOfNavigatedPage.SingleOrDefault(x => x == "_frmTest23Parameter");
             if (txtHipotTest31Suggestion != null)
                 _listOfNavigatedPage.Remove(txtHipotTest31Suggestion);
@@ -316,7 +314,7 @@ namespace BranoRex.Menu.Program.AutoProgram
             if (EnableHpacHpdc)
             {
                 TestInstance test = new TestInstance();
-                _hipotEnmTestType = EnumTestType.HIPOT_DCW;
+                _hipotEnmTestType = EnumTestType.HPDC;
                 // TestInstance must have a public parameterless method named exactly like the enum
                 // value, or GetMethod returns null and Invoke throws. The result must also
                 // implement the interface used in the cast below.
@@ -360,7 +358,7 @@ namespace BranoRex.Menu.Program.AutoProgram
             if (EnableHpacHpdc)
             {
                 TestInstance test = new TestInstance();
-                _hipotEnmTestType = EnumTestType.HIPOT_ACW;
+                _hipotEnmTestType = EnumTestType.HPAC;
                 var instance = test.GetType().GetMethod(_hipotEnmTestType.ToString()).Invoke(test, null);
                 var acW = (ITestHiLoAvailUsed<IIntegration, IParameter, ITerminalAvailableAndUsed, ILimitAny, IUserOffset, ICompensationAny>)instance;
 

@@ -1,26 +1,9 @@
-using Model.APIRequest.WithMeasurement;
-using Model.DataBase;
 using Model.Enums;
-using Model.Language;
-using Model.Log;
-using Model.MapMain;
-using Model.Remote;
-using Model.Remote.WithoutMeasurement;
-using Model.SchematicsTemplate;
 using Model.TestProgram;
 using Newtonsoft.Json;
 using Service;
-using Service.DataBase;
-using SocketService;
 using System.ComponentModel;
 using System.Drawing.Imaging;
-using System.Text.Json;
-using BranoRex.DataBase;
-using BranoRex.Menu.Program.AutoProgram.Condition;
-using BranoRex.Menu.Schematic.DrawSchematic;
-using BranoRex.Menu.Schematic.DrawSchematic.DrawOverview;
-using BranoRex.Menu.Version;
-using BranoRex.PublicMethod;
 
 namespace BranoRex.Menu.Program.AutoProgram
 {
@@ -132,6 +115,11 @@ namespace BranoRex.Menu.Program.AutoProgram
             {
                 Directory.CreateDirectory(DIR.CreateDir);
             }
+            // The part types shipped beside the program are the settings until the user has a file of their own.
+            if (!File.Exists(DIR.Dir))
+            {
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AutoProgramming.xml"), DIR.Dir);
+            }
             // Skip starts out disabled. EnableButton changes only Visible, so Skip can become
             // visible again while it stays disabled.
             this.btnSkip.Enabled = false;
@@ -154,7 +142,7 @@ namespace BranoRex.Menu.Program.AutoProgram
             // Checking the AC radio button and setting _hipotEnmTestType to AC keep the default
             // selection and the stored test type in agreement from the start.
             rbtnHPAC.Checked = true;
-            _hipotEnmTestType = Model.Enums.EnumTestType.AC;
+            _hipotEnmTestType = Model.Enums.EnumTestType.HPAC;
         }
 
         /// <summary>
@@ -240,7 +228,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 
         private void ShowMessage()
         {
-            if (gbMessage.InvokeRequired)
+            if (InvokeRequired)
             {
                 Invoke(new MethodInvoker(delegate
                 {
@@ -268,7 +256,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 
         private void HideMessage()
         {
-            if (gbMessage.InvokeRequired)
+            if (InvokeRequired)
             {
                 Invoke(new MethodInvoker(delegate
                 {
@@ -310,9 +298,9 @@ namespace BranoRex.Menu.Program.AutoProgram
 
         private void ShowRetryMessage()
         {
-            // The check is made on gbMessage while gbRetryMsg is the control being changed. Both
-            // belong to the same form thread, so the result is the same.
-            if (gbMessage.InvokeRequired)
+            // The check is made on the form, whose thread the panels share: under Mono a panel
+            // never shown yet has no handle and would answer false on the worker thread.
+            if (InvokeRequired)
             {
                 Invoke(new MethodInvoker(delegate
                 {
@@ -340,7 +328,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 
         private void HideRetryMessage()
         {
-            if (gbMessage.InvokeRequired)
+            if (InvokeRequired)
             {
                 Invoke(new MethodInvoker(delegate
                 {

@@ -1,0 +1,49 @@
+namespace BranoRex.Menu.Program.AutoProgram
+{
+    partial class frmTest23Parameter
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.parameterUserControl = new BranoRex.UserControl.ParameterUserControl();
+            this.SuspendLayout();
+            // 
+            // parameterUserControl
+            // 
+            this.parameterUserControl.Location = new System.Drawing.Point(1, 1);
+            this.parameterUserControl.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            this.parameterUserControl.Name = "parameterUserControl";
+            this.parameterUserControl.Parameter = null;
+            this.parameterUserControl.Size = new System.Drawing.Size(526, 130);
+            this.parameterUserControl.TabIndex = 0;
+            // 
+            // frmTest23Parameter
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(530, 135);
+            this.Controls.Add(this.parameterUserControl);
+            this.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point);
+            this.Name = "frmTest23Parameter";
+            this.Text = "frmTest23Parameter";
+            this.Load += new System.EventHandler(this.frmTest23Parameter_Load);
+            this.ResumeLayout(false);
+        }
+
+        #endregion
+
+        private BranoRex.UserControl.ParameterUserControl parameterUserControl;
+    }
+}

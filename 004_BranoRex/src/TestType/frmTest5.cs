@@ -1,0 +1,59 @@
+using Model.Enums;
+using Model.TestType.Interface;
+using Service.Tester;
+using Service.TestOuput;
+using System;
+
+namespace BranoRex.TestType
+{
+    /// <summary>
+    /// The dialog of group 5 (SURG): parameters and a high/low pair without integration, minimum/maximum limits.
+    /// </summary>
+    public partial class frmTest5 : FormTest
+    {
+        private readonly EnumTestType _testType;
+        private ITestNoIntegrationWithCompensation<IParameter, ITerminalHighAndLow, ILimitMinMax, IUserOffset, ICompensationAny> _test;
+        private readonly string _strSelectedTab;
+
+        public frmTest5(string SelectedTab, EnumTestType testType, ITestNoIntegrationWithCompensation<IParameter, ITerminalHighAndLow, ILimitMinMax, IUserOffset, ICompensationAny> test)
+        {
+            InitializeComponent();
+            _testType = testType;
+            _test = test;
+            _strSelectedTab = SelectedTab;
+        }
+
+        private void frmTest5_Load(object sender, EventArgs e)
+        {
+            parameterUserControl.Initialize_Parameters(_test.Parameter, "", _testType.ToString());
+            terminalHighAndLowUserControl.Initialize_ITerminal(_test.Terminals, TerminalWindings);
+            userOffsetUserControl.Initialize_UserOffset(_test.UserOffset);
+            limitMinMaxUserControl.Initialize_ILimit(_test.Limit, _testType.ToString());
+            compensationAnyUserControl.Initialize_ICompensation(_test.Compensation, _testType);
+        }
+
+        /// <summary>
+        /// Copies every control's values into _test and returns true when the terminals are refused.
+        /// </summary>
+        private bool GetInitialTest()
+        {
+            _test.Parameter = parameterUserControl.GetParameter();
+            _test.Terminals = terminalHighAndLowUserControl.GetTerminalHighAndLow(out bool isError, _testType);
+            _test.UserOffset = userOffsetUserControl.GetUserOffset();
+            _test.Limit = limitMinMaxUserControl.GetLimitMinMax(MeasurementMode);
+            _test.Compensation = compensationAnyUserControl.GetCompensation(_testType);
+            return isError;
+        }
+
+        private void btnSave_Click(object sender, EventArgs e)
+        {
+            Save(_strSelectedTab, GetInitialTest, () => TestTakenOutput.GT5(_testType, _test), () => TestTakenOutput.GT5Audit(_testType, _test),
+                () => TestTakenOutput.GT5Diagnostic(_testType, _test));
+        }
+
+        private void btnMeasure_Click(object sender, EventArgs e)
+        {
+            Measure(GetInitialTest, () => MeasureService.GT5(_testType, _test), value => limitMinMaxUserControl.SetMeasureValues(value, _testType));
+        }
+    }
+}
