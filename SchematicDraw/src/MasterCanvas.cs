@@ -51,6 +51,12 @@ namespace SchematicDraw {
         public event EventHandler<SchematicPart> PartClicked;
 
         /// <summary>
+        /// Raised when a double-click on a node box of a canvas that is not read-only has changed
+        /// the node number of a terminal
+        /// </summary>
+        public event EventHandler NodeChanged;
+
+        /// <summary>
         /// Shows the given schematic on this canvas
         /// </summary>
         /// <returns>This canvas</returns>
@@ -168,6 +174,44 @@ namespace SchematicDraw {
                     PartClicked?.Invoke(this, item.Key);
                     return;
                 }
+        }
+
+        /// <summary>
+        /// A double-click on the node box of a terminal asks for its node number (0 clears it)
+        /// and gives that number to every terminal of that name.
+        /// </summary>
+        protected override void OnMouseDoubleClick(MouseEventArgs e) {
+            base.OnMouseDoubleClick(e);
+            if (IsReadOnly || !_bShowNodes || (e.X >= NodeWidth && e.X < ClientSize.Width - NodeWidth))
+                return;
+            foreach (KeyValuePair<SchematicPart, Rectangle> item in PartAreas())
+                if (item.Value.Contains(e.Location)) {
+                    SchematicNode _node = item.Key.Nodes[(e.Y - item.Value.Y) / Row];
+                    using (Form _form = new Form { Text = _node.Name, FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false,
+                        MaximizeBox = false, ShowInTaskbar = false, StartPosition = FormStartPosition.CenterParent, ClientSize = new Size(180, 40) }) {
+                        // The model takes nodes from 0 (not connected) to 20.
+                        NumericUpDown _nud = new NumericUpDown { Maximum = 20, Value = _node.Node, Bounds = new Rectangle(10, 10, 70, 20) };
+                        Button _ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Bounds = new Rectangle(95, 8, 75, 23) };
+                        _form.Controls.AddRange(new Control[] { _nud, _ok });
+                        _form.AcceptButton = _ok;
+                        _form.Shown += (s, a) => _nud.Select(0, _nud.Text.Length);
+                        if (_form.ShowDialog(this) == DialogResult.OK)
+                            SetNode(_node.Name, (byte)_nud.Value);
+                    }
+                    return;
+                }
+        }
+
+        /// <summary>
+        /// Sets the node number of every terminal of the given name: terminals of one name share
+        /// one node.
+        /// </summary>
+        public void SetNode(string Name, byte Node) {
+            foreach (SchematicNode node in _schematic.Nodes)
+                if (node.Name == Name)
+                    node.Node = Node;
+            Invalidate();
+            NodeChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 }

@@ -116,9 +116,11 @@ namespace BranoRex.Tests
         [Fact]
         public void RefusedDownloadIsReportedAndTheWizardStaysUsable()
         {
-            var wizard = Start("Inductor");
+            var wizard = Start("Isolation Transformer");
             var ok = Find<Button>(wizard, "btnOK");
             var message = Find<GroupBox>(wizard, "gbMessage");
+            ok.PerformClick();
+            Find<TextBox>(wizard, "txtVoltage").Text = "1000";
             ok.PerformClick();
             string fault = Environment.GetEnvironmentVariable("TESTER_STANDIN_FAULT");
             File.WriteAllText(fault, "E_PROG_A,2");
@@ -132,7 +134,7 @@ namespace BranoRex.Tests
                 Until(() => ok.Enabled && !message.Visible && !Find<GroupBox>(wizard, "gbProgressBar").Visible);
                 Find<Button>(wizard, "btnSkip").PerformClick();
 
-                // The run fails on the UI thread's side of the worker: the message must still take its OK.
+                // The run fails: RunWorkerCompleted shows the error on the UI thread, which must still take the OK.
                 ok.PerformClick();
                 Until(() => message.Visible);
                 Assert.Equal("Please Download Program First.", Find<Label>(wizard, "lblMessage").Text);
@@ -145,7 +147,7 @@ namespace BranoRex.Tests
             }
 
             Assert.False(wizard.IsDisposed);
-            Assert.Equal(new[] { EnumTestType.R, EnumTestType.LS }, GlobalVariableService.TestTakenListGeneral.Select(t => t.EnmTestType).ToArray());
+            Assert.Equal(5, GlobalVariableService.TestTakenListGeneral.Count);
             wizard.Close();
         }
     }

@@ -29,5 +29,21 @@ namespace BranoRex.Tests {
                 Assert.True(c.SchematicHeight() < _iThree);
             }
         }
+
+        [Fact]
+        public void SetNode_NumbersEveryTerminalOfThatNameAndTellsTheEditor() {
+            Schematic s = new Schematic();
+            s.AddWinding(CoreSide.Left, "H1", "H2");
+            s.AddWinding(CoreSide.Left, "H2", "H3");
+            using (MasterCanvas c = new MasterCanvas()) {
+                int _iChanged = 0;
+                c.NodeChanged += (o, e) => _iChanged++;
+                c.Read(s).SetNode("H2", 7);
+                Assert.Equal(new byte[] { 0, 7, 7, 0 }, System.Array.ConvertAll(s.Nodes, n => n.Node));
+                c.SetNode("H2", 0);
+                Assert.All(s.Nodes, n => Assert.False(n.IsConnected));
+                Assert.Equal(2, _iChanged);
+            }
+        }
     }
 }

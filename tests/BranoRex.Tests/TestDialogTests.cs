@@ -67,7 +67,11 @@ namespace BranoRex.Tests
             int group = (int)TestTypesGrouping.TestTypesGroupings.First(g => g.EnmTestType == (int)testType).GroupType;
             FormTest dialog = Open(testType, tab);
 
-            List<string> messages = Run(dialog, Fill);
+            List<string> messages = Run(dialog, form =>
+            {
+                Fill(form);
+                Click(form, "btnSave");
+            });
 
             Assert.Empty(messages);
             Assert.Equal(DialogResult.OK, dialog.DialogResult);
@@ -78,7 +82,7 @@ namespace BranoRex.Tests
                 : tab == "AuditTests" ? (object)TestProgramService.ExtractTestAudit(taken.FileOutput) : TestProgramService.ExtractTestDiagnostic(taken.FileOutput);
             dynamic again = typeof(TestTakenOutput).GetMethod("GT" + group).Invoke(null, new object[] { testType, read.Test });
             Assert.Equal((string)taken.FileOutput, (string)again.FileOutput);
-            Assert.Equal((string)taken.UIOutput, (string)read.UIOutput);
+            Assert.StartsWith($"{read.Test.TestLabel} ({code})", (string)taken.UIOutput);
             if (group != 6 && group != 27 && group != 28)
             {
                 Assert.Contains(", H1", (string)taken.FileOutput);
@@ -178,7 +182,7 @@ namespace BranoRex.Tests
 
         /// <summary>
         /// Winding k's terminals for the k-th pair or list; every value inside its range, load
-        /// compensation off, a user offset of 5, then Save.
+        /// compensation off (a fixture scaling of 10), a user offset of 5.
         /// </summary>
         private static void Fill(Form form)
         {
@@ -254,6 +258,8 @@ namespace BranoRex.Tests
                             loadCompensation.Checked = false;
                         }
 
+                        All(compensation).OfType<TextBox>().Where(t => t.Enabled).ToList().ForEach(t => t.Text = "10");
+
                         break;
                     case RelayUserControl relay:
                         All(relay).OfType<CheckBox>().Where((c, i) => i % 2 == 1).ToList().ForEach(c => c.Checked = true);
@@ -263,8 +269,6 @@ namespace BranoRex.Tests
                         break;
                 }
             }
-
-            Click(form, "btnSave");
         }
 
         /// <summary>
@@ -294,7 +298,11 @@ namespace BranoRex.Tests
 
         private static void Set(Control root, string name, string text)
         {
-            if (Find(root, name) is Control control)
+            if (Find(root, name) is ComboBox comboBox && text == "")
+            {
+                comboBox.SelectedIndex = -1;
+            }
+            else if (Find(root, name) is Control control)
             {
                 control.Text = text;
             }

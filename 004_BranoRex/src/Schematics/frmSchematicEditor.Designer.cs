@@ -46,6 +46,7 @@ namespace BranoRex.Schematics
             this.masterCanvas.Dock = System.Windows.Forms.DockStyle.Top;
             this.masterCanvas.Name = "masterCanvas";
             this.masterCanvas.PartClicked += new System.EventHandler<SchematicDefinition.SchematicPart>(this.masterCanvas_PartClicked);
+            this.masterCanvas.NodeChanged += new System.EventHandler(this.masterCanvas_NodeChanged);
             // 
             // frmSchematicEditor
             // 

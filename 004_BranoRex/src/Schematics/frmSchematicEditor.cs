@@ -137,6 +137,11 @@ namespace BranoRex.Schematics
             GlobalVariableService.SchematicPartForDeletionOrRename = part;
         }
 
+        private void masterCanvas_NodeChanged(object sender, EventArgs e)
+        {
+            OwnerObjectSchematicEditor?.UnsaveChanges();
+        }
+
         /// <summary>
         /// The Delete key deletes the selected part as the Schematic menu's Delete does.
         /// </summary>

@@ -32,6 +32,11 @@ namespace BranoRex.UserControl
             foreach (object terminal in terminals)
             {
                 Control part = Create(terminal);
+                if (!(part is OptionalGroup))
+                {
+                    part.Width = (gbTerminals.Width - 15) / 2;
+                }
+
                 if (x + part.Width > gbTerminals.Width)
                 {
                     x = 5;
@@ -122,6 +127,7 @@ namespace BranoRex.UserControl
                 _terminal = terminal;
                 _pair1.Initialize_ITerminal(terminal.Terminal1, windings, $"{terminal.Label} {terminal.Terminal1.Label}");
                 _pair2.Initialize_ITerminal(terminal.Terminal2, windings, $"{terminal.Label} {terminal.Terminal2.Label}");
+                _pair1.Width = _pair2.Width = 255;
                 int y = _pair1.Height + 3;
                 UserControlRows.AddLabel(this, terminal.OptionalTerminal.Label, 10, y);
                 _optional = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(180, y), Size = new Size(120, 21), Name = "cboOptional" };

@@ -43,7 +43,7 @@ namespace Model.TestType.Implementation
     {
         public string Label { get; set; }
         public float Value { get; set; }
-        public IOption Option { get; set; }
+        public IOption Option { get; set; } = new Option();
         public string DisableLoadComp { get; set; }
     }
 
