@@ -189,14 +189,14 @@ namespace SchematicDraw {
                     SchematicNode _node = item.Key.Nodes[(e.Y - item.Value.Y) / Row];
                     using (Form _form = new Form { Text = _node.Name, FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false,
                         MaximizeBox = false, ShowInTaskbar = false, StartPosition = FormStartPosition.CenterParent, ClientSize = new Size(180, 40) }) {
-                        // The model takes nodes from 0 (not connected) to 20.
-                        NumericUpDown _nud = new NumericUpDown { Maximum = 20, Value = _node.Node, Bounds = new Rectangle(10, 10, 70, 20) };
+                        TextBox _txt = new TextBox { Text = _node.Node.ToString(), Bounds = new Rectangle(10, 10, 70, 20) };
                         Button _ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Bounds = new Rectangle(95, 8, 75, 23) };
-                        _form.Controls.AddRange(new Control[] { _nud, _ok });
+                        _form.Controls.AddRange(new Control[] { _txt, _ok });
                         _form.AcceptButton = _ok;
-                        _form.Shown += (s, a) => _nud.Select(0, _nud.Text.Length);
-                        if (_form.ShowDialog(this) == DialogResult.OK)
-                            SetNode(_node.Name, (byte)_nud.Value);
+                        _form.Shown += (s, a) => _txt.SelectAll();
+                        // The model takes nodes from 0 (not connected) to 20; any other entry leaves the node as it was.
+                        if (_form.ShowDialog(this) == DialogResult.OK && byte.TryParse(_txt.Text, out byte _byNode) && _byNode <= 20)
+                            SetNode(_node.Name, _byNode);
                     }
                     return;
                 }
