@@ -171,6 +171,12 @@ namespace Service
                 t.Test = grp.GT25(enumTestType, tstResult, parts);
                 t.UIOutput = UIOutputService.GT25(enumTestType, t.Test);
             }
+            else if (lst.Where(x => x.GroupType == Model.Enums.EnumGroupType.Trim).ToList().Exists(x => x.EnmTestType == testTypeIndex))
+            {
+                // A TRIM line is its code alone: the default test is the test.
+                t.Test = tstResult;
+                t.UIOutput = UIOutputService.GT26(enumTestType, t.Test);
+            }
             else if (lst.Where(x => x.GroupType == Model.Enums.EnumGroupType.Io).ToList().Exists(x => x.EnmTestType == testTypeIndex))
             {
                 t.Test = grp.GT27(enumTestType, tstResult, parts);

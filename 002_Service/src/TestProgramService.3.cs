@@ -187,6 +187,11 @@ namespace Service
                 thisTest.Test = testTypeService.GT25(enmTestType, testInstance, parameters);
                 thisTest.UIOutput = UIOutputService.GT25(enmTestType, thisTest.Test);
             }
+            else if (testTypes.Where(x => x.GroupType == EnumGroupType.Trim).ToList().Exists(x => x.EnmTestType == testTypeIndex))
+            {
+                thisTest.Test = testInstance;
+                thisTest.UIOutput = UIOutputService.GT26(enmTestType, thisTest.Test);
+            }
             else if (testTypes.Where(x => x.GroupType == EnumGroupType.EnumGroupType_XXVII).ToList().Exists(x => x.EnmTestType == testTypeIndex))
             {
                 thisTest.Test = testTypeService.GT27(enmTestType, testInstance, parameters);

@@ -173,6 +173,11 @@ namespace Service
                 dtest.Test = testtypegrouping.GT25(testtype, testModel, lstResults);
                 dtest.UIOutput = UIOutputService.GT25((Model.Enums.EnumTestType)testtype, dtest.Test);
             }
+            else if (rslts.Where(x => x.GroupType == Model.Enums.EnumGroupType.Trim).ToList().Exists(x => x.EnmTestType == testTypeIndex))
+            {
+                dtest.Test = testModel;
+                dtest.UIOutput = UIOutputService.GT26((Model.Enums.EnumTestType)testtype, dtest.Test);
+            }
             else if (rslts.Where(x => x.GroupType == Model.Enums.EnumGroupType.GRP_27).ToList().Exists(x => x.EnmTestType == testTypeIndex))
             {
                 dtest.Test = testtypegrouping.GT27(testtype, testModel, lstResults);

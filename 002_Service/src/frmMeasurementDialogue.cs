@@ -88,7 +88,7 @@ namespace Service
                 MeasureValue = GetTestMeasureValue();
                 webclient.ReportProgress(100);
 
-                DialogResult = DialogResult.OK;
+                e.Result = true;
                 // Lets a FormClosing that is waiting on the worker continue.
                 Event.Set();
             }
@@ -100,6 +100,8 @@ namespace Service
             // the UI thread.
             if (e.Error != null)
                 MessageBox.Show(e.Error.Message, Properties.Resources.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            else if (e.Result is true)
+                DialogResult = DialogResult.OK;
         }
         private void Worker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {

@@ -143,6 +143,34 @@ namespace BranoRex.Tests
             Assert.Equal(taken.UIOutput, TestProgramService.ExtractTestDiagnostic(line).UIOutput);
         }
 
+        /// <summary>
+        /// A GBAL with its default fixture scaling of 0 dB and a bare TRIM line read back whole in
+        /// every listing; a parameter in mOhm is shown with its unit.
+        /// </summary>
+        [Fact]
+        public void DefaultGbalTrimAndMilliohmParameterReadBack()
+        {
+            var ti = new Service.TestType.TestInstance();
+            var gbalTest = ti.GBAL();
+            // Only the terminals are picked; everything else keeps its default.
+            foreach (var t in gbalTest.Terminals)
+            {
+                t.Terminal1.HighTerminal = t.Terminal2.HighTerminal = "H1";
+                t.Terminal1.LowTerminal = t.Terminal2.LowTerminal = "L1";
+            }
+            string gbal = TestTakenOutput.GT19(EnumTestType.GBAL, gbalTest).FileOutput;
+            Assert.Contains(", 0.0000, ", gbal);
+            Assert.Equal(gbal, TestTakenOutput.GT19(EnumTestType.GBAL, TestProgramService.ExtractTest(gbal).Test).FileOutput);
+            foreach (dynamic taken in new object[] { TestProgramService.ExtractTest("TRIM"), TestProgramService.ExtractTestAudit("TRIM"), TestProgramService.ExtractTestDiagnostic("TRIM") })
+            {
+                Assert.IsAssignableFrom<Model.TestType.Interface.ITestTrim>((object)taken.Test);
+                Assert.Equal(UIOutputService.GT26(EnumTestType.TRIM, ti.TRIM()), (string)taken.UIOutput);
+            }
+
+            var parameter = new Model.TestType.Implementation.ParameterObject { ParameterLabel = "Lead", ParameterValue = 5, Option = new Model.TestType.Interface.Option { OptionValue = "mOhm" } };
+            Assert.Contains("Lead: 5mOhm", ParameterOutputService.ParameterUIOutput(new Model.TestType.Implementation.Parameter { ParametersObjects = { parameter } }));
+        }
+
         [Theory]
         [InlineData("4700", "4.7000k", "4.7k")]
         [InlineData("0.005", "5.0000m", "5m")]

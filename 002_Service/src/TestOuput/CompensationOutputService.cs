@@ -16,14 +16,15 @@ namespace Service.TestOuput
         /// <summary>
         /// One field per compensation object in list order: "**********" for one that is off,
         /// otherwise its value scaled to base units by ToBetween1And999, for example 5 with
-        /// "mOhm" gives "5.0000m". TestTypesGroupingService reads "**********" back as off.
+        /// "mOhm" gives "5.0000m". TestTypesGroupingService reads "**********" back as off; a
+        /// "Test Fixture Scaling" (group 19) is read as a number only, so 0 dB is written as 0.
         /// </summary>
         public static string CompensationAnyFileOutput(ICompensationAny compensation)
         {
             StringBuilder builder = new StringBuilder();
             foreach (ICompensationObject compensationObject in compensation.CompensationObjects)
             {
-                if (IsOff(compensationObject))
+                if (IsOff(compensationObject) && compensationObject.Label != "Test Fixture Scaling")
                 {
                     builder.Append(", **********");
                 }

@@ -122,7 +122,7 @@ namespace Service.TestOuput
                         string prefix = Service.Helper.Output.GetUnitPrefix(parameterObject.Option.OptionValue);
                         string unit = "";
                         if (string.IsNullOrWhiteSpace(prefix)) { unit = parameterObject.Option.OptionValue; }
-                        else { unit = parameterObject.Option.OptionValue.Replace(prefix,""); }
+                        else { unit = parameterObject.Option.OptionValue.Substring(prefix.Length); }
 
                         builder.Append($"{Environment.NewLine}\t{parameterObject.ParameterLabel}: {Helper.ExtensionMethods.ToBetween1And999UI(Helper.Conversion.ToBase(parameterObject.ParameterValue, prefix).ToString())}{unit}");
                     }
