@@ -22,6 +22,7 @@ namespace BranoRex.Tests
     public class AutoProgramTests : IDisposable
     {
         private readonly string _strFolder = Path.Combine(Path.GetTempPath(), "branorex-auto-" + Guid.NewGuid().ToString("N"));
+        private readonly string _strConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
         private readonly frmMain _main = new frmMain("");
 
         public AutoProgramTests()
@@ -33,7 +34,7 @@ namespace BranoRex.Tests
 
         public void Dispose()
         {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _strConfig);
             _main.Dispose();
             Directory.Delete(_strFolder, true);
         }
@@ -46,7 +47,7 @@ namespace BranoRex.Tests
             var watch = Stopwatch.StartNew();
             while (!condition())
             {
-                Assert.True(watch.Elapsed < TimeSpan.FromSeconds(60), "the wizard did not go on");
+                Assert.True(watch.Elapsed < TimeSpan.FromSeconds(30), "the wizard did not go on");
                 Application.DoEvents();
             }
         }
@@ -88,7 +89,8 @@ namespace BranoRex.Tests
             Until(() => GlobalVariableService.IsDownloadProgramSuccessful && ok.Enabled && !Find<GroupBox>(wizard, "gbProgressBar").Visible);
             Find<Button>(wizard, "btnSkip").PerformClick();
             ok.PerformClick();
-            Until(() => Find<GroupBox>(wizard, "gbMessage").Visible);
+            // The worker shows the message panel before it sets the text.
+            Until(() => Find<Label>(wizard, "lblMessage").Text != "");
             Assert.Equal("The learning process has finished.", Find<Label>(wizard, "lblMessage").Text);
             Find<Button>(wizard, "btnOKMsg").PerformClick();
             Until(() => wizard.IsDisposed);
@@ -128,7 +130,7 @@ namespace BranoRex.Tests
             {
                 // The refused program leaves the tester without one: the compensation says so.
                 ok.PerformClick();
-                Until(() => message.Visible);
+                Until(() => Find<Label>(wizard, "lblMessage").Text != "");
                 Assert.Equal("There is no program in the tester.", Find<Label>(wizard, "lblMessage").Text);
                 Find<Button>(wizard, "btnOKMsg").PerformClick();
                 Until(() => ok.Enabled && !message.Visible && !Find<GroupBox>(wizard, "gbProgressBar").Visible);

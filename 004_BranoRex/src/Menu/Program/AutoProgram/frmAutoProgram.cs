@@ -40,7 +40,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 
         private readonly Service.frmProgress _progress = null;
 
-        private ManualResetEvent _mre;
+        private readonly ManualResetEvent _mre = new ManualResetEvent(false);
 
         // For Cross Voltage Test 21 ***
         private bool _enableLowTerminalInfrmTest21ParamAndTerminal = true;
@@ -182,13 +182,12 @@ namespace BranoRex.Menu.Program.AutoProgram
         /// </summary>
         private void Wait()
         {
-            // A fresh unsignaled event is created on every call, so a Release that happens before
-            // Wait has run is lost and the caller then blocks until the next Release.
-            _mre = new ManualResetEvent(false);
             // Blocks the calling thread with no timeout. Call this only from a worker thread, such
             // as a BackgroundWorker; calling it on the UI thread freezes the form, because the
-            // Release that would wake it can never run.
+            // Release that would wake it can never run. One event serves every wait, so a Release
+            // that comes before Wait has run (OK pressed as soon as the message shows) is kept.
             _mre.WaitOne();
+            _mre.Reset();
         }
 
         /// <summary>
@@ -196,8 +195,7 @@ namespace BranoRex.Menu.Program.AutoProgram
         /// </summary>
         private void Release()
         {
-            // Throws a NullReferenceException if Wait has never run, because _mre is still
-            // unassigned. Setting an event that is already signaled has no further effect.
+            // Setting an event that is already signaled has no further effect.
             _mre.Set();
         }
 
