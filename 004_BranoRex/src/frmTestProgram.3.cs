@@ -53,13 +53,13 @@ namespace BranoRex
                 // text.
                 if (GlobalVariableService.ChangeLimitSTRX_WATX)
                 {
-                    if (type == EnumTestType.WATX)
+                    if (type == EnumTestType.STRX)
                     {
                         ((dynamic)testTaken.Test).Limit.LimitsObjects[0].Option.Range1.Max = 40f;
                         ((dynamic)testTaken.Test).Limit.LimitsObjects[0].Option.Range1.MinMaxReadableRange = "100mW to 40W";
                         test = testTaken.Test;
                     }
-                    else if (type == EnumTestType.STRX)
+                    else if (type == EnumTestType.WATX)
                     {
                         ((dynamic)testTaken.Test).Limit.MaximumUnit.Range1.Max = 40f;
                         ((dynamic)testTaken.Test).Limit.MaximumUnit.Range1.MinMaxReadableRange = "100mW to 40W";
@@ -72,13 +72,13 @@ namespace BranoRex
                 }
                 else
                 {
-                    if (type == EnumTestType.WATX)
+                    if (type == EnumTestType.STRX)
                     {
                         ((dynamic)testTaken.Test).Limit.LimitsObjects[0].Option.Range1.Max = 6000.0f;
                         ((dynamic)testTaken.Test).Limit.LimitsObjects[0].Option.Range1.MinMaxReadableRange = "100mW to 6kW";
                         test = testTaken.Test;
                     }
-                    else if (type == EnumTestType.STRX)
+                    else if (type == EnumTestType.WATX)
                     {
                         ((dynamic)testTaken.Test).Limit.MaximumUnit.Range1.Max = 6000.0f;
                         ((dynamic)testTaken.Test).Limit.MaximumUnit.Range1.MinMaxReadableRange = "100mW to 6kW";

@@ -49,7 +49,7 @@ namespace BranoRex
                     // lower bound is just part of the text. These dynamic calls raise a
                     // RuntimeBinderException if the test object lacks these members, and the DC
                     // form needs at least one entry in LimitsObjects.
-                    if (testType == EnumTestType.WATX)
+                    if (testType == EnumTestType.STRX)
                     {
                         // Max : 40 Watt
                         // Range : 100 mW ~ 40 Watt
@@ -57,7 +57,7 @@ namespace BranoRex
                         (obj as dynamic).Limit.LimitsObjects[0].Option.Range1.MinMaxReadableRange = "100mW to 40W";
                         obj = testTakenAudit.Test;
                     }
-                    else if (testType == EnumTestType.STRX)
+                    else if (testType == EnumTestType.WATX)
                     {
                         // Max : 40 Watt
                         // Range : 100 mW ~ 40 Watt
@@ -74,7 +74,7 @@ namespace BranoRex
                 {
                     // Same members as above with the 6 kW cap; the AC source sets Maximum, Minimum
                     // and Nominal units alike so all three stay in step.
-                    if (testType == EnumTestType.WATX)
+                    if (testType == EnumTestType.STRX)
                     {
                         // Max : 6 KWatt
                         // Range : 100 mW ~ 6 KWatt
@@ -82,7 +82,7 @@ namespace BranoRex
                         (obj as dynamic).Limit.LimitsObjects[0].Option.Range1.MinMaxReadableRange = "100mW to 6kW";
                         obj = testTakenAudit.Test;
                     }
-                    else if (testType == EnumTestType.STRX)
+                    else if (testType == EnumTestType.WATX)
                     {
                         // Max : 6 KWatt
                         // Range : 100 mW ~ 6 KWatt

@@ -25,12 +25,12 @@ namespace BranoRex
                 test = testTakenDiagnostic.Test;
                 if (GlobalVariableService.ChangeLimitSTRX_WATX == true)
                 {
-                    if ((int)testType == (int)EnumTestType.WATX)
+                    if ((int)testType == (int)EnumTestType.STRX)
                     {
                         test.Limit.LimitsObjects[0].Option.Range1.Max = 40f;
                         test.Limit.LimitsObjects[0].Option.Range1.MinMaxReadableRange = "100mW to 40W";
                     }
-                    else if ((int)testType == (int)EnumTestType.STRX)
+                    else if ((int)testType == (int)EnumTestType.WATX)
                     {
                         test.Limit.MaximumUnit.Range1.Max = 40f;
                         test.Limit.MaximumUnit.Range1.MinMaxReadableRange = "100mW to 40W";
@@ -42,12 +42,12 @@ namespace BranoRex
                 }
                 else 
                 {
-                    if ((int)testType == (int)EnumTestType.WATX)
+                    if ((int)testType == (int)EnumTestType.STRX)
                     {
                         test.Limit.LimitsObjects[0].Option.Range1.Max = 6000f;
                         test.Limit.LimitsObjects[0].Option.Range1.MinMaxReadableRange = "100mW to 6kW";
                     }
-                    else if ((int)testType == (int)EnumTestType.STRX)
+                    else if ((int)testType == (int)EnumTestType.WATX)
                     {
                         test.Limit.MaximumUnit.Range1.Max = 6000f;
                         test.Limit.MaximumUnit.Range1.MinMaxReadableRange = "100mW to 6kW";

@@ -141,6 +141,49 @@ namespace BranoRex.Tests
             Assert.Equal(-1, program.lbxTestsTakenAudit.SelectedIndex);
         }
 
+        /// <summary>
+        /// Program > Edit Test opens the selected test with its own values: saved unchanged, its
+        /// line stays (WATX has min/max limits, STRX a limit list; a surge test with its
+        /// compensation off), and a load compensation keeps its name in the list.
+        /// </summary>
+        [Theory]
+        [InlineData("GeneralTests", "WATX, VA, 20.0000, 300.0000, F, H1, L1, 5.0000, 400.0000m, 9.0000, 1.0000")]
+        [InlineData("AuditTests", "STRX, LA, 20.0000, 300.0000, 9.0000, H1, L1, 5.0000, 400.0000m, **********")]
+        [InlineData("DiagnosticTests", "SURG, VA, 3.0000k, 50.0000, 0.0000, H1, L1, 5.0000m, 2.0000m, 60.0000, **********")]
+        public void EditTestSavedUnchangedKeepsItsLine(string tab, string line)
+        {
+            File.WriteAllText(_strPart, File.ReadAllText(_strPart).Replace(tab == "GeneralTests" ? LineR : tab == "AuditTests" ? LineRAudit : LineLSDiagnostic, line));
+            frmTestProgram program = Start(_strPart);
+            GlobalVariableService.ExternalSource.SourceType = "AC";
+            program.SelectedTab = tab;
+            ListBox list = tab == "GeneralTests" ? program.lbxTestsTakenGeneral : tab == "AuditTests" ? program.lbxTestsTakenAudit : program.lbxTestsTakenDiagnostic;
+            list.SelectedIndex = list.Items.Count - 1;
+            int ticks = 0;
+
+            using (var save = new Timer { Interval = 100 })
+            {
+                // Save once; a dialog still open after that (refused) is closed.
+                save.Tick += (s, e) =>
+                {
+                    FormTest dialog = Application.OpenForms.OfType<FormTest>().FirstOrDefault(f => f.Visible);
+                    if (dialog != null && ticks++ == 0)
+                    {
+                        ((Button)dialog.Controls.Find("btnSave", true)[0]).PerformClick();
+                    }
+                    else
+                    {
+                        dialog?.Close();
+                    }
+                };
+                save.Start();
+                Assert.Null(SchematicEditorTests.DismissMessageBox(() => _main.GetType().GetMethod("mnuProgramEditTest_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_main, new object[] { null, EventArgs.Empty })));
+            }
+
+            dynamic edited = tab == "GeneralTests" ? (object)GlobalVariableService.TestTakenListGeneral.Last() : tab == "AuditTests" ? (object)GlobalVariableService.TestTakenListAudit.Last() : GlobalVariableService.TestTakenListDiagnostic.Last();
+            Assert.Equal(line, (string)edited.FileOutput);
+            Assert.Equal(!line.EndsWith("*"), ((string)list.Items[list.Items.Count - 1]).Contains("Load Compensation: 1W"));
+        }
+
         [Fact]
         public void OpenWarnsOfAHighVoltageTestOnAnXTestNodeAndRefusesObsoleteTests()
         {

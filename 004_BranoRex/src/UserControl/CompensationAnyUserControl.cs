@@ -97,10 +97,12 @@ namespace BranoRex.UserControl
         if (CompensationAny.CompensationObjects[i].Label == "Load Compensation" || longestString == "Load Compensation")
         {
           chkBox[i] = new CheckBox();
-          // The check box starts unchecked when the stored object has load compensation disabled.
+          // The check box starts unchecked, and the rows are read back disabled, when the stored
+          // object has load compensation disabled.
           if (CompensationAny.CompensationObjects[0].DisableLoadComp == "DisableLoadComp")
           {
             chkBox[i].Checked = false;
+            _strDisLoadComp = "DisableLoadComp";
           } else
           {
             chkBox[i].Checked = true;
@@ -112,8 +114,8 @@ namespace BranoRex.UserControl
           gbCompensation.Controls.Add(chkBox[i]);
         } else
         {
-          // On check box rows label2[i] stays null, so the object read back for that row gets no
-          // Label.
+          // On check box rows label2[i] stays null, so the object read back for that row gets the
+          // check box's text as its Label.
           label2[i] = new Label();
           label2[i].AutoSize = true;
           label2[i].Location = new Point(15, 22 + i * 25);
@@ -213,7 +215,7 @@ namespace BranoRex.UserControl
         CompensationObject compensationObject = new CompensationObject();
         if (label2[i] == null)
         {
-          ;
+          compensationObject.Label = chkBox[i].Text;
         }
         else
         {
