@@ -33,7 +33,7 @@ ends in "\\r\\n". A closing line has 2 as its second field. Commands and answers
   E_KEYCODE_A,<code>   -> A_KEYCODE_E,2,ACCEPTED when <code> is 16 hex digits (groups of 4 may be
                           joined by "-"), else A_KEYCODE_E,2,REJECTED
   E_DIAG_A             -> A_DIAG_E,1,<name>,<value> per item, then A_DIAG_E,2,PASS,<items>
-  Firmware download (001), see the notes' firmware-protocol.md; words are 16 bit, unwritten = FFFF:
+  Firmware download (001, as its ImageBlock and sections send it); words are 16 bit, unwritten = FFFF:
   HAL:ALLOW 1337, :HAL:ALLOW 1337 -> nothing; allows the jump    :SYS:PC:JMP:BOOT -> nothing; BOOT mode
   :RESET -> nothing; MAIN mode      :MEM:FLA:CHK? <start>, <count> -> CRC-16/CCITT-FALSE of the words
   :MEM:FLASH:ERASE:EXT:SECT <n> / :MEM:FLASH:ERASE:INT:SECT <n> -> erases 2048 words from 1048576+n*2048

@@ -493,7 +493,7 @@ namespace BranoRex
             {
                 // Only FileOutput in memory is refreshed here. Nothing is written to disk in this
                 // branch.
-                string[] tbFileOutPutVariable = System.Text.RegularExpressions.Regex.Split(GlobalVariableService.FileOutput, "\r\n");
+                string[] tbFileOutPutVariable = System.Text.RegularExpressions.Regex.Split(GlobalVariableService.FileOutput, Environment.NewLine);
                 //If not Save As Open or New Program
                 for (int i = 0; i < tbFileOutPutVariable.Length; i++)
                 {

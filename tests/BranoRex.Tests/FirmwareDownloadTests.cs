@@ -49,7 +49,7 @@ namespace BranoRex.Tests
             return await connection.QueryAsAsync<int>($":MEM:FLA:CHK? {start}, {count}");
         }
 
-        // The expected checksums are the CRC-16/CCITT-FALSE of the words (../notes/firmware-protocol.md).
+        // The expected checksums are the CRC-16/CCITT-FALSE of the words (stubs/tester.py, :MEM:FLA:CHK?).
         [Fact]
         public async Task Program_StoresTheWordsOfAnExternalSectionInTheTester()
         {

@@ -11,8 +11,8 @@ using Xunit;
 namespace BranoRex.Tests
 {
     /// <summary>
-    /// Program > Options, Part > Program Options Batch View and Setup > External Sources, run from
-    /// the main window on a part file.
+    /// Program > Options, Part > Program Options Batch View, Setup > External Sources and Setup >
+    /// Communications, run from the main window on a part file.
     /// </summary>
     [Collection("StandInTester")]
     public class OptionsJobsTests : IDisposable
@@ -110,6 +110,20 @@ namespace BranoRex.Tests
                 Assert.Equal(new object[] { "Off", "25" }, column("colAqlNumber"));
                 Assert.Equal(new object[] { "Off", "Diagnostics" }, column("colKelvinPreCheckUp"));
             }
+        }
+
+        [Fact]
+        public void Communications_ThePortOkdInTheDialog_IsThePortTheSettingsGiveAtTheNextStart()
+        {
+            _main.Start(ResistanceTest);
+            _main.Click("mnuSetupCommunications_Click");
+            Form form = Application.OpenForms["frmCommunications"];
+            Find<ComboBox>(form, "cmbPort").SelectedItem = MainWindow.Port;
+            Find<Button>(form, "btnOk").PerformClick();
+
+            // A new instance loads the settings afresh, as the next start does.
+            Type settings = typeof(frmMain).Assembly.GetType("BranoRex.Properties.Settings");
+            Assert.Equal(MainWindow.Port, settings.GetProperty("Port").GetValue(Activator.CreateInstance(settings, true)));
         }
 
         [Fact]

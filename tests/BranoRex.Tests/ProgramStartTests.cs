@@ -204,6 +204,17 @@ namespace BranoRex.Tests
             Assert.Equal("*UNTITLED - Mellato Test Program Editor", _main.Text);
         }
 
+        [Fact]
+        public void OpenWarnsOfAFileThatIsNoPartAndOfTestsWithoutAFixture()
+        {
+            string text = File.ReadAllText(_strPart);
+            File.WriteAllText(_strPart, "not a part file");
+            Assert.Equal(MainWindow.Resource("NoTestProgram"), MessageBoxes.Answer(() => Start(_strPart)).First());
+
+            File.WriteAllText(_strPart, text.Replace("FIX1", ""));
+            Assert.Equal(MainWindow.Resource("FixtureNameUnspecified"), MessageBoxes.Answer(() => Start(_strPart)).First());
+        }
+
         private static string Codes()
         {
             return string.Join("|", GlobalVariableService.TestTakenListGeneral.Select(t => t.EnmTestType));

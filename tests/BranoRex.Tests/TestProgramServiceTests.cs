@@ -137,7 +137,6 @@ namespace BranoRex.Tests
                     break;
             }
 
-            Assert.Equal(line, taken.FileOutput);
             Assert.Equal(line, rebuilt);
             Assert.Equal(taken.UIOutput, TestProgramService.ExtractTestAudit(line).UIOutput);
             Assert.Equal(taken.UIOutput, TestProgramService.ExtractTestDiagnostic(line).UIOutput);

@@ -62,6 +62,20 @@ namespace BranoRex.Tests
         }
 
         [Fact]
+        public void DownloadTwice_OfASavedPart_SendsThePartNameBothTimes()
+        {
+            _main.Start(ResistanceTest);
+            for (int download = 1; download <= 2; download++)
+            {
+                int before = Log().Length;
+                MessageBoxes.Answer(() => _main.Click("mnuTesterDownloadProgram_Click"), MainWindow.Resource("ProgDownloadSuccess"));
+                string[] sent = Log().Substring(before).Split('\n').Where(x => x.StartsWith("<- E_PROG_A,0,") && x.Length > 14).ToArray();
+                Assert.Equal("<- E_PROG_A,0,P1", sent[Array.IndexOf(sent, "<- E_PROG_A,0,[Part]") + 1]);
+            }
+            Assert.EndsWith("P1 - Mellato Test Program Editor", _main.Main.Text);
+        }
+
+        [Fact]
         public void CompensateFixture_OfAProgramWithShortAndOpenCircuitNeeds_SendsBothStepsAfterTheirPrompts()
         {
             _main.Start(ResistanceTest, CapacitanceTest);
@@ -115,9 +129,11 @@ namespace BranoRex.Tests
                     Assert.StartsWith("The key code was rejected", Find<Label>(form, "lblAnswer").Text);
                 }
 
-                // Download Program: a program the tester refuses is reported as not downloaded.
+                // Download Program: a program the tester refuses is reported as not downloaded, and
+                // Run Program then asks for a download first.
                 Assert.Equal(MainWindow.Resource("FailedGenDL"),
                     MessageBoxes.Answer(() => _main.Click("mnuTesterDownloadProgram_Click"), MainWindow.Resource("FailedGenDL")).Last());
+                Assert.Equal(new[] { "Please Download Program First." }, MessageBoxes.Answer(() => _main.Click("mnuTesterRunProgram_Click")));
             }
             finally
             {

@@ -6,8 +6,9 @@ using Model.ProgramOption;
 namespace Model.TestProgram
 {
     /// <summary>
-    /// The sections of an .atp program. Every section exists from the start with an empty Value,
-    /// so a program read without an optional section can still be written out.
+    /// The sections of an .atp program. Every section exists from the start, so a program read
+    /// without an optional section can still be written out; a Value stays null until the file
+    /// has lines in that section.
     /// </summary>
     public class TestProgram
     {
@@ -38,7 +39,7 @@ namespace Model.TestProgram
         }
 
         public string Text { get; }
-        public string Value { get; set; } = "";
+        public string Value { get; set; }
     }
 
     public class Definition : Section { public Definition() : base("[Definition]") { } }
@@ -71,11 +72,12 @@ namespace Model.TestProgram
     }
 
     /// <summary>
-    /// Value is the option line; AqlValue the AQL line written under it when AQL is on.
+    /// Value is the option line; AqlValue the AQL line written under it when AQL is on. Open reads
+    /// the option line character by character even when the file has none, so it starts empty.
     /// </summary>
     public class Header : Section
     {
-        public Header() : base("[Header]") { }
+        public Header() : base("[Header]") { Value = ""; }
 
         public string AqlValue { get; set; }
     }
