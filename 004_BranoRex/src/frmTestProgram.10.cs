@@ -181,6 +181,9 @@ namespace BranoRex
             lbxTestsTakenGeneral.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point);
             lbxTestsTakenGeneral.FormattingEnabled = true;
             lbxTestsTakenGeneral.IntegralHeight = false;
+            // MeasureItem gives each row its height; Mono pages the list by ItemHeight, so it is
+            // set to a test's usual seven lines, or the list would not scroll.
+            lbxTestsTakenGeneral.ItemHeight = 91;
             lbxTestsTakenGeneral.Location = new Point(3, 3);
             lbxTestsTakenGeneral.Name = "lbxTestsTakenGeneral";
             lbxTestsTakenGeneral.Size = new Size(699, 214);
@@ -267,6 +270,7 @@ namespace BranoRex
             lbxTestsTakenAudit.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point);
             lbxTestsTakenAudit.FormattingEnabled = true;
             lbxTestsTakenAudit.IntegralHeight = false;
+            lbxTestsTakenAudit.ItemHeight = 91;
             lbxTestsTakenAudit.Location = new Point(3, 3);
             lbxTestsTakenAudit.Name = "lbxTestsTakenAudit";
             lbxTestsTakenAudit.Size = new Size(699, 214);
@@ -299,6 +303,7 @@ namespace BranoRex
             lbxTestsTakenDiagnostic.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point);
             lbxTestsTakenDiagnostic.FormattingEnabled = true;
             lbxTestsTakenDiagnostic.IntegralHeight = false;
+            lbxTestsTakenDiagnostic.ItemHeight = 91;
             lbxTestsTakenDiagnostic.Location = new Point(3, 3);
             lbxTestsTakenDiagnostic.Name = "lbxTestsTakenDiagnostic";
             lbxTestsTakenDiagnostic.Size = new Size(699, 214);
