@@ -176,7 +176,7 @@ namespace BranoRex.Tests
                     }
                 };
                 save.Start();
-                Assert.Null(SchematicEditorTests.DismissMessageBox(() => _main.GetType().GetMethod("mnuProgramEditTest_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_main, new object[] { null, EventArgs.Empty })));
+                Assert.Empty(MessageBoxes.Answer(() => _main.GetType().GetMethod("mnuProgramEditTest_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_main, new object[] { null, EventArgs.Empty })));
             }
 
             dynamic edited = tab == "GeneralTests" ? (object)GlobalVariableService.TestTakenListGeneral.Last() : tab == "AuditTests" ? (object)GlobalVariableService.TestTakenListAudit.Last() : GlobalVariableService.TestTakenListDiagnostic.Last();
@@ -191,13 +191,13 @@ namespace BranoRex.Tests
             File.WriteAllText(_strPart, text.Replace(LineR, "MAGX, VVA, 10.0000, 50.0000, S, H1, L1, 0.0000, 10.0000m, 20.0000m, 50.0000m")
                                             .Replace(LineRAudit, "IR, GN, 500.0000, F, H1, L1, 0.0000, 10.0000M, **********"));
 
-            string messages = SchematicEditorTests.DismissMessageBox(() => Start(_strPart));
+            string messages = string.Join("\n", MessageBoxes.Answer(() => Start(_strPart)));
 
             Assert.Contains("high voltage test", messages);
             Assert.Equal(new[] { EnumTestType.LS, EnumTestType.MAGX }, GlobalVariableService.TestTakenListGeneral.Select(t => t.EnmTestType).ToArray());
 
             File.WriteAllText(_strPart, text.Replace(LineR, "DCRT, GN, 500.0000, F, H1, L1, 0.0000, 10.0000M, **********"));
-            messages = SchematicEditorTests.DismissMessageBox(() => Start(_strPart));
+            messages = string.Join("\n", MessageBoxes.Answer(() => Start(_strPart)));
 
             Assert.Contains("does not exist anymore", messages);
             Assert.Empty(GlobalVariableService.TestTakenListGeneral);

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
 using BranoRex.Schematics;
 using SchematicDefinition;
 using SchematicDraw;
@@ -54,16 +52,14 @@ namespace BranoRex.Tests
                 editor.Action<SchematicPart>(MasterCanvas.Tool.Add, new SchematicWinding(CoreSide.Left, 1, "H1", "H2", 0, 0));
                 editor.Action<SchematicPart>(MasterCanvas.Tool.Add, new SchematicWinding(CoreSide.Right, 1, "S1", "S2", 0, 0));
 
-                string message = DismissMessageBox(() =>
-                    editor.Action<SchematicPart>(MasterCanvas.Tool.Add, new SchematicWinding(CoreSide.Right, 1, "H1", "S3", 0, 0)));
-                Assert.False(string.IsNullOrEmpty(message));
+                Assert.NotEmpty(MessageBoxes.Answer(() =>
+                    editor.Action<SchematicPart>(MasterCanvas.Tool.Add, new SchematicWinding(CoreSide.Right, 1, "H1", "S3", 0, 0))));
                 Assert.Equal("H1 H2|S1 S2", Names());
 
                 SchematicPart right = GlobalVariableService.Schematic.Parts[1];
                 editor.Action<SchematicPart>(MasterCanvas.Tool.Delete, right, true);
-                message = DismissMessageBox(() =>
-                    editor.Action<SchematicPart>(MasterCanvas.Tool.Add, new SchematicWinding(CoreSide.Right, 1, "S1", "H2", 0, 0), true));
-                Assert.False(string.IsNullOrEmpty(message));
+                Assert.NotEmpty(MessageBoxes.Answer(() =>
+                    editor.Action<SchematicPart>(MasterCanvas.Tool.Add, new SchematicWinding(CoreSide.Right, 1, "S1", "H2", 0, 0), true)));
                 Assert.Equal("H1 H2|S1 S2", Names());
             }
         }
@@ -95,37 +91,6 @@ namespace BranoRex.Tests
         private static string Names()
         {
             return string.Join("|", GlobalVariableService.Schematic.Parts.Select(p => string.Join(" ", p.TerminalNames)));
-        }
-
-        /// <summary>
-        /// Runs an action that shows message boxes, closes each box as soon as it is open and
-        /// returns their texts (null if none was shown).
-        /// </summary>
-        internal static string DismissMessageBox(Action action)
-        {
-            string text = null;
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name.Contains("MessageBox"));
-                if (box != null)
-                {
-                    // Mono's message box draws its text itself and keeps it in a private field.
-                    text += string.Join(" ", box.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box))) + Environment.NewLine;
-                    box.Close();
-                }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Dispose();
-            }
-            return text;
         }
     }
 }
