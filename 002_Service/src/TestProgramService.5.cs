@@ -66,7 +66,7 @@ namespace Service
             sb.AppendLine(string.IsNullOrWhiteSpace(ListingGeneral?.Value) ? string.Empty : ListingGeneral.Value);
 
             // The audit header and its parts are written only when the audit listing has a value.
-            if (ListingAudit.Value != "")
+            if (!string.IsNullOrEmpty(ListingAudit.Value))
             {
                 sb.AppendLine(ListingAudit.Text);
                 // The "\r\n" prefix puts a blank line before each part.
@@ -74,7 +74,7 @@ namespace Service
                 sb.AppendLine(string.IsNullOrWhiteSpace(ListingAudit?.Value) ? string.Empty : "\r\n" + ListingAudit.Value);
             }
 
-            if (ListingDiagnostic.Value != "")
+            if (!string.IsNullOrEmpty(ListingDiagnostic.Value))
             {
                 sb.AppendLine(ListingDiagnostic.Text);
                 sb.AppendLine(string.IsNullOrWhiteSpace(ListingDiagnostic?.Value) ? string.Empty : "\r\n" + ListingDiagnostic.Value);

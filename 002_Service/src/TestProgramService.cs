@@ -314,7 +314,7 @@ public partial class TestProgramService : TestProgram
 
         // Audit and diagnostic blocks are written only when their value is non-empty. An empty one
         // leaves out its marker too, which matches Map treating those sections as optional.
-        if(ListingAudit.Value != "")
+        if(!string.IsNullOrEmpty(ListingAudit.Value))
         {
             output.AppendLine(ListingAudit.Text);
             output.AppendLine(string.IsNullOrWhiteSpace(ListingAudit?.RunAuditTest) ? "" : Environment.NewLine + ListingAudit.RunAuditTest);
@@ -322,7 +322,7 @@ public partial class TestProgramService : TestProgram
         }
             
 
-        if (ListingDiagnostic.Value != "")
+        if (!string.IsNullOrEmpty(ListingDiagnostic.Value))
         {
             output.AppendLine(ListingDiagnostic.Text);
             output.AppendLine(string.IsNullOrWhiteSpace(ListingDiagnostic?.Value) ? "" : Environment.NewLine + ListingDiagnostic.Value);
@@ -332,24 +332,24 @@ public partial class TestProgramService : TestProgram
         // Only one error-code marker is written, whichever listing has codes first. All three code
         // groups are then written together under it, in general, audit, diagnostic order. This
         // keeps their leading numbers in sequence.
-        if (ListingGenErrorColorcode.Value != "")
+        if (!string.IsNullOrEmpty(ListingGenErrorColorcode.Value))
         {
             output.AppendLine(ListingGenErrorColorcode.Text);
             output.AppendLine();
         }
-        else if (ListingAudErrorColorcode.Value != "")
+        else if (!string.IsNullOrEmpty(ListingAudErrorColorcode.Value))
         {
             output.AppendLine(ListingAudErrorColorcode.Text);
             output.AppendLine();
         }
-        else if (ListingDiagErrorColorcode.Value != "")
+        else if (!string.IsNullOrEmpty(ListingDiagErrorColorcode.Value))
         {
             output.AppendLine(ListingAudErrorColorcode.Text);
             output.AppendLine();
         }
             
 
-        if (ListingGenErrorColorcode.Value != "" || ListingAudErrorColorcode.Value != "" || ListingDiagErrorColorcode.Value != "")
+        if (!string.IsNullOrEmpty(ListingGenErrorColorcode.Value) || !string.IsNullOrEmpty(ListingAudErrorColorcode.Value) || !string.IsNullOrEmpty(ListingDiagErrorColorcode.Value))
             output.AppendLine((string.IsNullOrWhiteSpace(ListingGenErrorColorcode?.Value) ? "" : ListingGenErrorColorcode.Value)
                               + (string.IsNullOrWhiteSpace(ListingAudErrorColorcode?.Value) ? "" : ListingAudErrorColorcode.Value)
                               + (string.IsNullOrWhiteSpace(ListingDiagErrorColorcode?.Value) ? "" : ListingDiagErrorColorcode.Value));

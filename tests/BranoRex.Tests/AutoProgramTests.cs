@@ -85,8 +85,13 @@ namespace BranoRex.Tests
             Assert.True(Find<GroupBox>(wizard, "gbShortCircuitCompensation").Visible, "short circuit page");
 
             // Short circuit: the tests are generated, downloaded and the fixture compensated.
+            int before = TesterJobsTests.Log().Length;
             ok.PerformClick();
             Until(() => GlobalVariableService.IsDownloadProgramSuccessful && ok.Enabled && !Find<GroupBox>(wizard, "gbProgressBar").Visible);
+            // A program of General tests alone holds no other listing and no error codes.
+            string[] sent = TesterJobsTests.Log().Substring(before).Split('\n').Where(x => x.StartsWith("<- E_PROG_A,0,[")).ToArray();
+            Assert.Contains("<- E_PROG_A,0,[Listing]", sent);
+            Assert.DoesNotContain(sent, x => x == "<- E_PROG_A,0,[Audit]" || x == "<- E_PROG_A,0,[Diagnostic]" || x == "<- E_PROG_A,0,[Error Codes]");
             Find<Button>(wizard, "btnSkip").PerformClick();
             ok.PerformClick();
             // The worker shows the message panel before it sets the text.

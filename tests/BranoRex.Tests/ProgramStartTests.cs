@@ -205,7 +205,7 @@ namespace BranoRex.Tests
         }
 
         [Fact]
-        public void OpenWarnsOfAFileThatIsNoPartAndOfTestsWithoutAFixture()
+        public void OpenWarnsOfAFileThatIsNoPartAndOfTestsWithoutAFixture_AndTitlesANamelessPartUntitled()
         {
             string text = File.ReadAllText(_strPart);
             File.WriteAllText(_strPart, "not a part file");
@@ -213,6 +213,11 @@ namespace BranoRex.Tests
 
             File.WriteAllText(_strPart, text.Replace("FIX1", ""));
             Assert.Equal(MainWindow.Resource("FixtureNameUnspecified"), MessageBoxes.Answer(() => Start(_strPart)).First());
+
+            // A part with no name under [Part] is titled UNTITLED.
+            File.WriteAllText(_strPart, text.Replace("PART1", ""));
+            MessageBoxes.Answer(() => Start(_strPart));
+            Assert.Equal("UNTITLED - Mellato Test Program Editor", _main.Text);
         }
 
         private static string Codes()

@@ -23,7 +23,7 @@ namespace BranoRex.Tests
         private static string Fault => Environment.GetEnvironmentVariable("TESTER_STANDIN_FAULT");
 
         /// <summary>The stand-in's log: "&lt;- command" for each line it received.</summary>
-        private static string Log() => File.ReadAllText(Path.Combine(Path.GetDirectoryName(Fault), "log"));
+        internal static string Log() => File.ReadAllText(Path.Combine(Path.GetDirectoryName(Fault), "log"));
 
         // A winding resistance (short-circuit compensation) and a capacitance (short and open).
         private const string ResistanceTest = "R, PN, M, H1, H2, 0.0000, 10.0000, -05.00, 05.00, **********";

@@ -8,7 +8,7 @@ namespace Model.TestProgram
     /// <summary>
     /// The sections of an .atp program. Every section exists from the start, so a program read
     /// without an optional section can still be written out; a Value stays null until the file
-    /// has lines in that section.
+    /// has lines in that section, but Part's and Header's, which Open compares with "", start empty.
     /// </summary>
     public class TestProgram
     {
@@ -43,7 +43,7 @@ namespace Model.TestProgram
     }
 
     public class Definition : Section { public Definition() : base("[Definition]") { } }
-    public class Part : Section { public Part() : base("[Part]") { } }
+    public class Part : Section { public Part() : base("[Part]") { Value = ""; } }
     public class Fixture : Section { public Fixture() : base("[Fixture]") { } }
     public class Bins : Section { public Bins() : base("[Bins]") { } }
     public class ListingGeneral : Section { public ListingGeneral() : base("[Listing]") { } }
