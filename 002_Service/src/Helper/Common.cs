@@ -103,7 +103,7 @@ namespace Service.Helper
             input = input.Replace(",", "");
             // If no digit is present, the match is empty and float.Parse throws; only null or
             // whitespace input returns 0.
-            return float.Parse(System.Text.RegularExpressions.Regex.Match(input, @"-?\d+(\.\d+)?").ToString().Trim().Replace(",", ""));
+            return float.Parse(System.Text.RegularExpressions.Regex.Match(input, @"-?\d+(\.\d+)?").ToString().Trim().Replace(",", ""), System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public static bool IsNumberPresent(string input)
