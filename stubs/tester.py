@@ -9,7 +9,8 @@ Start it with stubs/start-tester, which also builds the modem-line shim a Mono c
 
 Every command is one line ending in "\\n" ("\\r" and blank lines are ignored); every answer line
 ends in "\\r\\n". A closing line has 2 as its second field. Commands and answers:
-  $IDN, *IDN?          -> AT5600,<serial>,<major>.<minor>.<build>,<MAIN|BOOT>
+  *IDN?                -> AT5600,<serial>,<major>.<minor>.<build>,<MAIN|BOOT>
+  $IDN                 -> MELLATO, then the *IDN? answer (the maker's name is what a port is known by)
   E_ENABLED_A          -> A_ENABLED_E,1,<test code> per enabled test, then A_ENABLED_E,2,<count>
   E_RQ_CTRL            -> A_STAT,0,0
   E_PROG_A,1,<line>    -> nothing; starts a new program with <line>
@@ -163,7 +164,8 @@ class Tester:
         name, _, rest = command.partition(",")
         if command in ("$IDN", "*IDN?"):
             version = "1.4.2" if self.mode == "BOOT" else "1.4.60"
-            return ["A_ERROR_E,IDN"] if fault else [f"AT5600,{self.serial},{version},{self.mode}"]
+            identity = f"AT5600,{self.serial},{version},{self.mode}"
+            return ["A_ERROR_E,IDN"] if fault else [("MELLATO," if command == "$IDN" else "") + identity]
         if command == "E_ENABLED_A":
             codes = sorted(GROUP, key=lambda c: (GROUP[c], c))
             return [f"A_ENABLED_E,1,{c}" for c in codes] + [f"A_ENABLED_E,2,{len(codes)}"]

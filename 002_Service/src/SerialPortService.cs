@@ -143,6 +143,7 @@ namespace Service
                 try
                 {
                     //open port and write script
+                    port.ReadTimeout = port.WriteTimeout;
                     port.Open();
                     port.Write("$IDN\n");
                 }
@@ -163,8 +164,16 @@ namespace Service
                     if (port.BytesToRead > 0)
                     {
                         // ReadLine blocks until "\n" arrives, so a partial reply with no newline
-                        // stalls here, as ReadTimeout is left at its default.
-                        string sReceived = port.ReadLine() + "\n";
+                        // waits at most ReadTimeout, after which the port is rejected.
+                        string sReceived;
+                        try
+                        {
+                            sReceived = port.ReadLine() + "\n";
+                        }
+                        catch (TimeoutException)
+                        {
+                            return false;
+                        }
 
                         // The reply is upper-cased first, so the match is case-insensitive.
                         if (sReceived.ToUpper().Contains("MELLATO"))
@@ -179,8 +188,7 @@ namespace Service
                         return false;
                     }
                 }
-                //test is valid if we didnt exit
-                valid = true;
+                //test is valid only if the identity string matched
             }
             return valid;
         }

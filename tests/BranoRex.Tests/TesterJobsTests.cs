@@ -134,6 +134,10 @@ namespace BranoRex.Tests
                 Assert.Equal(MainWindow.Resource("FailedGenDL"),
                     MessageBoxes.Answer(() => _main.Click("mnuTesterDownloadProgram_Click"), MainWindow.Resource("FailedGenDL")).Last());
                 Assert.Equal(new[] { "Please Download Program First." }, MessageBoxes.Answer(() => _main.Click("mnuTesterRunProgram_Click")));
+
+                // A port whose identity does not name the maker is not taken for the tester.
+                File.WriteAllText(Fault, "$IDN");
+                Assert.Equal("InvalidPort", SerialPortService.InitPort(MainWindow.Port).PortName);
             }
             finally
             {
