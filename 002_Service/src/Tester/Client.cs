@@ -79,13 +79,13 @@ namespace Service.Tester
                             // "\r\n" and bare "\r" endings are checked, and only the latest chunk
                             // is examined.
                             string[] responses = intermediateResponse.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-                            string[] nextLastLine = responses.Last().Split(',');
+                            string[] nextLastLine = (responses.LastOrDefault() ?? "").Split(',');
                             if (nextLastLine.Length > 1 && nextLastLine[1] == "2")
                             {
                                 break;
                             }
                             responses = intermediateResponse.Split(new[] { "\r" }, StringSplitOptions.RemoveEmptyEntries);
-                            nextLastLine = responses.Last().Split(',');
+                            nextLastLine = (responses.LastOrDefault() ?? "").Split(',');
                             if (nextLastLine.Length > 1 && nextLastLine[1] == "2")
                             {
                                 break;
@@ -107,7 +107,7 @@ namespace Service.Tester
                             if (responseData.Contains("\r\n"))
                             {
                                 string[] responses = intermediateResponse.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-                                nextLastLine = responses.Last().Split(',');
+                                nextLastLine = (responses.LastOrDefault() ?? "").Split(',');
                                 if (nextLastLine.Length > 1 && nextLastLine[1] == "2")
                                 {
                                     break;
@@ -116,7 +116,7 @@ namespace Service.Tester
                             else
                             {
                                 string[] responses = intermediateResponse.Split(new[] { "\r" }, StringSplitOptions.RemoveEmptyEntries);
-                                nextLastLine = responses.Last().Split(',');
+                                nextLastLine = (responses.LastOrDefault() ?? "").Split(',');
                                 if (nextLastLine.Length > 1 && nextLastLine[1] == "2")
                                 {
                                     break;
