@@ -141,13 +141,18 @@ namespace Service.Tester
             {
                 // The sign is printed separately from the result. For example, sign "-" and result
                 // "1.5" give "-1.5000".
-                sb.AppendLine($"{item.Index}\t{item.TestName}\t{item.Sign}{float.Parse(item.Result).ToString("N4")}\t{item.SubType}\t{item.PassFail}\t{item.PassFailHex}");
+                sb.AppendLine($"{item.Index}\t{item.TestName}\t{item.Sign}{float.Parse(item.Result, System.Globalization.CultureInfo.InvariantCulture).ToString("N4")}\t{item.SubType}\t{item.PassFail}\t{item.PassFailHex}");
             }
 
             var timeOutput = dataSplit.Where(x => x.Contains("A_RES_E,2,")).FirstOrDefault();
-            // Throws if the reply has no A_RES_E,2 line, because FirstOrDefault then returns null.
+            // Without an A_RES_E,2 line, only the formatted results are returned.
+            if (timeOutput == null)
+            {
+                return sb.ToString();
+            }
+
             string[] time = timeOutput.Split(',');
-            string runTime = sb.AppendLine($"{Environment.NewLine}RUN TIME {float.Parse(time[2]).ToString("N2")} sec").ToString();
+            string runTime = sb.AppendLine($"{Environment.NewLine}RUN TIME {float.Parse(time[2], System.Globalization.CultureInfo.InvariantCulture).ToString("N2")} sec").ToString();
 
             return runTime;
         }
