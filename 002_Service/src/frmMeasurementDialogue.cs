@@ -130,11 +130,15 @@ namespace Service
         }
         private void frmMeasurementDialogue_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Waits for the run so the worker, event and overlay are not disposed while DoWork
-            // still uses them.
+            // Keeps the dialog open while a run has not finished, so the worker, event and overlay
+            // are not disposed while DoWork still uses them.
             if (Worker.IsBusy)
             {
-                Event.WaitOne();
+                if (!Event.WaitOne(0))
+                {
+                    e.Cancel = true;
+                    return;
+                }
             }
             Worker.Dispose();
             Event.Dispose();
@@ -327,10 +331,9 @@ namespace Service
                 }
             }
 
-            // The no-compensation screen appears only when both flags are false. For example, if
-            // the list holds only ShortCircuit and the operator cancels, isOcPass stays true and
-            // the pass screen shows.
-            if (!isScPass && !isOcPass)
+            // The no-compensation screen appears when any selected step failed or was cancelled.
+            // Steps not in the list keep their flag true.
+            if (!isScPass || !isOcPass)
             {
                 if (InvokeRequired)
                 {
@@ -399,11 +402,20 @@ namespace Service
 
                     while (true)
                     {
-                        if (serialPort.BytesToRead > 0)
+                        // The loop leaves on a terminator or status line, or when a read passes the
+                        // read timeout set on the port.
                         {
                             // ReadLine drops the line terminator, so "\n" is put back to keep
                             // lines apart in consoleOutput.
-                            string readLine = serialPort.ReadLine() + "\n";
+                            string readLine;
+                            try
+                            {
+                                readLine = serialPort.ReadLine() + "\n";
+                            }
+                            catch (TimeoutException)
+                            {
+                                break;
+                            }
                             if (readLine.Contains("A_STAT,-1,0") || readLine.Contains("A_STAT,0,0"))
                             {
                                 break;
@@ -482,7 +494,7 @@ namespace Service
                     {
                         // For example, "A_RES_E,0,a,b,c,d,1.5" splits into seven fields, and index
                         // 6 is "1.5". Fewer fields throw and return 0.
-                        value = float.Parse(lines[i].Split(',')[6], System.Globalization.NumberStyles.Float);
+                        value = float.Parse(lines[i].Split(',')[6], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
                         break;
                     }
                 }
