@@ -37,9 +37,8 @@ namespace BranoRex.Menu.Program.AutoProgram
                 case "f": return 1E-15;
                 case "a": return 1E-18;
 
-                // An empty unit gives 100, not 1, so a caller that multiplies by this result
-                // scales a bare value by a hundred.
-                case "": return 100;
+                // An empty unit has no prefix and gives 1.
+                case "": return 1;
             }
             // Any unit not listed, "U" for example, gives 0, and multiplying by it yields 0 with
             // no error.
@@ -380,13 +379,20 @@ namespace BranoRex.Menu.Program.AutoProgram
                     }
                     do
                     {
-                        // The loop only leaves on a terminator or status line. If the tester never
-                        // sends one, it keeps polling without a timeout of its own.
-                        if (port.BytesToRead > 0)
+                        // The loop leaves on a terminator or status line, or when a read passes the
+                        // read timeout set on the port.
                         {
                             // ReadLine drops the newline, so one is added back. Callers split the
                             // buffer on Environment.NewLine, not on "\n".
-                            string Data = port.ReadLine() + "\n";
+                            string Data;
+                            try
+                            {
+                                Data = port.ReadLine() + "\n";
+                            }
+                            catch (TimeoutException)
+                            {
+                                break;
+                            }
 
                             // A status line ends reading. It is not added to the buffer, so the
                             // caller sees only the lines received before it.
@@ -477,7 +483,7 @@ namespace BranoRex.Menu.Program.AutoProgram
                     {
                         // The value is the seventh comma-separated field of the "A_RES_E,0," line.
                         // A shorter line throws, and the method then returns 0.
-                        FinalResult = float.Parse(DataLines[i].Split(',')[6], System.Globalization.NumberStyles.Float);
+                        FinalResult = float.Parse(DataLines[i].Split(',')[6], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
                         break;
                     }
                 }
