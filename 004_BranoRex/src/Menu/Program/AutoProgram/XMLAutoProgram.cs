@@ -113,14 +113,13 @@ namespace BranoRex.Menu.Program.AutoProgram
             }
             #endregion
 
-            // Only trailing whitespace is trimmed. With "R, LS" the second item is " LS", which
-            // matches no case and is dropped. A trailing comma leaves an empty item that is
-            // skipped too.
+            // Each item is trimmed, so "R, LS" gives "R" and "LS". A trailing comma leaves an
+            // empty item that matches no case and is skipped.
             string[] TestTypeList = TestType.TrimEnd().Split(',');
             for (int i = 0; i < TestTypeList.Length; i++)
             {
                 // Codes are upper-cased first, so the file may use any letter case.
-                string TestName = TestTypeList[i].ToUpper();
+                string TestName = TestTypeList[i].Trim().ToUpper();
 
                 // An unknown code is skipped silently and a repeated code is added again, so the
                 // list can hold duplicates.
