@@ -189,7 +189,7 @@ public partial class frmAutoProgram : Form
                                 // frequency to RF / 3 and the C case to RF * 3 or RF * 10, all in
                                 // RFUnit. So this branch has to run before those cases in the same
                                 // pass for them to see a value from this part.
-                                float resonance = (float)Math.Sqrt(inductanceValue * capacitanceValue / 2f) / (2f * (float)Math.PI);
+                                float resonance = 1f / (2f * (float)Math.PI * (float)Math.Sqrt(inductanceValue * capacitanceValue));
                                 string resonanceUnit = GetValuesAndUnits.GetUnit(resonance);
                                 RF = resonance;
                                 RFUnit = resonanceUnit;
@@ -403,9 +403,9 @@ public partial class frmAutoProgram : Form
                         T.Limit.Primary = 1F;
                         T.Limit.Secondary = 100000F;
                         T.Terminals[0].HighTerminal = PrimaryHighTerminal;
-                        T.Terminals[0].LowTerminal = PrimaryHighTerminal;
+                        T.Terminals[0].LowTerminal = PrimaryLowTerminal;
                         T.Terminals[1].HighTerminal = PrimaryHighTerminal;
-                        T.Terminals[1].LowTerminal = PrimaryHighTerminal;
+                        T.Terminals[1].LowTerminal = PrimaryLowTerminal;
 
                         T.Terminals[2].HighTerminal = SecondaryHighTerminal;
                         T.Terminals[2].LowTerminal = SecondaryLowTerminal;
