@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using Model.Enums;
@@ -90,9 +91,9 @@ namespace BranoRex.Menu.Program.AutoProgram
 						for (int t = 0; t < DoCounter; t++)
 						{
 							var ListOfMeasureValueConverted = new List<double>();
-							// Parsed with the current culture. A value like "1.5" reads
-							// differently where the comma is the decimal separator.
-							var measureValue = double.Parse(ListOfMeasureValue[t].Result);
+							// Parsed with the invariant culture, so a value like "1.5" reads
+							// the same whatever the decimal separator of the PC.
+							var measureValue = double.Parse(ListOfMeasureValue[t].Result, CultureInfo.InvariantCulture);
 							ListOfMeasureValueConverted.Add(measureValue);
 							measureValueInFloat = (float)ListOfMeasureValueConverted[t];
 						}
