@@ -218,7 +218,7 @@ namespace BranoRex.Menu.Program.AutoProgram
                         for (int i = 0; i < orderedList.Count; i++)
                         {
                             bool isOdd = i % 2 == 1;
-                            if (original == "")
+                            if (i == 0)
                                 continue;
                             else
                             {
@@ -509,6 +509,7 @@ namespace BranoRex.Menu.Program.AutoProgram
                             string message1 = $"{Resources.TakesVeryLong1}{Environment.NewLine}{Resources.TakesVeryLong2}";
                             SetMessage(message1);
                             Wait();
+                            break;
                         }
                         // Lines flagged 1 or 0 are written without waiting for a reply. Every
                         // other command polls the port until one of the replies below arrives; the
