@@ -105,7 +105,12 @@ namespace BranoRex.Menu.Tester
             MessageBox.Show(e.Message, "Firmware Download", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
             // Get PortNames
-            PortNamesInputBox(_Title, _PortNameList, out string COMPorts);
+            if (PortNamesInputBox(_Title, _PortNameList, out string COMPorts) != DialogResult.OK
+                || string.IsNullOrEmpty(COMPorts))
+            {
+                DisableUI(true);
+                return;
+            }
             COMPort = COMPorts;
             Program(_context);
         }
