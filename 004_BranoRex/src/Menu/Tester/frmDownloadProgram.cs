@@ -33,6 +33,7 @@ namespace BranoRex.Menu.Tester
         {
             try
             {
+                GlobalVariableService.IsDownloadProgramSuccessful = false;
                 Console.WriteLine("Connecting.....");
                 Console.WriteLine("Connected");
 
@@ -141,20 +142,26 @@ namespace BranoRex.Menu.Tester
                     {
                         result.Add(Client.Connect("203.0.113.10", port, command));
                         // index counts commands sent without error, so the message shows how many
-                        // went through before the failing one. The loop then carries on with the
-                        // next command.
+                        // went through before the failing one. The loop then stops, so no later
+                        // command is sent.
                         index++;
                     }
                     catch
                     {
                         MessageBox.Show($"{Resources.ErrorOccured1} " + index.ToString() + $" {Resources.ErrorOccured2}: " + command.Command );
+                        return;
                     }
                 }
+                if (result.LastOrDefault()?.Contains("A_ACK_PROG_E") == true)
+                    GlobalVariableService.IsDownloadProgramSuccessful = true;
+                else
+                    MessageBox.Show(result.LastOrDefault(), Resources.Title, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
             }
             catch (Exception ex)
             {
                 Console.WriteLine("Error..... " + ex.StackTrace);
+                MessageBox.Show(ex.Message, Resources.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
             }
         }
@@ -234,10 +241,10 @@ namespace BranoRex.Menu.Tester
                                     else if (command.Contains("E_ENABLED_A"))
                                     {
                                         // This waits until the second comma field of the reply's
-                                        // last line is "2". A reply with no comma throws here, and
-                                        // the outer catch abandons the whole download.
+                                        // last line is "2". A reply with no comma is skipped and
+                                        // the wait goes on.
                                         string[] getString = response.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-                                        string result = getString.Last().Split(',')[1];
+                                        string result = getString.Last().Split(',').ElementAtOrDefault(1);
                                         if (result == "2")
                                         {
                                             // E_ENABLED_A is available, therefore break loop.
