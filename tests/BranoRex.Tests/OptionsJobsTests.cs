@@ -155,6 +155,14 @@ namespace BranoRex.Tests
                     new[] { "SourceType", "Type", "strtxtBaseType1", "Sec" }.Select(x => (string)saved.Element(x)));
                 string[] atp = File.ReadAllLines(_main.Part).Where(x => x != "").ToArray();
                 Assert.Equal("AMP-1,1,10,0,0,10,C,20,0", atp[Array.IndexOf(atp, "[External Source]") + 1]);
+
+                // A part naming that source with another type and ratio, opened twice: the entry
+                // takes the new type's layout and ratio.
+                File.WriteAllText(_main.Part, File.ReadAllText(_main.Part).Replace("AMP-1,1,10,0,0,10,C,20,0", "AMP-1,2,0,5,50,10,C,30,0"));
+                Assert.Empty(MessageBoxes.Answer(() => { _main.Open(); _main.Open(); }));
+                saved = XDocument.Load(xml).Root.Elements("Data").Single();
+                Assert.Equal(new[] { "AT Output + Transformer", "5", "50", "30" },
+                    new[] { "Type", "strtxtBaseType1", "strtxtBaseType2", "Sec" }.Select(x => (string)saved.Element(x)));
             }
             finally
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
 
 namespace BranoRex.Schematics.Setup
@@ -193,6 +194,17 @@ namespace BranoRex.Schematics.Setup
             //using LINQ select descendants, of the root node, which are the xml elements we want and store/add them in a variable
             IEnumerable<XElement> emps = doc.Descendants("Data"); //GIVE THE NAME OF PARENT TAG
 
+            // An entry whose type changes is written anew, so its elements follow the layout of
+            // the new type.
+            XElement retyped = emps.FirstOrDefault(node => (string)node.Element("SourceType") == strSourceType && (string)node.Element("Type") != strSourceType1);
+            if (retyped != null)
+            {
+                retyped.Remove();
+                doc.Save(filePath);
+                Save(SourceType, Type, AmplifierVoltageGain, TransformerPrimary, TransformerSecondary, CurrentTransformerTurnsRatio, AmplifierDCCoupled);
+                return;
+            }
+
             // variables
             string txtSourceType = string.Empty, Type1 = string.Empty, strtxtBaseType1 = string.Empty, strtxtBaseType2 = string.Empty, CurrentSense = string.Empty, Pir = string.Empty, Sec = string.Empty, strACSourceModel = string.Empty, strstrDCCoupled = string.Empty;
 
@@ -220,9 +232,8 @@ namespace BranoRex.Schematics.Setup
                     Sec = (string)node.Element("Sec");
                     strstrDCCoupled = (string)node.Element("DCCoupled");
 
-                    // When the name matches, the entry takes the new Type text, so an entry can
-                    // change type while keeping elements from its old layout; an element missing
-                    // from the old layout makes the Value assignment throw.
+                    // When the name matches, the entry is rewritten in its own layout; an
+                    // entry whose type changes was written anew above.
                     if (txtSourceType == strSourceType)
                     {
                         (node.Element("SourceType")).Value = strSourceType;
@@ -230,7 +241,7 @@ namespace BranoRex.Schematics.Setup
                         (node.Element("strtxtBaseType1")).Value = strAmplifierVoltageGain;
                         (node.Element("CurrentSense")).Value = "Current Sense";
                         (node.Element("Pir")).Value = Pir;
-                        (node.Element("Sec")).Value = Sec;
+                        (node.Element("Sec")).Value = CurrentTransformerTurnsRatio;
                         (node.Element("DCCoupled")).Value = strAmplifierDCCoupled;
                         // Saving inside the loop followed by break is needed because changing the
                         // document while enumerating Descendants would invalidate the enumeration.
@@ -256,7 +267,7 @@ namespace BranoRex.Schematics.Setup
                         (node.Element("strtxtBaseType2")).Value = strTransformerSecondary;
                         (node.Element("CurrentSense")).Value = "Current Sense";
                         (node.Element("Pir")).Value = Pir;
-                        (node.Element("Sec")).Value = Sec;
+                        (node.Element("Sec")).Value = CurrentTransformerTurnsRatio;
                         doc.Save(filePath);
                         break;
                     }
@@ -290,7 +301,7 @@ namespace BranoRex.Schematics.Setup
                         (node.Element("ACSourceModel")).Value = strACSourceModel1;
                         (node.Element("CurrentSense")).Value = "Current Sense";
                         (node.Element("Pir")).Value = Pir;
-                        (node.Element("Sec")).Value = Sec;
+                        (node.Element("Sec")).Value = CurrentTransformerTurnsRatio;
                         doc.Save(filePath);
                         break;
                     }
