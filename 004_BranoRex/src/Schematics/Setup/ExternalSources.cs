@@ -1229,6 +1229,11 @@ namespace BranoRex.Schematics.Setup
 
                     }
 
+                    if (sourceType != Service.GlobalVariableService.ExternalSource.SourceType)
+                    {
+                        type = string.Empty;
+                    }
+
                     if (type == "Amplifier / Analog Control")
                     {
                         txtSourceType.Text = sourceType;
@@ -1554,7 +1559,7 @@ namespace BranoRex.Schematics.Setup
             Service.GlobalVariableService.ChangeLimitSTRX_WATX = false;
 
             // "None" publishes an ExternSource that carries only its SourceType.
-            if (lbExternalSources.SelectedItem.ToString() != "None")
+            if (Convert.ToString(lbExternalSources.SelectedItem) != "None")
             {
                 if (cbType.SelectedItem.ToString() == "Amplifier / Analog Control")
                 {
