@@ -274,20 +274,21 @@ namespace BranoRex.UserControl
       return CompensationAny;
     }
     /// <summary>
-    /// Only row 0 is affected, whichever check box raised the event. Re-enabling resets the value
+    /// Only the row of the check box that raised the event is affected. Re-enabling resets the value
     /// to "0".
     /// </summary>
     private void chkbox_CheckedChanged(object sender, EventArgs e)
     {
-      if (chkBox[0].Checked)
+      int idx = Array.IndexOf(chkBox, sender as CheckBox);
+      if (chkBox[idx].Checked)
       {
-        textBox2[0].Enabled = true;
-        textBox2[0].Text = "0";
+        textBox2[idx].Enabled = true;
+        textBox2[idx].Text = "0";
         _strDisLoadComp = string.Empty;
       } else
       {
-        textBox2[0].Enabled = false;
-        textBox2[0].Text = "";
+        textBox2[idx].Enabled = false;
+        textBox2[idx].Text = "";
         _strDisLoadComp = "DisableLoadComp";
       }
     }
