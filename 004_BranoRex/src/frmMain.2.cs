@@ -149,6 +149,7 @@ namespace BranoRex
                 string sFileName = PartName;
                 mfrmTestProgram.Init();
                 mfrmTestProgram.Save(true, out _bSaveAs, ref sFileName);
+                PartName = sFileName;
                 mnuPartSaveAs.Enabled = true;
 
                 if (sFileName == "")
@@ -582,6 +583,11 @@ namespace BranoRex
                     }
                     break;
             }
+            if (worker.CancellationPending)
+            {
+                e.Cancel = true;
+                return;
+            }
             worker.ReportProgress(100);
         }
 
@@ -602,6 +608,10 @@ namespace BranoRex
             if (e.Error != null) // If an error was encountered
             {
                 MessageBox.Show(e.Error.Message);
+                SetBackToFalseBatchLoad();
+            }
+            else if (e.Cancelled)
+            {
                 SetBackToFalseBatchLoad();
             }
             else
