@@ -527,7 +527,7 @@ namespace BranoRex
                 // If finished printing General and Audit Tests in the _lTestTakenGeneral 
                 // and _lTestTakenAudit and Diagnostic Tests have not been 
                 // finished beginning the printing of them in this page.
-                if ((_bTestFinishGeneral == true && _bTestFinishAudit == true && _bTestFinishDiagnostic == false) || ((_lTestTakenGeneral.Count == 0 || _lTestTakenAudit.Count == 0) && _bTestFinishDiagnostic == false))
+                if ((_bTestFinishGeneral == true || _lTestTakenGeneral.Count == 0) && (_bTestFinishAudit == true || _lTestTakenAudit.Count == 0) && _bTestFinishDiagnostic == false)
                 {
                     if (_lTestTakenDiagnostic.Count > 0)
                     {
@@ -940,7 +940,7 @@ namespace BranoRex
                 // If finished printing General and Audit Tests in the _lTestTakenGeneral 
                 // and _lTestTakenAudit and Diagnostic Tests have not been 
                 // finished beginning the printing of them in this page.
-                if ((_bTestFinishGeneral == true && _bTestFinishAudit == true && _bTestFinishDiagnostic == false) || ((_lTestTakenGeneral.Count == 0 || _lTestTakenAudit.Count == 0) && _bTestFinishDiagnostic == false))
+                if ((_bTestFinishGeneral == true || _lTestTakenGeneral.Count == 0) && (_bTestFinishAudit == true || _lTestTakenAudit.Count == 0) && _bTestFinishDiagnostic == false)
                 {
                     if (_lTestTakenDiagnostic.Count > 0)
                     {
