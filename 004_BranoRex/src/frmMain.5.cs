@@ -201,7 +201,7 @@ namespace BranoRex
                                     GlobalVariableService.ProgramOption.HeaderOption.Aql.NumberOfParts = Convert.ToInt32(strList[1]);
                                     // The percent is rounded to a whole number. Math.Round rounds
                                     // halves to even by default, so 2.5 gives 2 and 3.5 gives 4.
-                                    GlobalVariableService.ProgramOption.HeaderOption.Aql.PercentOfParts = (double)Convert.ToInt32(Math.Round(Convert.ToDouble(strList[3]), 0));
+                                    GlobalVariableService.ProgramOption.HeaderOption.Aql.PercentOfParts = (double)Convert.ToInt32(Math.Round(Convert.ToDouble(strList[3], System.Globalization.CultureInfo.InvariantCulture), 0));
                                 }
                                 GlobalVariableService.ProgramOption.HeaderOption.Aql.PercentPartsEnable = isInspectLevelRecord;
                             }
