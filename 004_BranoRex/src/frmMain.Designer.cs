@@ -66,7 +66,7 @@ namespace BranoRex
             {
                 return 0;
             }
-            return float.Parse(match.ToString().Trim().Replace(",", ""));
+            return float.Parse(match.ToString().Trim().Replace(",", ""), System.Globalization.CultureInfo.InvariantCulture);
         }
         /// <summary>
         /// Clean up any resources being used.
