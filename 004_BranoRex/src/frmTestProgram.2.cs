@@ -16,18 +16,19 @@ namespace BranoRex
         {
             // Items can only be cleared or added once DataSource is null. This reset has to run
             // before either Clear path, or a bound list would reject the edits.
-            lbxTestsTakenDiagnostic.DataSource = null;
             // Items are changed on the UI thread. When called from a worker thread, the clear is
             // marshalled through Invoke, and Invoke waits until it is done.
             if (InvokeRequired)
             {
                 this.Invoke(new MethodInvoker(delegate
                 {
+                    lbxTestsTakenDiagnostic.DataSource = null;
                     lbxTestsTakenDiagnostic.Items.Clear();
                 }));
             }
             else
             {
+                lbxTestsTakenDiagnostic.DataSource = null;
                 lbxTestsTakenDiagnostic.Items.Clear();
             }
 
