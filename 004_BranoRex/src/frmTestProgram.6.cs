@@ -53,7 +53,7 @@ namespace BranoRex
                     }
 
                     // The selected test has a marking, so its number drops by one. The marking
-                    // just before it in the list rises by one.
+                    // just before it in the list rises by one when it marks the test directly above.
                     if (isFoundSelected)
                     {
                         // The index-1 branch runs before the selectedIndex branch in this loop.
@@ -92,7 +92,7 @@ namespace BranoRex
                                 lbxTestsTakenGeneral.Focus();
                                 break;
                             }
-                            else if (i == selectedIndex - 1)
+                            else if (i == selectedIndex - 1 && TestTakenListGenErrorColorCode[i].TestNumber == TestIndex)
                             {
                                 TestTakenListGenErrorColorCode[i].TestNumber = Convert.ToInt32(TestTakenListGenErrorColorCode[i].TestNumber) + 1;
                                 var fileOutput = string.Format("{0}, {1}, {2}", TestTakenListGenErrorColorCode[i].TestNumber, TestTakenListGenErrorColorCode[i].HexColor, TestTakenListGenErrorColorCode[i].ErrorCode);
@@ -223,7 +223,7 @@ namespace BranoRex
                                 lbxTestsTakenAudit.Focus();
                                 break;
                             }
-                            else if (i == selectedIndex - 1)
+                            else if (i == selectedIndex - 1 && TestTakenListAudErrorColorCode[i].TestNumber == TestTakenListGeneral.Count + TestIndex)
                             {
                                 TestTakenListAudErrorColorCode[i].TestNumber = Convert.ToInt32(TestTakenListAudErrorColorCode[i].TestNumber) + 1;
                                 var fileOutput = string.Format("{0}, {1}, {2}", TestTakenListAudErrorColorCode[i].TestNumber, TestTakenListAudErrorColorCode[i].HexColor, TestTakenListAudErrorColorCode[i].ErrorCode);
@@ -341,7 +341,7 @@ namespace BranoRex
                                 lbxTestsTakenDiagnostic.Focus();
                                 break;
                             }
-                            else if (i == selectedIndex - 1)
+                            else if (i == selectedIndex - 1 && TestTakenListDiagErrorColorCode[i].TestNumber == TestTakenListGeneral.Count + TestTakenListAudit.Count + TestIndex)
                             {
                                 TestTakenListDiagErrorColorCode[i].TestNumber = Convert.ToInt32(TestTakenListDiagErrorColorCode[i].TestNumber) + 1;
                                 var fileOutput = string.Format("{0}, {1}, {2}", TestTakenListDiagErrorColorCode[i].TestNumber, TestTakenListDiagErrorColorCode[i].HexColor, TestTakenListDiagErrorColorCode[i].ErrorCode);
