@@ -50,8 +50,8 @@ namespace BranoRex
                         }
                     }
                     // If the selected test has an entry, its number goes up by one. The entry
-                    // right after it in the list is then taken as the following test's entry and
-                    // its number goes down by one. That pairing relies on the list being sorted by
+                    // right after it in the list, when it carries the following test's number,
+                    // has its number go down by one. That pairing relies on the list being sorted by
                     // TestNumber, which the OrderBy after each move keeps true.
                     if (foundHexColorElementAfter)
                     {
@@ -84,7 +84,7 @@ namespace BranoRex
                                 lbxTestsTakenGeneral.SelectedIndex = TestIndex + 1;
                                 lbxTestsTakenGeneral.Focus();
                             }
-                            else if (i == ErrorColorCodeIndex + 1)
+                            else if (i == ErrorColorCodeIndex + 1 && Service.GlobalVariableService.TestTakenListGenErrorColorCode[i].TestNumber == TestIndex + 2)
                             {
                                 Service.GlobalVariableService.TestTakenListGenErrorColorCode[i].TestNumber = (Convert.ToInt32(Service.GlobalVariableService.TestTakenListGenErrorColorCode[i].TestNumber) - 1);
                                 string fileOutput = $"{Service.GlobalVariableService.TestTakenListGenErrorColorCode[i].TestNumber}, {Service.GlobalVariableService.TestTakenListGenErrorColorCode[i].HexColor}, {Service.GlobalVariableService.TestTakenListGenErrorColorCode[i].ErrorCode}";
@@ -203,7 +203,7 @@ namespace BranoRex
                                 lbxTestsTakenAudit.SelectedIndex = TestIndex + 1;
                                 lbxTestsTakenAudit.Focus();
                             }
-                            else if (i == ErrorColorCodeIndex + 1)
+                            else if (i == ErrorColorCodeIndex + 1 && Service.GlobalVariableService.TestTakenListAudErrorColorCode[i].TestNumber == Service.GlobalVariableService.TestTakenListGeneral.Count + TestIndex + 2)
                             {
                                 Service.GlobalVariableService.TestTakenListAudErrorColorCode[i].TestNumber = (Convert.ToInt32(Service.GlobalVariableService.TestTakenListAudErrorColorCode[i].TestNumber) - 1);
                                 string fileOutput = $"{Service.GlobalVariableService.TestTakenListAudErrorColorCode[i].TestNumber}, {Service.GlobalVariableService.TestTakenListAudErrorColorCode[i].HexColor}, {Service.GlobalVariableService.TestTakenListAudErrorColorCode[i].ErrorCode}";
@@ -316,7 +316,7 @@ namespace BranoRex
                                 lbxTestsTakenDiagnostic.SelectedIndex = TestIndex + 1;
                                 lbxTestsTakenDiagnostic.Focus();
                             }
-                            else if (i == ErrorColorCodeIndex + 1)
+                            else if (i == ErrorColorCodeIndex + 1 && Service.GlobalVariableService.TestTakenListDiagErrorColorCode[i].TestNumber == (Service.GlobalVariableService.TestTakenListGeneral.Count + Service.GlobalVariableService.TestTakenListAudit.Count) + TestIndex + 2)
                             {
                                 Service.GlobalVariableService.TestTakenListDiagErrorColorCode[i].TestNumber = (Convert.ToInt32(Service.GlobalVariableService.TestTakenListDiagErrorColorCode[i].TestNumber) - 1);
                                 string fileOutput = $"{Service.GlobalVariableService.TestTakenListDiagErrorColorCode[i].TestNumber}, {Service.GlobalVariableService.TestTakenListDiagErrorColorCode[i].HexColor}, {Service.GlobalVariableService.TestTakenListDiagErrorColorCode[i].ErrorCode}";
