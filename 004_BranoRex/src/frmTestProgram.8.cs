@@ -57,7 +57,7 @@ namespace BranoRex
                         // The list is re-sorted so that positions follow test numbers again. The
                         // shift below with ErrorCodeExist true counts by position in this sorted
                         // list, so the sort must come first.
-                        GlobalVariableService.TestTakenListGenErrorColorCode = GlobalVariableService.TestTakenListGenErrorColorCode.OrderBy(a => a.TestNumber).ToList();
+                        GlobalVariableService.TestTakenListGenErrorColorCode = GlobalVariableService.TestTakenListGenErrorColorCode.OrderBy(a => a.TestNumber).ThenBy(a => ReferenceEquals(a, testGetDetail) ? 0 : 1).ToList();
 
                         // ind_5 + 2 is a list position, not a test number. With ErrorCodeExist
                         // true, every entry at that position or later has its number raised by
@@ -121,7 +121,7 @@ namespace BranoRex
                         string getTestInTestYbk = string.Format("{0},{1},{2}", (ind_1 + 1), ind_2, ind_3); // (1) Added 1
                         TestTakenAudErrorColorCode testGetDetail = TestProgramService.ExtractAudErrorColorcode(getTestInTestYbk);
                         GlobalVariableService.TestTakenListAudErrorColorCode.Add(testGetDetail);
-                        GlobalVariableService.TestTakenListAudErrorColorCode = GlobalVariableService.TestTakenListAudErrorColorCode.OrderBy(a => a.TestNumber).ToList();
+                        GlobalVariableService.TestTakenListAudErrorColorCode = GlobalVariableService.TestTakenListAudErrorColorCode.OrderBy(a => a.TestNumber).ThenBy(a => ReferenceEquals(a, testGetDetail) ? 0 : 1).ToList();
 
                         MoveTestNumberAfterDuplicate((ind_5 + 2), this.SelectedTab, ind_4);
 
@@ -133,7 +133,7 @@ namespace BranoRex
                     }
                     else
                     {
-                        MoveTestNumberAfterDuplicate((this.TestIndex + 2), this.SelectedTab, ind_4);
+                        MoveTestNumberAfterDuplicate((GlobalVariableService.TestTakenListGeneral.Count + this.TestIndex + 2), this.SelectedTab, ind_4);
 
                         string getTestInTestYbkUIOutput = GlobalVariableService.TestTakenListAudit[this.TestIndex].FileOutput;
                         TestTakenAudit testGetUIOutput = TestProgramService.ExtractTestAudit(getTestInTestYbkUIOutput);
@@ -172,7 +172,7 @@ namespace BranoRex
                         string getTestInTestYbk = string.Format("{0},{1},{2}", (ind_1 + 1), ind_2, ind_3);
                         TestTakenDiagErrorColorCode testGetDetail = TestProgramService.ExtractDiagErrorColorcode(getTestInTestYbk);
                         GlobalVariableService.TestTakenListDiagErrorColorCode.Add(testGetDetail);
-                        GlobalVariableService.TestTakenListDiagErrorColorCode = GlobalVariableService.TestTakenListDiagErrorColorCode.OrderBy(a => a.TestNumber).ToList();
+                        GlobalVariableService.TestTakenListDiagErrorColorCode = GlobalVariableService.TestTakenListDiagErrorColorCode.OrderBy(a => a.TestNumber).ThenBy(a => ReferenceEquals(a, testGetDetail) ? 0 : 1).ToList();
 
                         MoveTestNumberAfterDuplicate((ind_5 + 2), this.SelectedTab, ind_4);
 
@@ -183,7 +183,7 @@ namespace BranoRex
                     }
                     else
                     {
-                        MoveTestNumberAfterDuplicate((this.TestIndex + 2), this.SelectedTab, ind_4);
+                        MoveTestNumberAfterDuplicate((GlobalVariableService.TestTakenListGeneral.Count + GlobalVariableService.TestTakenListAudit.Count + this.TestIndex + 2), this.SelectedTab, ind_4);
 
                         string getTestInTestYbkUIOutput = GlobalVariableService.TestTakenListDiagnostic[this.TestIndex].FileOutput;
                         TestTakenDiagnostic testGetUIOutput = TestProgramService.ExtractTestDiagnostic(getTestInTestYbkUIOutput);

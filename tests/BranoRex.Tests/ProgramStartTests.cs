@@ -134,6 +134,12 @@ namespace BranoRex.Tests
             Assert.Equal(new[] { 1 }, GlobalVariableService.TestTakenListGenErrorColorCode.Select(c => c.TestNumber).ToArray());
             Assert.Equal(3, GlobalVariableService.TestTakenListAudErrorColorCode.Single().TestNumber);
 
+            // Duplicate a test whose next test has an error code too: each code stays with its test.
+            GlobalVariableService.TestTakenListGenErrorColorCode.Add(TestProgramService.ExtractGenErrorColorcode("2,0000FF,E2"));
+            Select(program, program.lbxTestsTakenGeneral, 0);
+            Click(program, "duplicaToolStripMenuItem_Click");
+            Assert.Equal("1 E1|2 E1|3 E2", string.Join("|", GlobalVariableService.TestTakenListGenErrorColorCode.Select(c => c.TestNumber + " " + c.ErrorCode)));
+
             // Deselect clears the selection of every list.
             Select(program, program.lbxTestsTakenAudit, 0);
             Click(program, "DeselectToolStripMenuItem_Click");
