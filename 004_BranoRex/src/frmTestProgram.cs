@@ -178,17 +178,17 @@ namespace BranoRex
             // The DataSource is cleared first because a WinForms ListBox does not allow Items to
             // be modified while a DataSource is bound. Without this, the Clear and Add calls below
             // would throw.
-            lbxTestsTakenGeneral.DataSource = null;
-
             if (InvokeRequired)
             {
                 Invoke((MethodInvoker)(() =>
                 {
+                    lbxTestsTakenGeneral.DataSource = null;
                     lbxTestsTakenGeneral.Items.Clear();
                 }));
             }
             else
             {
+                lbxTestsTakenGeneral.DataSource = null;
                 lbxTestsTakenGeneral.Items.Clear();
             }
 
@@ -302,17 +302,17 @@ namespace BranoRex
         {
             // The DataSource is cleared before Items is touched, since a bound ListBox rejects
             // direct changes to Items.
-            lbxTestsTakenAudit.DataSource = null;
-
             if (InvokeRequired)
             {
                 Invoke((MethodInvoker)(() =>
                 {
+                    lbxTestsTakenAudit.DataSource = null;
                     lbxTestsTakenAudit.Items.Clear();
                 }));
             }
             else
             {
+                lbxTestsTakenAudit.DataSource = null;
                 lbxTestsTakenAudit.Items.Clear();
             }
 
