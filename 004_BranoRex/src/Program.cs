@@ -17,6 +17,8 @@ namespace BranoRex
       // compensation control, does not depend on the machine's locale.
       Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo("en-US");
       Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
+      // Worker threads take the default cultures, so they are pinned too.
+      CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.GetCultureInfo("en-US");
 
       Application.EnableVisualStyles();
       Application.SetCompatibleTextRenderingDefault(false);
