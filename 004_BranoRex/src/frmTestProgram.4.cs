@@ -80,7 +80,7 @@ namespace BranoRex
         /// </summary>
         private void lbxTestsTaken_DoubleClick(object sender, EventArgs e)
         {
-            // AT-48 Prevent double click event if nothing is selected on the listbox.
+            // Prevent double click event if nothing is selected on the listbox.
             if (lbxTestsTakenGeneral.SelectedIndex >= 0)
             {
                 // The list box index is also the index into TestTakenListGeneral, so both lists
@@ -298,7 +298,7 @@ namespace BranoRex
         /// </summary>
         private void lbxTestsTaken_KeyDown(object sender, KeyEventArgs e)
         {
-            // AT-48 Prevent key down event if nothing is selected on the listbox.
+            // Prevent key down event if nothing is selected on the listbox.
             if (e.KeyCode == Keys.Delete && lbxTestsTakenGeneral.SelectedIndex >= 0)
             {
                 // The index has to be captured before RemoveAt, because removing the item changes
@@ -596,7 +596,7 @@ namespace BranoRex
         /// </summary>
         private void lbxTestsTakenAudit_DoubleClick(object sender, EventArgs e)
         {
-            // AT-48 Prevent double click event if nothing is selected on the listbox.
+            // Prevent double click event if nothing is selected on the listbox.
             if (lbxTestsTakenAudit.SelectedIndex >= 0)
             {
                 var index = lbxTestsTakenAudit.SelectedIndex;
@@ -652,7 +652,7 @@ namespace BranoRex
         /// </summary>
         private void lbxTestsTakenAudit_KeyDown(object sender, KeyEventArgs e)
         {
-            // AT-48 Prevent key down event if nothing is selected on the listbox.
+            // Prevent key down event if nothing is selected on the listbox.
             if (e.KeyCode == Keys.Delete && lbxTestsTakenAudit.SelectedIndex >= 0)
             {
                 // The index has to be captured before RemoveAt changes SelectedIndex.
@@ -680,7 +680,7 @@ namespace BranoRex
         /// </summary>
         public void RemoveErrorCodeFromAudAndRefreshTestNumber(int TestNum)
         {
-            // AT-22 separate the refresh testnum from the remove error code.
+            // Separate the refresh testnum from the remove error code.
             // Remove AND Refresh at the same time.
             string htmlcolor = string.Empty;
             string errorcode = string.Empty;
@@ -816,7 +816,7 @@ namespace BranoRex
 
         private void lbxTestsTakenDiagnostic_DrawItem(object sender, DrawItemEventArgs e)
         {
-            // AT-22 Adjust testnum for labels
+            // Adjust testnum for labels
 
             var totalName = lbxTestsTakenAudit.Items.Count + lbxTestsTakenGeneral.Items.Count;
             // The diagnostic numbering starts after the general and audit counts. With 4 general
