@@ -118,7 +118,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 							switch (testObj.EnmTestType)
 							{
 								case EnumTestType.R:
-									var inductanceObj = (ITest<IIntegration,
+									var resistanceObj = (ITest<IIntegration,
 										IParameter, ITerminalHighAndLow, ILimitMinMax,
 										IUserOffset, ICompensationAny>)testObj.Test;
 									// The min/max text is parsed back into the stored number, so
@@ -131,10 +131,10 @@ namespace BranoRex.Menu.Program.AutoProgram
 									unitMaxString = FormatUnit(MaxResult(measureValueInFloat));
 									minValue = float.Parse(minValueString);
 									maxValue = float.Parse(maxValueString);
-									inductanceObj.Limit.Minimum = minValue;
-									inductanceObj.Limit.MinimumUnit.OptionValue = unitMinString + "Ohm";
-									inductanceObj.Limit.Maximum = maxValue;
-									inductanceObj.Limit.MaximumUnit.OptionValue = unitMaxString + "Ohm";
+									resistanceObj.Limit.Minimum = minValue;
+									resistanceObj.Limit.MinimumUnit.OptionValue = unitMinString + "Ohm";
+									resistanceObj.Limit.Maximum = maxValue;
+									resistanceObj.Limit.MaximumUnit.OptionValue = unitMaxString + "Ohm";
 									foreach (var failedStep in ListOfProgramStepFail.Where(x => x == result[j].Index))
 									{
 										// Error is cleared before each message, so the step
@@ -145,10 +145,10 @@ namespace BranoRex.Menu.Program.AutoProgram
 										SetMessage(message);
 										Wait();
 									}
-									iTestTakenGeneralList.Add(TestTakenOutput.GT4(testObj.EnmTestType, inductanceObj));
+									iTestTakenGeneralList.Add(TestTakenOutput.GT4(testObj.EnmTestType, resistanceObj));
 									break;
 								case EnumTestType.LS:
-									var acResistanceObj = (ITest<IIntegration,
+									var inductanceObj = (ITest<IIntegration,
 										IParameter, ITerminalHighAndLow, ILimitMinMax, IUserOffset,
 										ICompensationAny>)testObj.Test;
 									minValueString = FormatNumber(MinResult(measureValueInFloat));
@@ -157,10 +157,10 @@ namespace BranoRex.Menu.Program.AutoProgram
 									unitMaxString = FormatUnit(MaxResult(measureValueInFloat));
 									minValue = float.Parse(minValueString);
 									maxValue = float.Parse(maxValueString);
-									acResistanceObj.Limit.Minimum = minValue;
-									acResistanceObj.Limit.MinimumUnit.OptionValue = unitMinString + "H";
-									acResistanceObj.Limit.Maximum = maxValue;
-									acResistanceObj.Limit.MaximumUnit.OptionValue = unitMaxString + "H";
+									inductanceObj.Limit.Minimum = minValue;
+									inductanceObj.Limit.MinimumUnit.OptionValue = unitMinString + "H";
+									inductanceObj.Limit.Maximum = maxValue;
+									inductanceObj.Limit.MaximumUnit.OptionValue = unitMaxString + "H";
 									foreach (var failedStep in ListOfProgramStepFail.Where(x => x == result[j].Index))
 									{
 										Error = false;
@@ -168,7 +168,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 										SetMessage(message);
 										Wait();
 									}
-									iTestTakenGeneralList.Add(TestTakenOutput.GT1(testObj.EnmTestType, acResistanceObj));
+									iTestTakenGeneralList.Add(TestTakenOutput.GT1(testObj.EnmTestType, inductanceObj));
 									break;
 								case EnumTestType.TR:
 									var polarityObj =
@@ -275,7 +275,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 										hpdcObj));
 									break;
 								case EnumTestType.MAGI:
-									var dcResisObj =
+									var magnetizingCurrentObj =
 										(ITestWithMeasurement<IIntegration, IParameter,
 											ITerminalHighAndLow, ILimitMinMax, IUserOffset, IFrequency,
 											IMeasurement, ICompensationAny>)
@@ -286,10 +286,10 @@ namespace BranoRex.Menu.Program.AutoProgram
 									unitMaxString = FormatUnit(MaxResult(measureValueInFloat));
 									minValue = float.Parse(minValueString);
 									maxValue = float.Parse(maxValueString);
-									dcResisObj.Limit.Minimum = minValue;
-									dcResisObj.Limit.MinimumUnit.OptionValue = unitMinString + "A";
-									dcResisObj.Limit.Maximum = maxValue;
-									dcResisObj.Limit.MaximumUnit.OptionValue = unitMaxString + "A";
+									magnetizingCurrentObj.Limit.Minimum = minValue;
+									magnetizingCurrentObj.Limit.MinimumUnit.OptionValue = unitMinString + "A";
+									magnetizingCurrentObj.Limit.Maximum = maxValue;
+									magnetizingCurrentObj.Limit.MaximumUnit.OptionValue = unitMaxString + "A";
 									foreach (var failedStep in ListOfProgramStepFail.Where(x => x == result[j].Index))
 									{
 										Error = false;
@@ -299,7 +299,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 									}
 
 									iTestTakenGeneralList.Add(TestTakenOutput.GT21(testObj.EnmTestType,
-										dcResisObj));
+										magnetizingCurrentObj));
 									break;
 								case EnumTestType.VOC:
 									var voltDropObj =
@@ -455,7 +455,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 									iTestTakenGeneralList.Add(TestTakenOutput.GT8(testObj.EnmTestType, ratioObj));
 									break;
 								case EnumTestType.C:
-									var acIsolationObj =
+									var capacitanceObj =
 										(ITestHiLoAvailUsed<IIntegration, IParameter,
 											ITerminalAvailableAndUsed, ILimitMinMax, IUserOffset,
 											ICompensationAny>)
@@ -467,10 +467,10 @@ namespace BranoRex.Menu.Program.AutoProgram
 									unitMaxString = FormatUnit(MaxResult(measureValueInFloat));
 									minValue = float.Parse(minValueString);
 									maxValue = float.Parse(maxValueString);
-									acIsolationObj.Limit.Minimum = minValue;
-									acIsolationObj.Limit.MinimumUnit.OptionValue = unitMinString + "F";
-									acIsolationObj.Limit.Maximum = maxValue;
-									acIsolationObj.Limit.MaximumUnit.OptionValue = unitMaxString + "F";
+									capacitanceObj.Limit.Minimum = minValue;
+									capacitanceObj.Limit.MinimumUnit.OptionValue = unitMinString + "F";
+									capacitanceObj.Limit.Maximum = maxValue;
+									capacitanceObj.Limit.MaximumUnit.OptionValue = unitMaxString + "F";
 									foreach (var failedStep in ListOfProgramStepFail.Where(x => x == result[j].Index))
 									{
 										Error = false;
@@ -479,7 +479,7 @@ namespace BranoRex.Menu.Program.AutoProgram
 										Wait();
 									}
 
-									iTestTakenGeneralList.Add(TestTakenOutput.GT10(testObj.EnmTestType, acIsolationObj));
+									iTestTakenGeneralList.Add(TestTakenOutput.GT10(testObj.EnmTestType, capacitanceObj));
 									break;
 								case EnumTestType.ILK:
 									var hipotAcDcVdIsoObj =
