@@ -68,25 +68,25 @@ namespace Service
         /// </summary>
         private void Worker_DoWork(object sender, DoWorkEventArgs e)
         {
-            BackgroundWorker webclient = sender as BackgroundWorker;
-            webclient.ReportProgress(25);
+            BackgroundWorker worker = sender as BackgroundWorker;
+            worker.ReportProgress(25);
 
             bool isTestMeasureSuccess = IsTestMeasureSuccess();
-            webclient.ReportProgress(50);
+            worker.ReportProgress(50);
 
             if (!isTestMeasureSuccess)
             {
                 MessageBox.Show(Properties.Resources.TestMeasureFail, Properties.Resources.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                webclient.ReportProgress(100);
+                worker.ReportProgress(100);
             }
             else
             { 
                 // Compensation runs only after the instrument acknowledged the test measurement.
                 RunCompensation();
-                webclient.ReportProgress(75);
+                worker.ReportProgress(75);
 
                 MeasureValue = GetTestMeasureValue();
-                webclient.ReportProgress(100);
+                worker.ReportProgress(100);
 
                 e.Result = true;
                 // Lets a FormClosing that is waiting on the worker continue.
