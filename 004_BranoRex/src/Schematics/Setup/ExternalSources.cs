@@ -540,15 +540,15 @@ namespace BranoRex.Schematics.Setup
 
                         }
 
-                        double dTissue1 = Convert.ToDouble(txtPri.Text);
+                        double dPriTurns = Convert.ToDouble(txtPri.Text);
 
-                        double dTissue2 = Convert.ToDouble(txtSec.Text);
+                        double dSecTurns = Convert.ToDouble(txtSec.Text);
 
                         // The Pri and Sec boxes accept digits only, so "greater than 0" means a
                         // whole number of at least 1, which matches the " 1." in the message. This
                         // check also keeps the divisor in btnOk_Click from being zero for saved
                         // entries.
-                        if (dTissue1 > 0 && dTissue2 > 0)
+                        if (dPriTurns > 0 && dSecTurns > 0)
                         {
                             ok = true;
                         }
@@ -801,11 +801,11 @@ namespace BranoRex.Schematics.Setup
                     }
                 }
 
-                double dTissue1 = Convert.ToDouble(txtPri.Text);
+                double dPriTurns = Convert.ToDouble(txtPri.Text);
 
-                double dTissue2 = Convert.ToDouble(txtSec.Text);
+                double dSecTurns = Convert.ToDouble(txtSec.Text);
 
-                if (dTissue1 > 0 && dTissue2 > 0)
+                if (dPriTurns > 0 && dSecTurns > 0)
                 {
                     ok = true;
                 }
@@ -1613,9 +1613,9 @@ namespace BranoRex.Schematics.Setup
                 {
                     string sourceType = txtSourceType.Text;
 
-                    string tissue1 = txtBaseType1.Text;
+                    string transformerPrimary = txtBaseType1.Text;
 
-                    string tissue2 = txtBaseType2.Text;
+                    string transformerSecondary = txtBaseType2.Text;
 
                     double dPri = Convert.ToDouble(txtPri.Text);
                     double dSec = Convert.ToDouble(txtSec.Text);
@@ -1628,8 +1628,8 @@ namespace BranoRex.Schematics.Setup
                         SourceType = sourceType,
                         Type = "2",
                         AmplifierVoltageGain = "0",
-                        TransformerPrimary = tissue1,
-                        TransformerSecondary = tissue2,
+                        TransformerPrimary = transformerPrimary,
+                        TransformerSecondary = transformerSecondary,
                         ManualTrimTolerance = "10",
                         CurrentTransformer = "C",
                         CurrentTransformerTurnsRatio = curCT,
@@ -1639,13 +1639,13 @@ namespace BranoRex.Schematics.Setup
 
 
 
-                    double dTissue1 = Convert.ToDouble(txtBaseType1.Text);
-                    double dTissue2 = Convert.ToDouble(txtBaseType2.Text);
+                    double dTransformerPrimary = Convert.ToDouble(txtBaseType1.Text);
+                    double dTransformerSecondary = Convert.ToDouble(txtBaseType2.Text);
 
                     // For a transformer source the voltage gain is box 2 divided by box 1. For
                     // example, 2 and 230 give "115". Save and Edit require both values to be above
                     // 0.
-                    double result = (dTissue2 / dTissue1);
+                    double result = (dTransformerSecondary / dTransformerPrimary);
                     string strResult = Convert.ToString(result);
 
                     Service.GlobalVariableService.ExternalSource.VoltageGain = strResult;
