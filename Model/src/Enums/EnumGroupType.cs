@@ -2,7 +2,7 @@ namespace Model.Enums
 {
     /// <summary>
     /// The 29 test groups: group k is parsed by GTk and edited in frmTestk (26 Trim, 27 Out, 28 Wait).
-    /// Each file names the groups its own way (TestProgramService.2, .3, .4, frmTestProgram.Controller,
+    /// Each file names the groups its own way (TestProgramService.ExtractTest, ExtractTestAudit, ExtractTestDiagnostic, frmTestProgram.Controller,
     /// frmTestProgram.Designer, TestTypesGrouping); those names are aliases of the same value.
     /// </summary>
     public enum EnumGroupType
