@@ -1,5 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Threading;
 using Model.Enums;
+using Model.TestType.Interface;
+using SchematicDefinition;
 using Model.TestProgram;
 using Service;
 using Service.Helper;
@@ -168,6 +173,33 @@ namespace BranoRex.Tests
 
             var parameter = new Model.TestType.Implementation.ParameterObject { ParameterLabel = "Lead", ParameterValue = 5, Option = new Model.TestType.Interface.Option { OptionValue = "mOhm" } };
             Assert.Contains("Lead: 5mOhm", ParameterOutputService.ParameterUIOutput(new Model.TestType.Implementation.Parameter { ParametersObjects = { parameter } }));
+        }
+
+        /// <summary>
+        /// A test's available terminals are the schematic's nodes that none of its terminal lists
+        /// uses; a fractional compensation is read the same in a culture with a decimal comma.
+        /// </summary>
+        [Fact]
+        public void AvailableTerminalsAndCompensationAreReadFromTheLine()
+        {
+            GlobalVariableService.Initialize();
+            GlobalVariableService.Schematic.AddPart(new SchematicWinding(CoreSide.Left, 1, "H1", "H2", 1, 2));
+            GlobalVariableService.Schematic.AddPart(new SchematicWinding(CoreSide.Right, 2, "L1", "L2", 3, 4));
+            var culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                dynamic ir = TestProgramService.ExtractTest(LineIR).Test;
+                Assert.Equal("L2", ir.Terminals[0].Available);
+
+                Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo("de-DE");
+                dynamic ls = TestProgramService.ExtractTest(LineLS.Replace("20.0000m, 5.0000n", "20.0000m, 2.5000n")).Test;
+                Assert.Equal(2.5f, ((List<ICompensationObject>)ls.Compensation.CompensationObjects)[0].Value);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+                GlobalVariableService.Initialize();
+            }
         }
 
         [Theory]

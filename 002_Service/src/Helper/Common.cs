@@ -121,8 +121,8 @@ namespace Service.Helper
 
         /// <summary>
         /// Returns the base-10 exponent for an SI prefix, for example "k" gives 3 and "u" gives -6.
-        /// Prefixes are case-sensitive, so "M" gives 6 and "m" gives -3. Any unknown or empty
-        /// prefix gives 1, not 0, so the caller cannot tell it apart from an exponent of one.
+        /// Prefixes are case-sensitive, so "M" gives 6 and "m" gives -3. An empty prefix, or a
+        /// letter that is no prefix (the unit itself, such as the "V" of "V"), gives 0.
         /// </summary>
         public static int GetMathPowerValue(string unitPrefix)
         {
@@ -206,7 +206,7 @@ namespace Service.Helper
                     break;
 
                 default:
-                    returnValue = 1;
+                    returnValue = 0;
                     break;
             }
 

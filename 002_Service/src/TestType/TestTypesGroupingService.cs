@@ -141,7 +141,7 @@ namespace Service.TestType
             GetIntegration(test.Integration, l[++li]);
             // The available list excludes both used lines, and is computed before li moves past
             // them.
-            string terminalsAvailable = GetTerminalAvailableNodeNames(l[(li + 1)].TrimStart() + l[(li + 2)].TrimStart());
+            string terminalsAvailable = GetTerminalAvailableNodeNames(l[(li + 1)].TrimStart() + " " + l[(li + 2)].TrimStart());
             GetTerminalsAvailableAndUsed(test.Terminals[0], l[++li].Trim().Replace(" ", ";"), terminalsAvailable);
             GetTerminalsAvailableAndUsed(test.Terminals[1], l[++li].Trim().Replace(" ", ";"), terminalsAvailable);
 
@@ -187,7 +187,7 @@ namespace Service.TestType
             #endregion
 
             GetParameterObjects(testType, test.Parameter.ParametersObjects, l, ref li, null);
-            string terminalsAvailable = GetTerminalAvailableNodeNames(l[(li + 1)].TrimStart() + l[(li + 2)].TrimStart());
+            string terminalsAvailable = GetTerminalAvailableNodeNames(l[(li + 1)].TrimStart() + " " + l[(li + 2)].TrimStart());
             GetTerminalsAvailableAndUsed(test.Terminals[0], l[++li].Trim().Replace(" ", ";"), terminalsAvailable);
             GetTerminalsAvailableAndUsed(test.Terminals[1], l[++li].Trim().Replace(" ", ";"), terminalsAvailable);
 
@@ -419,7 +419,7 @@ namespace Service.TestType
 
             GetParameterObjects(testType, test.Parameter.ParametersObjects, l, ref li, null);
             GetIntegration(test.Integration, l[++li]);
-            string terminalsAvailable = GetTerminalAvailableNodeNames(l[(li + 1)].TrimStart() + l[(li + 2)].TrimStart());
+            string terminalsAvailable = GetTerminalAvailableNodeNames(l[(li + 1)].TrimStart() + " " + l[(li + 2)].TrimStart());
             GetTerminalsAvailableAndUsed(test.Terminals[0], l[++li].Trim().Replace(" ", ";"), terminalsAvailable);
             GetTerminalsAvailableAndUsed(test.Terminals[1], l[++li].Trim().Replace(" ", ";"), terminalsAvailable);
 
@@ -456,10 +456,10 @@ namespace Service.TestType
 
             GetParameterObjects(testType, test.Parameter.ParametersObjects, l, ref li, null);
             GetIntegration(test.Integration, l[++li]);
-            string terminalsAvailable = GetTerminalAvailableNodeNames(l[(li + 1)].TrimStart() + l[(li + 2)].TrimStart());
+            string terminalsAvailable = GetTerminalAvailableNodeNames(l[(li + 1)].TrimStart() + " " + l[(li + 2)].TrimStart());
             // The second pair of terminals is checked against its own available list, built from
             // lines three and four ahead.
-            string terminals2Available = GetTerminalAvailableNodeNames(l[(li + 3)].TrimStart() + l[(li + 4)].TrimStart());
+            string terminals2Available = GetTerminalAvailableNodeNames(l[(li + 3)].TrimStart() + " " + l[(li + 4)].TrimStart());
             GetTerminalsAvailableAndUsed(test.Terminals[0], l[++li].Trim().Replace(" ", ";"), terminalsAvailable);
             GetTerminalsAvailableAndUsed(test.Terminals[1], l[++li].Trim().Replace(" ", ";"), terminalsAvailable);
             GetTerminalsAvailableAndUsed(test.Terminals[2], l[++li].Trim().Replace(" ", ";"), terminals2Available);
@@ -952,7 +952,7 @@ namespace Service.TestType
             #endregion
 
             GetParameterObjects(testType, test.Parameter.ParametersObjects, l, ref li, null);
-            string terminalsAvailable = GetTerminalAvailableNodeNames(l[(li + 1)].TrimStart() + l[(li + 2)].TrimStart());
+            string terminalsAvailable = GetTerminalAvailableNodeNames(l[(li + 1)].TrimStart() + " " + l[(li + 2)].TrimStart());
             GetTerminalsAvailableAndUsed(test.Terminals[0], l[++li].Trim().Replace(" ", ";"), terminalsAvailable);
             GetTerminalsAvailableAndUsed(test.Terminals[1], l[++li].Trim().Replace(" ", ";"), terminalsAvailable);
 
@@ -1492,10 +1492,8 @@ namespace Service.TestType
                 }
 
 
-                // TrueValue formats with the current culture, but the text is parsed here with the
-                // invariant culture. A culture that uses a comma decimal separator would misread
-                // the result.
-                float tempFloat = float.Parse(convertedValue, NumberFormatInfo.InvariantInfo);
+                // TrueValue formats with the current culture, so the text is parsed back with it.
+                float tempFloat = float.Parse(convertedValue, NumberFormatInfo.CurrentInfo);
                 compObj.Value = tempFloat;
 
                 // FIND SPECIFIC MATCHING VALUE IN CASE OF MULTIPLE BAIS CURRENT CHOICES LIKE HCT
@@ -1834,7 +1832,7 @@ namespace Service.TestType
                 convertedValue = this.TrueValue(Value, "");
             }
 
-            float tempFloat = float.Parse(convertedValue, NumberFormatInfo.InvariantInfo);
+            float tempFloat = float.Parse(convertedValue, NumberFormatInfo.CurrentInfo);
             terminal.TextValue.Value = tempFloat;
         }
 
@@ -1917,7 +1915,7 @@ namespace Service.TestType
                 convertedValue = this.TrueValue(Value, defaultPrefix);
             }
 
-            float tempFloat = float.Parse(convertedValue, NumberFormatInfo.InvariantInfo);
+            float tempFloat = float.Parse(convertedValue, NumberFormatInfo.CurrentInfo);
 
             userOffset.UserOffsetValue = tempFloat;
             userOffset.UserOffsetValueUnit = (string.IsNullOrWhiteSpace(matchingValidUnit) ? validUnitList.Length == 0 ? string.Empty : validUnitList[0] : matchingValidUnit);
@@ -2289,7 +2287,7 @@ namespace Service.TestType
                 convertedValue = this.TrueValue(Value, "");
             }
 
-            limit.NominalRatio = float.Parse(convertedValue, NumberFormatInfo.InvariantInfo);
+            limit.NominalRatio = float.Parse(convertedValue, NumberFormatInfo.CurrentInfo);
         }
 
         /// <summary>
@@ -2524,7 +2522,7 @@ namespace Service.TestType
                 convertedValue = this.TrueValue(Value, "");
             }
 
-            ri.Real = float.Parse(convertedValue, NumberFormatInfo.InvariantInfo);
+            ri.Real = float.Parse(convertedValue, NumberFormatInfo.CurrentInfo);
             ri.Imaginary = Common.GetFloatNumberOnly(imaginary);
             ri.ImaginaryOptionValue.OptionValue = "Ohm";
 
@@ -2544,7 +2542,7 @@ namespace Service.TestType
                 convertedValue = this.TrueValue(Value, "");
             }
 
-            ri.Imaginary = float.Parse(convertedValue, NumberFormatInfo.InvariantInfo);
+            ri.Imaginary = float.Parse(convertedValue, NumberFormatInfo.CurrentInfo);
         }
 
         private void GetCompensationAny(ICompensationAny compensation, int indexStart, string[] l)
