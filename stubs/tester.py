@@ -46,6 +46,7 @@ a command (or "*"), that command gets its error answer: $IDN/*IDN? A_ERROR_E,IDN
 A_ERROR_E,PROG,0,FAULT; E_RUN every value outside its limits (FAIL); E_MEAS_TEST_A A_ERROR_E,MEAS,FAULT;
 E_CMEAS_A and compensations ...,2,FAIL; E_SELFTEST_A step 3 out of tolerance (FAIL); E_KEYCODE_A
 REJECTED; E_DIAG_A A_DIAG_E,2,FAIL,FAULT; :MEM:FLA and erase 0; :MEM:FLA:CHK? a wrong CRC.
+A line "!<command>" makes the tester stop answering: that command gets no answer at all.
 """
 import os, re, signal, sys, tty
 
@@ -150,16 +151,20 @@ class Tester:
         self.commands = self.self_tests = 0
         self.last_run = self.last_self_test = self.key_code = "none"
 
-    def faulty(self, command):
+    def faulty(self, command, silent=False):
         try:
             with open(self.fault_file) as f:
                 wanted = [w.strip() for w in f if w.strip()]
         except (OSError, TypeError):
             return False
+        if silent:
+            return any(w.startswith("!") and command.startswith(w[1:]) for w in wanted)
         return any(w == "*" or command.startswith(w) for w in wanted)
 
     def answer(self, command):
         self.commands += 1
+        if self.faulty(command, silent=True):
+            return []
         fault = self.faulty(command)
         name, _, rest = command.partition(",")
         if command in ("$IDN", "*IDN?"):

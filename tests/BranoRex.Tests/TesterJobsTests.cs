@@ -144,6 +144,27 @@ namespace BranoRex.Tests
                 File.Delete(Fault);
             }
         }
+
+        [Fact]
+        public void ATesterThatStopsAnswering_EndsCompensationRunAndDownloadWithAnError()
+        {
+            _main.Start(ResistanceTest);
+            MessageBoxes.Answer(() => _main.Click("mnuTesterDownloadProgram_Click"), MainWindow.Resource("ProgDownloadSuccess"));
+            string timedOut = new TimeoutException().Message;
+            File.WriteAllLines(Fault, new[] { "!E_SCOMP_A", "!E_RUN", "!E_PROG_A,2" });
+            try
+            {
+                // Each waits out the port's read timeout and shows that error.
+                Assert.Contains(timedOut, MessageBoxes.Answer(() => _main.Click("mnuTesterCompensateFixture_Click"), timedOut));
+                Assert.Equal(new[] { timedOut }, MessageBoxes.Answer(() => _main.Click("mnuTesterRunProgram_Click")));
+                Assert.Contains(timedOut, MessageBoxes.Answer(() => _main.Click("mnuTesterDownloadProgram_Click"), timedOut));
+                Assert.False(GlobalVariableService.IsDownloadProgramSuccessful);
+            }
+            finally
+            {
+                File.Delete(Fault);
+            }
+        }
     }
 
     /// <summary>

@@ -340,10 +340,8 @@ namespace Service.Tester
 
                 while (true)
                 {
-                    // Polls until bytes arrive. There is no timeout here, so a silent instrument
-                    // keeps this loop running.
-                    if (serialPort.BytesToRead <= 0) continue;
-
+                    // A read that waits past the port's read timeout throws, so a silent
+                    // instrument ends the exchange with that error.
                     // ReadLine drops the NewLine terminator. The "\n" is added back so that the
                     // "\r\n" handling below still matches a line that arrived ending in "\r\n".
                     var dataReceived = serialPort.ReadLine() + "\n";
@@ -419,8 +417,6 @@ namespace Service.Tester
 
                 while (true)
                 {
-                    if (serialPort.BytesToRead <= 0) continue;
-
                     var dataReceived = serialPort.ReadLine() + "\n";
 
                     if (dataReceived.Contains("A_STAT,-1,0") || dataReceived.Contains("A_STAT,0,0"))
@@ -482,8 +478,6 @@ namespace Service.Tester
 
                     while (true)
                     {
-                        if (serialPort.BytesToRead <= 0) continue;
-
                         var dataReceived = serialPort.ReadLine() + "\n";
 
                         // This break leaves only the read loop for the current command; the

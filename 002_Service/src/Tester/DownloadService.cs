@@ -20,9 +20,8 @@ namespace Service.Tester
             GlobalVariableService.IsDownloadProgramSuccessful = false;
             using SerialPort serialCommunication = GlobalVariableService.SetupCommunication;
             {
-                // -1 means Write never times out, so a stalled port blocks here rather than
-                // throwing.
-                serialCommunication.WriteTimeout = -1;
+                // A command the port cannot send within 20 s fails with the TakesVeryLong message.
+                serialCommunication.WriteTimeout = 20000;
                 serialCommunication.Open();
                 System.Collections.Generic.List<string> DowloadCommands = new System.Collections.Generic.List<string>();
                 DowloadCommands.Add("E_ENABLED_A" + Environment.NewLine);  // first command after send this command ,A will receive E_ENABLED_E
@@ -52,18 +51,19 @@ namespace Service.Tester
                         }
                         catch
                         {
-                            throw new Exception(Resources.TakesVeryLong1 + Environment.NewLine + Resources.TakesVeryLong1);
+                            throw new Exception(Resources.TakesVeryLong1 + Environment.NewLine + Resources.TakesVeryLong2);
                         }
                         // Only the enable, control-request and final ,2 commands wait for a reply.
                         // The ,1 and ,0 program lines are sent back to back without reading
-                        // anything.
+                        // anything. A reply that does not come within the port's read timeout
+                        // throws, and the error is shown.
                         while (true)
                         {
                             if (item.Contains("E_PROG_A,1,"))
                                 break;
                             else if (item.Contains("E_PROG_A,0,"))
                                 break;
-                            else if (serialCommunication.BytesToRead > 0)       //check whether SerialCommunication has any data to read
+                            else
                             {
                                 // ReadLine strips the line terminator, so "\n" is added back
                                 // before matching.

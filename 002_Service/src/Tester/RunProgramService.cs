@@ -24,9 +24,8 @@ namespace Service.Tester
 
             using (SerialPort commPort = GlobalVariableService.SetupCommunication)
             {
-                // An infinite write timeout means Write blocks until the command is sent, so the
-                // catch below only sees failures other than a timeout.
-                commPort.WriteTimeout = -1;
+                // A command the port cannot send within 20 s fails with the TakesVeryLong message.
+                commPort.WriteTimeout = 20000;
                 commPort.Open();
 
                 List<string> commList = new List<string>();
@@ -43,12 +42,11 @@ namespace Service.Tester
                         throw new Exception(Resources.TakesVeryLong1 + Environment.NewLine + Resources.TakesVeryLong2);
                     }
 
-                    // There is no read timeout or elapsed-time check here, so the loop only ends
-                    // when the instrument sends one of the lines tested below.
+                    // The loop ends when the instrument sends one of the lines tested below. A
+                    // read that waits past the port's read timeout throws, so a silent instrument
+                    // ends the run with that error.
                     while (true)
                     {
-                        var b = commPort.BytesToRead;
-                        if (b > 0)
                         {
                             // ReadLine strips the newline, so one is added back to keep the
                             // accumulated reply line-separated.

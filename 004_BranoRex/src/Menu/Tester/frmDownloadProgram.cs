@@ -208,14 +208,14 @@ namespace BranoRex.Menu.Tester
                         {
                             // Lines with markers 1 and 0 are sent back to back without reading any
                             // reply. Every other command waits here until one of the branches
-                            // below breaks out.
+                            // below breaks out, or a read passes the port's read timeout and
+                            // throws.
                             if (command.Contains("E_PROG_A,1,"))
                                 break;
                             else if (command.Contains("E_PROG_A,0,"))
                                 break;
                             else
                             {
-                                if (serialPort.BytesToRead > 0)
                                 {
                                     string response = serialPort.ReadLine() + "\n"; //to make sure the last line can be recognized.
                                     Console.WriteLine("Reply: " + response);

@@ -465,9 +465,8 @@ namespace BranoRex.Menu.Program.AutoProgram
             // after an error.
             using (var serialPort = GlobalVariableService.SetupCommunication)
             {
-                // -1 is SerialPort.InfiniteTimeout, so a write blocks until it completes rather
-                // than timing out.
-                serialPort.WriteTimeout = -1;
+                // A command the port cannot send within 20 s fails with the TakesVeryLong message.
+                serialPort.WriteTimeout = 20000;
                 serialPort.Open();
 
                 List<string> commands = new List<string>();
@@ -512,8 +511,9 @@ namespace BranoRex.Menu.Program.AutoProgram
                             break;
                         }
                         // Lines flagged 1 or 0 are written without waiting for a reply. Every
-                        // other command polls the port until one of the replies below arrives; the
-                        // loop has no other exit except an exception.
+                        // other command reads the port until one of the replies below arrives; the
+                        // loop has no other exit except an exception, such as a read that passes
+                        // the port's read timeout.
                         while (true)
                         {
                             if (command.Contains("E_PROG_A,1,"))
@@ -524,7 +524,6 @@ namespace BranoRex.Menu.Program.AutoProgram
                             {
                                 break;
                             }
-                            if (serialPort.BytesToRead > 0)
                             {
                                 string feedback = serialPort.ReadLine() + "\n";
                                 // Request-control ends on either A_STAT,-1,0 or A_STAT,0,0. Any
