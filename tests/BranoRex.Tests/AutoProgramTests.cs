@@ -120,6 +120,40 @@ namespace BranoRex.Tests
             Assert.Equal(5, _main.MdiChildren.OfType<frmTestProgram>().Single().lbxTestsTakenGeneral.Items.Count);
         }
 
+        /// <summary>
+        /// A filter's LS and L2 tests run at a third of the resonance of the inductance and
+        /// capacitance measured on the tester, and L2 compares the first two windings.
+        /// </summary>
+        [Fact]
+        public void FilterTestsRunAtAThirdOfTheMeasuredResonance()
+        {
+            Directory.CreateDirectory(DIR.CreateDir);
+            File.WriteAllText(DIR.Dir, "<AutoProgram><TransformerTypes><PartType Name=\"Filter\" Index=\"1\" TestTypes=\"LS,L2\" Message=\"\""
+                + " UseTotalWinding=\"true\" UseLowTerminal=\"false\" IRCrossCore=\"false\" HPxCSCRNorCORE=\"false\" UseMagiLowTerminal=\"false\" SCRNorCOREAvailable=\"false\""
+                + " UseLeftOrRightWinding=\"false\" UseCT=\"false\" UseLSSecondaryTerminal=\"false\" FilterSchematicValidation=\"false\" UseILKParameters=\"false\" UseFilterLS=\"true\" />"
+                + "</TransformerTypes></AutoProgram>");
+            var wizard = Start("Filter");
+            var ok = Find<Button>(wizard, "btnOK");
+            ok.PerformClick();
+            int before = TesterJobsTests.Log().Length;
+            ok.PerformClick();
+            Until(() => GlobalVariableService.IsDownloadProgramSuccessful && ok.Enabled && !Find<GroupBox>(wizard, "gbProgressBar").Visible);
+
+            // The tester's readings, an inductance then a capacitance for each winding.
+            var read = TesterJobsTests.Log().Substring(before).Split('\n').Where(l => l.StartsWith("-> A_RES_E,0,"))
+                .Select(l => double.Parse(l.Split(',')[6])).ToList();
+            var thirds = new[] { 0, 2 }.Select(i => 1 / (2 * Math.PI * Math.Sqrt(read[i] * read[i + 1])) / 3).ToList();
+            var tests = GlobalVariableService.TestTakenListGeneral;
+            Assert.Equal(new[] { EnumTestType.LS, EnumTestType.LS, EnumTestType.L2 }, tests.Select(t => t.EnmTestType).ToArray());
+            for (int i = 0; i < 3; i++)
+            {
+                var frequency = tests[i].Test.Parameter.ParametersObjects[i < 2 ? 1 : 2];
+                Assert.Equal(thirds[Math.Min(i, 1)], InBase(frequency.ParameterValue, frequency.Option.OptionValue, "Hz"), thirds[Math.Min(i, 1)] * 1e-3);
+            }
+            Assert.Equal("H1 H2 X1 X2", string.Join(" ", ((IEnumerable<dynamic>)tests[2].Test.Terminals).Select(t => t.HighTerminal + " " + t.LowTerminal)));
+            wizard.Close();
+        }
+
         [Fact]
         public void RefusedDownloadIsReportedAndTheWizardStaysUsable()
         {

@@ -449,52 +449,45 @@ namespace BranoRex.Menu.Program.AutoProgram
 
         /// <summary>
         /// Returns the measured value from the last passing result block. It returns 0 when no
-        /// passing value is found or when any step throws, so a real zero cannot be told apart from
-        /// a failure.
+        /// passing value is found; an error in the measurement, such as a malformed reply, is
+        /// thrown to the caller.
         /// </summary>
         public static float GetTestMeasureValue()
         {
-            try
+            string Data = Measure("E_CMEAS_A," + MeasureCommand.Replace(", **********", "") + "\r\n" + System.Environment.NewLine);
+
+            string[] DataLines = Data.Split(new string[] { Environment.NewLine },
+                StringSplitOptions.RemoveEmptyEntries);
+
+            bool IsValuePass = false;
+            float FinalResult = 0;
+
+            // The scan runs backwards, so the PASS marker is met before the value lines of its
+            // own block. If another "A_RES_E,2," line comes first, the flag is cleared and the
+            // scan stops with 0.
+            for (int i = DataLines.Length - 1; i >= 0; i--)
             {
-                string Data = Measure("E_CMEAS_A," + MeasureCommand.Replace(", **********", "") + "\r\n" + System.Environment.NewLine);
-
-                string[] DataLines = Data.Split(new string[] { Environment.NewLine },
-                    StringSplitOptions.RemoveEmptyEntries);
-
-                bool IsValuePass = false;
-                float FinalResult = 0;
-
-                // The scan runs backwards, so the PASS marker is met before the value lines of its
-                // own block. If another "A_RES_E,2," line comes first, the flag is cleared and the
-                // scan stops with 0.
-                for (int i = DataLines.Length - 1; i >= 0; i--)
+                if (DataLines[i].Contains("A_RES_E,2,PASS"))
                 {
-                    if (DataLines[i].Contains("A_RES_E,2,PASS"))
-                    {
-                        IsValuePass = true;
-                    }
-                    else if (DataLines[i].Contains("A_RES_E,2,") && IsValuePass)
-                    {
-                        IsValuePass = false;
-                        break;
-                    }
-
-                    if (DataLines[i].Contains("A_RES_E,0,") && IsValuePass)
-                    {
-                        // The value is the seventh comma-separated field of the "A_RES_E,0," line.
-                        // A shorter line throws, and the method then returns 0.
-                        FinalResult = float.Parse(DataLines[i].Split(',')[6], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
-                        break;
-                    }
+                    IsValuePass = true;
                 }
-                // The float is turned into text and parsed back, using the current culture both
-                // ways.
-                return float.Parse(FinalResult.ToString());
+                else if (DataLines[i].Contains("A_RES_E,2,") && IsValuePass)
+                {
+                    IsValuePass = false;
+                    break;
+                }
+
+                if (DataLines[i].Contains("A_RES_E,0,") && IsValuePass)
+                {
+                    // The value is the seventh comma-separated field of the "A_RES_E,0," line.
+                    // A shorter line throws.
+                    FinalResult = float.Parse(DataLines[i].Split(',')[6], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
+                    break;
+                }
             }
-            catch
-            {
-                return 0;
-            }
+            // The float is turned into text and parsed back, using the current culture both
+            // ways.
+            return float.Parse(FinalResult.ToString());
         }
     }
 

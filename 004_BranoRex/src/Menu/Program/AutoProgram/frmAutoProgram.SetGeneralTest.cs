@@ -142,8 +142,6 @@ public partial class frmAutoProgram : Form
                                 GetValuesAndUnits.MeasureCommand = command;
                                 GetValuesAndUnits.IsTestMeasureSuccess();
                                 float inductance = GetValuesAndUnits.GetTestMeasureValue();
-                                string[] inductanceUnits = new string[2];
-                                float[] inductanceVals = GetValuesAndUnits.GetVoltageAndFreq(inductance, ref inductanceUnits);
 
                                 var c = testInstance.C();
                                 c.Integration.IntegrationValue = EnumIntegration.Slow;
@@ -163,34 +161,17 @@ public partial class frmAutoProgram : Form
                                 GetValuesAndUnits.MeasureCommand = capacitanceCommand;
                                 GetValuesAndUnits.IsTestMeasureSuccess();
                                 float capacitance = GetValuesAndUnits.GetTestMeasureValue();
-                                string[] capacitanceUnits = new string[2];
-                                float[] capacitanceVals = GetValuesAndUnits.GetVoltageAndFreq(capacitance, ref capacitanceUnits);
 
-                                // Only the first letter of the unit is used as a scale prefix. A
-                                // plain "H" unit has no prefix, so it is mapped to an empty prefix
-                                // before TrueValue scales the reading.
-                                string inductancePrefix = inductanceUnits[0].Substring(0, 1);
-                                string capacitancePrefix = capacitanceUnits[0].Substring(0, 1);
-                                if (inductancePrefix == "H")
-                                {
-                                    inductancePrefix = "";
-                                }
-                                if (capacitancePrefix == "H")
-                                {
-                                    capacitancePrefix = "";
-                                }
-
-                                // Parsing here uses the current culture and throws on text it
-                                // cannot read. The catch at the end of the method then reports
-                                // that message instead of downloading.
-                                float inductanceValue = float.Parse(GetValuesAndUnits.TrueValue(inductanceVals[0], inductancePrefix));
-                                float capacitanceValue = float.Parse(GetValuesAndUnits.TrueValue(capacitanceVals[0], capacitancePrefix));
+                                // The measured inductance (H) and capacitance (F) give the
+                                // resonance in Hz, which is then written in the scale of its
+                                // prefix: 30000 Hz becomes 30 with "k".
                                 // The value stored here is reused later: the L2 case sets its
                                 // frequency to RF / 3 and the C case to RF * 3 or RF * 10, all in
                                 // RFUnit. So this branch has to run before those cases in the same
                                 // pass for them to see a value from this part.
-                                float resonance = 1f / (2f * (float)Math.PI * (float)Math.Sqrt(inductanceValue * capacitanceValue));
+                                float resonance = 1f / (2f * (float)Math.PI * (float)Math.Sqrt(inductance * capacitance));
                                 string resonanceUnit = GetValuesAndUnits.GetUnit(resonance);
+                                resonance = float.Parse(GetValuesAndUnits.TrueValue(resonance, resonanceUnit));
                                 RF = resonance;
                                 RFUnit = resonanceUnit;
 
@@ -453,14 +434,13 @@ public partial class frmAutoProgram : Form
                             t.Parameter.ParametersObjects[2].ParameterValue = (float)(RF / 3);
                             t.Parameter.ParametersObjects[2].Option.OptionValue = RFUnit + "Hz";
 
-                            ITerminalHighAndLow b = null;
+                            // L2() already holds the X and Y terminals; they are filled here.
+                            ITerminalHighAndLow b = t.Terminals[0];
                             b.HighTerminal = windingGroupedByNodes[0].Node1;
                             b.LowTerminal = windingGroupedByNodes[0].Node2;
-                            t.Terminals.Add(b);
-                            b = null;
+                            b = t.Terminals[1];
                             b.HighTerminal = windingGroupedByNodes[1].Node1;
                             b.LowTerminal = windingGroupedByNodes[1].Node2;
-                            t.Terminals.Add(b);
 
                             testObject = t;
                             GlobalVariableService.TestTakenListGeneral.Add(TestTakenOutput.GT8(test, testObject));
@@ -491,20 +471,19 @@ public partial class frmAutoProgram : Form
                                 t.Parameter.ParametersObjects[1].ParameterValue = C20;
                                 t.Parameter.ParametersObjects[1].Option.OptionValue = RFUnit + "Hz";
 
-                                ITerminalAvailableAndUsed a = null;
+                                // C() already holds the high and low terminals; they are filled here.
+                                ITerminalAvailableAndUsed a = t.Terminals[0];
                                 a.Available = "";
                                 a.Label = "High Terminals";
                                 a.Note = "";
                                 var e = windingGroupedByNodes[i].Node1;
                                 a.Used = e;
-                                t.Terminals.Add(a);
-                                a = null;
+                                a = t.Terminals[1];
                                 a.Available = "";
                                 a.Label = "Low Terminals";
                                 a.Note = "";
                                 e = windingGroupedByNodes[i].Node2;
                                 a.Used = e;
-                                t.Terminals.Add(a);
 
                                 testObject = t;
                                 GlobalVariableService.TestTakenListGeneral.Add(TestTakenOutput.GT10(test, testObject));
@@ -527,20 +506,19 @@ public partial class frmAutoProgram : Form
                                 t.Parameter.ParametersObjects[1].ParameterValue = C2;
                                 t.Parameter.ParametersObjects[1].Option.OptionValue = RFUnit + "Hz";
 
-                                ITerminalAvailableAndUsed a = null;
+                                // C() already holds the high and low terminals; they are filled here.
+                                ITerminalAvailableAndUsed a = t.Terminals[0];
                                 a.Available = "";
                                 a.Label = "High Terminals";
                                 a.Note = "";
                                 var e = windingGroupedByNodes[i].Node1;
                                 a.Used = e;
-                                t.Terminals.Add(a);
-                                a = null;
+                                a = t.Terminals[1];
                                 a.Available = "";
                                 a.Label = "Low Terminals";
                                 a.Note = "";
                                 e = windingGroupedByNodes[i].Node2;
                                 a.Used = e;
-                                t.Terminals.Add(a);
 
                                 testObject = t;
                                 GlobalVariableService.TestTakenListGeneral.Add(TestTakenOutput.GT10(test, testObject));
