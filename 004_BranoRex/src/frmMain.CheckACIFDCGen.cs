@@ -22,7 +22,7 @@ namespace BranoRex
                     {
                         // Used holds ';'-separated points, so "1;2;2" yields "1", "2", "2"; a
                         // trailing or doubled ';' yields an empty entry.
-                        foreach (var item in lsGen[i].Test.Terminals[0].Used.Split(';'))
+                        foreach (var item in lsGen[i].Test.Terminals[k].Used.Split(';'))
                         {
                             // The Contains check keeps each point once; with the example above
                             // only "1" and "2" are added.
@@ -37,7 +37,7 @@ namespace BranoRex
                 {                
                     for (int k = 0; k < lsGen[i].Test.Terminals.Count; k++)
                     {
-                        foreach (var item in lsGen[i].Test.Terminals[0].Used.Split(';'))
+                        foreach (var item in lsGen[i].Test.Terminals[k].Used.Split(';'))
                         {
                             if (!lsTerminalsHighVoltageTest.Contains(item))
                             {
@@ -51,7 +51,7 @@ namespace BranoRex
                     // HPAC feeds the high-voltage list, as IR and HPDC do.
                     for (int k = 0; k < lsGen[i].Test.Terminals.Count; k++)
                     {
-                        foreach (var item in lsGen[i].Test.Terminals[0].Used.Split(';'))
+                        foreach (var item in lsGen[i].Test.Terminals[k].Used.Split(';'))
                         {
                             if (!lsTerminalsHighVoltageTest.Contains(item))
                             {
@@ -86,8 +86,8 @@ namespace BranoRex
                 {
                     for (int k = 0; k < lsGen[i].Test.Terminals.Count; k++)
                     {
-                        string highTerminal = lsGen[i].Test.Terminals[0].HighTerminal;
-                        string lowTerminal = lsGen[i].Test.Terminals[0].LowTerminal;
+                        string highTerminal = lsGen[i].Test.Terminals[k].HighTerminal;
+                        string lowTerminal = lsGen[i].Test.Terminals[k].LowTerminal;
                         if (!lsTerminalsXTest.Contains(highTerminal))
                         {
                             lsTerminalsXTest.Add(highTerminal);

@@ -202,6 +202,11 @@ namespace BranoRex.Tests
             Assert.Contains("high voltage test", messages);
             Assert.Equal(new[] { EnumTestType.LS, EnumTestType.MAGX }, GlobalVariableService.TestTakenListGeneral.Select(t => t.EnmTestType).ToArray());
 
+            // A general IR whose low terminal is a node of a VOCX's second pair is such a conflict too.
+            File.WriteAllText(_strPart, text.Replace(LineR, "IR, GN, 500.0000, F, H1, S1, 0.0000, 10.0000M, **********" + Environment.NewLine
+                + "VOCX, AVN, 10.0000, 50.0000, F, L1, S2, S1, S2, 0.0000, 100.0000m, 20.0000, X, **********"));
+            Assert.Contains("high voltage test", string.Join("\n", MessageBoxes.Answer(() => Start(_strPart))));
+
             File.WriteAllText(_strPart, text.Replace(LineR, "DCRT, GN, 500.0000, F, H1, L1, 0.0000, 10.0000M, **********"));
             messages = string.Join("\n", MessageBoxes.Answer(() => Start(_strPart)));
 
