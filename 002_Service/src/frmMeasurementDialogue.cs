@@ -464,47 +464,40 @@ namespace Service
         }
         /// <summary>
         /// Sends E_CMEAS_A and returns the measured value. It returns 0 when no passing result is
-        /// found or anything throws, so a real 0 cannot be told from a failure.
+        /// found; an error, such as a malformed reply, is thrown and the worker shows it.
         /// </summary>
         public float GetTestMeasureValue()
         {
-            try
+            string measureResult = Measure("E_CMEAS_A," + MeasureCommand.Replace(", **********", "") + "\r\n" + Environment.NewLine);
+            string[] lines = measureResult.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+
+            bool isPassMeasure = false;
+            float value = 0;
+            // Scans from the last line up. An A_RES_E,2,PASS line arms the search, and the
+            // nearest A_RES_E,0 line above it gives the value. Meeting another A_RES_E,2 line
+            // first ends the scan with 0.
+            for (int i = (lines.Length - 1); i >= 0; i--)
             {
-                string measureResult = Measure("E_CMEAS_A," + MeasureCommand.Replace(", **********", "") + "\r\n" + Environment.NewLine);
-                string[] lines = measureResult.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
-
-                bool isPassMeasure = false;
-                float value = 0;
-                // Scans from the last line up. An A_RES_E,2,PASS line arms the search, and the
-                // nearest A_RES_E,0 line above it gives the value. Meeting another A_RES_E,2 line
-                // first ends the scan with 0.
-                for (int i = (lines.Length - 1); i >= 0; i--)
+                if (lines[i].Contains("A_RES_E,2,PASS"))
                 {
-                    if (lines[i].Contains("A_RES_E,2,PASS"))
-                    {
-                        isPassMeasure = true;
-                    }
-                    else if (lines[i].Contains("A_RES_E,2,") && isPassMeasure)
-                    {
-                        isPassMeasure = false;
-                        break;
-                    }
-
-                    if (lines[i].Contains("A_RES_E,0,") && isPassMeasure)
-                    {
-                        // For example, "A_RES_E,0,a,b,c,d,1.5" splits into seven fields, and index
-                        // 6 is "1.5". Fewer fields throw and return 0.
-                        value = float.Parse(lines[i].Split(',')[6], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
-                        break;
-                    }
+                    isPassMeasure = true;
+                }
+                else if (lines[i].Contains("A_RES_E,2,") && isPassMeasure)
+                {
+                    isPassMeasure = false;
+                    break;
                 }
 
-                return float.Parse(value.ToString());
+                if (lines[i].Contains("A_RES_E,0,") && isPassMeasure)
+                {
+                    // For example, "A_RES_E,0,a,b,c,d,1.5" splits into seven fields, and index
+                    // 6 is "1.5". Fewer fields throw.
+                    value = float.Parse(lines[i].Split(',')[6], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
+                    break;
+                }
             }
-            catch
-            {
-                return 0f;
-            }
+
+            return float.Parse(value.ToString());
         }
         #endregion Measurement Calculation and RealTime Measurement Dialog
     }
